@@ -1,0 +1,212 @@
+using System;
+using System.IO;
+using Microsoft.Win32;
+using System.Reflection;
+using System.Diagnostics;
+
+namespace LANLALOR.EvmeLio.ShellExt
+{
+    /// <summary>
+    /// EvmeLioのレジストリ操作を行うクラス
+    /// </summary>
+    public class RegisterHelper
+    {
+        #region 定数
+
+        /// <summary>アプリケーション名</summary>
+        private const string APPNAME = "EvmeLio";
+        /// <summary>メーカー名</summary>
+        private const string AUTHOR = "LANLALOR Project";
+
+        /// <summary>アプリケーション種類</summary>
+        private const string APPTYPE = "LanlalorMedia";
+
+        #endregion
+
+        /// <summary>
+        /// インスタンスの生成を禁じるメソッド
+        /// </summary>
+        private RegisterHelper()
+        {
+        }
+
+        #region プロパティ
+
+        /// <summary>
+        /// アプリ起動ディレクトリのパスを取得するプロパティ
+        /// </summary>
+        public static string ApplicationDir
+        {
+            get
+            {
+                return Path.GetDirectoryName(
+                    Assembly.GetExecutingAssembly().CodeBase.Replace("file:///", "").Replace("/", @"\"));
+            }
+        }
+
+        /// <summary>
+        /// DLLのパスを取得するプロパティ
+        /// </summary>
+        public static string DllPath
+        {
+            get
+            {
+                return Assembly.GetExecutingAssembly().CodeBase.Replace("file:///", "").Replace("/", @"\");
+            }
+        }
+
+        #endregion
+
+        #region PUBLICメソッド
+
+        #region RegistInstallPath(EvmeLioインストールパスの登録)
+
+        /// <summary>
+        /// EvmeLioインストールパスの登録を行うメソッド
+        /// </summary>
+        public static void RegistInstallPath()
+        {
+            string installPath = ApplicationDir;
+            RegistryKey regKey1 = Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
+            RegistryKey regKey2 = regKey1.CreateSubKey(AUTHOR);
+            RegistryKey regKey3 = regKey2.CreateSubKey(APPNAME);
+            regKey3.SetValue("InstallPath", installPath);
+            regKey3.Close();
+            regKey2.Close();
+            regKey1.Close();
+        }
+
+        /// <summary>
+        /// EvmeLioインストールパスの登録を解除を行うメソッド
+        /// </summary>
+        public static void UnregistInstallPath()
+        {
+            RegistryKey regKeySoftware = null;
+            RegistryKey regLanlalorKey = null;
+            try
+            {
+                regKeySoftware = Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
+                regLanlalorKey = regKeySoftware.OpenSubKey(AUTHOR, true);
+                if (regLanlalorKey == null) return;
+                if (Array.IndexOf(regLanlalorKey.GetSubKeyNames(), APPNAME) >= 0)
+                {
+                    regLanlalorKey.DeleteSubKey(APPNAME);
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message + "\r\n" + e.StackTrace);
+                throw e;
+            }
+            finally
+            {
+                if (regLanlalorKey != null) regLanlalorKey.Close();
+                if (regKeySoftware != null) regKeySoftware.Close();
+            }
+        }
+
+        #endregion
+
+        #region RegistLanlalorMedia(LanlalorMediaファイルタイプの登録)
+
+        /// <summary>
+        /// LanlalorMediaファイルタイプの登録を行うメソッド
+        /// </summary>
+        public static void RegistLanlalorMedia()
+        {
+            string appName = Path.Combine(ApplicationDir, "EvmeLio.exe");
+
+            RegistryKey regTypeKey = Registry.ClassesRoot.CreateSubKey(APPTYPE);
+            regTypeKey.SetValue("", "LanlalorMediaファイル");
+
+            // アイコン登録
+            RegistryKey regIconKey = regTypeKey.CreateSubKey("DefaultIcon");
+            regIconKey.SetValue("", DllPath + ",-32512");
+            regIconKey.Close();
+
+            // オープン登録
+            RegistryKey regOpenKey = regTypeKey.CreateSubKey(@"shell\open\command");
+            regOpenKey.SetValue("", "\"" + appName + "\" \"%1\"");
+            regOpenKey.Close();
+
+            // 右クリックメニューハンドラの登録
+            RegistryKey regReg = regTypeKey.CreateSubKey(@"shellex\ContextMenuHandlers\EvmeLio");
+            regReg.SetValue("", "{" + ShellExt.GUID_EVMELIO.ToString() + "}");
+            regReg.Close();
+
+            regTypeKey.Close();
+        }
+
+        /// <summary>
+        /// LanlalorMediaファイルタイプの登録を解除するメソッド
+        /// </summary>
+        public static void UnregistLanlalorMedia()
+        {
+            RegistryKey regAppKey = Registry.ClassesRoot.OpenSubKey(APPTYPE);
+            if (regAppKey != null)
+            {
+                Registry.ClassesRoot.DeleteSubKeyTree(APPTYPE);
+            }
+        }
+
+        #endregion
+
+        #region RegistContextMenuHandlers(右クリックメニューハンドラの登録)
+
+        /// <summary>
+        /// 右クリックメニューハンドラを追加を行うメソッド
+        /// </summary>
+        public static void RegistContextMenuHandlers()
+        {
+            RegistryKey regExtKey = null;
+            RegistryKey regSubKey = null;
+
+            foreach (string ext in ExtConst.ALL_EXT)
+            {
+                regExtKey = Registry.ClassesRoot.CreateSubKey(ext);
+                if (regExtKey != null && regExtKey.GetValue("") != null)
+                {
+                    object obj = regExtKey.GetValue("");
+                    string sub = obj.ToString();
+                    regSubKey = Registry.ClassesRoot.CreateSubKey(sub + @"\ShellEx\ContextMenuHandlers\EvmeLio");
+                    regSubKey.SetValue("", "{" + ShellExt.GUID_EVMELIO.ToString() + "}");
+                    regSubKey.Close();
+                }
+                else
+                {
+                    regExtKey.SetValue("", APPTYPE);
+                }
+                regExtKey.Close();
+            }
+        }
+
+        /// <summary>
+        /// 右クリックメニューハンドラの登録を解除を行うメソッド
+        /// </summary>
+        public static void UnregistContextMenuHandlers()
+        {
+            RegistryKey regExtKey = null;
+            RegistryKey regReplKey = null;
+
+            foreach (string ext in ExtConst.ALL_EXT)
+            {
+                regExtKey = Registry.ClassesRoot.OpenSubKey(ext);
+                if (regExtKey != null && regExtKey.GetValue("") != null)
+                {
+                    object obj = regExtKey.GetValue("");
+                    string sub = obj.ToString();
+                    sub = sub + @"\ShellEx\ContextMenuHandlers\EvmeLio";
+                    regReplKey = Registry.ClassesRoot.OpenSubKey(sub);
+                    if (regReplKey != null)
+                    {
+                        Registry.ClassesRoot.DeleteSubKey(sub);
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #endregion
+    }
+}

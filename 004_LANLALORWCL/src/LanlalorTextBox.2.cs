@@ -1,0 +1,11 @@
+#region Using Directives
+
+using System.Windows.Forms;
+
+
+
+#endregion
+
+namespace LANLALOR.WCL
+{
+}

@@ -1,0 +1,6 @@
+using WMPLib;
+
+namespace LANLALOR.EvmeLio
+{
+	public delegate void FindMediaItemHandler(object sender, MediaInfo mediaInfo);
+}

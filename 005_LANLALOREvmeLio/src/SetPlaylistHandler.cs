@@ -1,0 +1,4 @@
+namespace LANLALOR.EvmeLio
+{
+	public delegate void SetPlaylistHandler(bool enabledDoEvents , int headIndex);
+}
