@@ -5,13 +5,16 @@ namespace LANLALOR.WCL
 							Left = 0,
 							Right = 1,
 							Top = 2,
-							Bottom = 3
+							Bottom = 3,
+							Southwest = 4,
+							Northeast = 5
 						};
 	#endregion
 	#region 角のスタイル
 	public enum CornerStyles{ 
 								Rounded = 0,
-								Square =1
+								Square =1,
+								Slim = 2
 							};
 	#endregion
 	#region メニューのスタイル

@@ -14,6 +14,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using HighlightStyle = LANLALOR.WCL.LanlalorIconComboBox.DrawingStyle;
 
 namespace LANLALOR.WCL {
 	/// <summary>

@@ -92,6 +92,91 @@ namespace LANLALOR.WCL{
 		}
 		#endregion
 
+		#region overrides
+		protected override void OnMeasureItem(MeasureItemEventArgs e){
+			base.OnMeasureItem(e);
+			if( this.Text == "-" ){
+				e.ItemHeight = topMargin;
+				e.ItemWidth = widthExceptText;
+				return;
+			}
+			SizeF textSize = e.Graphics.MeasureString(this.Text, SystemInformation.MenuFont);
+			if( _topLevel ){
+				e.ItemWidth = (int)textSize.Width;
+				e.ItemHeight = SystemInformation.MenuHeight;
+				return;
+			}
+			SizeF keySize = e.Graphics.MeasureString(_shortCutKey, SystemInformation.MenuFont);
+			e.ItemWidth = (int)(textSize.Width + keySize.Width) + widthExceptText;
+			e.ItemHeight = System.Math.Max(imageHeight, (int)textSize.Height) + topMargin * 2;
+		}
+
+		protected override void OnDrawItem(DrawItemEventArgs e){
+			base.OnDrawItem(e);
+			Rectangle bounds = e.Bounds;
+			bool selected = (e.State & (DrawItemState.Selected | DrawItemState.HotLight)) > 0;
+			bool enabled = (e.State & DrawItemState.Disabled) == 0;
+			Color foreColor = selected && enabled ? _menuColors.SelForeColor : _menuColors.ForeColor;
+			StringFormat sf = new StringFormat();
+			sf.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Show;
+
+			// background: the image column in a gradient, the rest in the back colour
+			using( Brush back = new SolidBrush(_menuColors.BackColor) ){
+				e.Graphics.FillRectangle(back, bounds);
+			}
+			if( !_topLevel ){
+				Rectangle imageRect = new Rectangle(bounds.X, bounds.Y, textLeft, bounds.Height);
+				using( Brush grad = new System.Drawing.Drawing2D.LinearGradientBrush(
+					imageRect, _menuColors.GradFromColor, _menuColors.GradToColor, 0f) ){
+					e.Graphics.FillRectangle(grad, imageRect);
+				}
+			}
+			if( selected && enabled && this.Text != "-" ){
+				Rectangle selRect = new Rectangle(bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
+				using( Brush selBack = new SolidBrush(_menuColors.SelBackColor) ){
+					e.Graphics.FillRectangle(selBack, selRect);
+				}
+				using( Pen selBorder = new Pen(_menuColors.SelBorderColor) ){
+					e.Graphics.DrawRectangle(selBorder, selRect);
+				}
+			}
+
+			using( Brush textBrush = new SolidBrush(enabled ? foreColor : SystemColors.GrayText) ){
+				if( _topLevel ){
+					SizeF size = e.Graphics.MeasureString(this.Text, SystemInformation.MenuFont);
+					DrawMenuText(e, this.Text, textBrush,
+						new PointF(bounds.X, bounds.Y + (bounds.Height - size.Height) / 2), sf);
+				}else{
+					int imageTop = bounds.Y + topMargin;
+					if( this.Checked ){
+						DrawMenuCheckmark(e, this.RadioCheck, foreColor, bounds.X + leftMargin, imageTop);
+					}else if( _image != null ){
+						DrawMenuImage(e, _image, bounds.X + leftMargin, imageTop);
+					}else if( _icon != null ){
+						DrawMenuIcon(e, _icon, bounds.X + leftMargin, imageTop);
+					}
+					DrawMenuText(e, this.Text, textBrush,
+						new PointF(bounds.X + textLeft + intervalImageAndText, imageTop), sf);
+					if( _shortCutKey != string.Empty ){
+						SizeF keySize = e.Graphics.MeasureString(_shortCutKey, SystemInformation.MenuFont);
+						DrawMenuText(e, _shortCutKey, textBrush,
+							new PointF(bounds.Right - rightMargin - keySize.Width, imageTop), sf);
+					}
+				}
+			}
+			sf.Dispose();
+		}
+		#endregion
+
+		#region methods
+		/// <summary>
+		/// Takes up the colour object that the manager currently shares.
+		/// </summary>
+		public void BindColors(LanlalorImageMenuColors colors){
+			_menuColors = colors;
+		}
+		#endregion
+
 		#region private methods
 		private void DrawMenuText(
 			DrawItemEventArgs e,

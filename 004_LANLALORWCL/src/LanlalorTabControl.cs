@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using LANLALOR.Utility;
 
 namespace LANLALOR.WCL
 {

@@ -1,0 +1,78 @@
+using System;
+using System.Windows.Forms;
+
+namespace LANLALOR.WCL
+{
+	/// <summary>
+	/// LanlalorImageMenuItemのメニューを持つフォームの基本クラス。
+	/// メニューの色をLanlalorImageMenuManagerの共有の色に結び付ける。
+	/// </summary>
+	public class LanlalorFlatMenuForm : Form
+	{
+		/// <summary>
+		/// 最初の表示の前にメニューを設定する（Initを呼ばないフォームのため）
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			Init();
+			base.OnLoad(e);
+		}
+
+		/// <summary>
+		/// メニューを設定する。ウィンドウが作り直された後にも呼ぶ。
+		/// </summary>
+		public void Init()
+		{
+			LanlalorImageMenuManager.GetInstance().NotifyChangeColors();
+			BindLanlalorImageMenuColors();
+		}
+
+		/// <summary>
+		/// まだ現在の色を受け取っていないメニュー項目を描き直させる
+		/// </summary>
+		public void BindLanlalorImageMenuColors()
+		{
+			LanlalorImageMenuManager manager = LanlalorImageMenuManager.GetInstance();
+			if (this.Menu != null)
+			{
+				BindMenuItems(manager, this.Menu.MenuItems);
+			}
+			BindControlMenus(manager, this);
+			foreach (Form form in this.OwnedForms)
+			{
+				BindControlMenus(manager, form);
+			}
+			manager.MenuColors.IsChanged = false;
+		}
+
+		private void BindControlMenus(LanlalorImageMenuManager manager, Control control)
+		{
+			if (control.ContextMenu != null)
+			{
+				BindMenuItems(manager, control.ContextMenu.MenuItems);
+			}
+			Form form = control as Form;
+			if (form != null && form != this && form.Menu != null)
+			{
+				BindMenuItems(manager, form.Menu.MenuItems);
+			}
+			foreach (Control child in control.Controls)
+			{
+				BindControlMenus(manager, child);
+			}
+		}
+
+		private void BindMenuItems(LanlalorImageMenuManager manager, Menu.MenuItemCollection items)
+		{
+			foreach (MenuItem item in items)
+			{
+				LanlalorImageMenuItem imageItem = item as LanlalorImageMenuItem;
+				if (imageItem != null && manager.RequiredChange(imageItem))
+				{
+					imageItem.BindColors(manager.MenuColors);
+				}
+				BindMenuItems(manager, item.MenuItems);
+			}
+		}
+	}
+}

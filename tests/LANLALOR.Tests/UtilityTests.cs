@@ -1,0 +1,109 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using LANLALOR.Utility;
+using Xunit;
+
+namespace LANLALOR.Tests
+{
+    public class UtilityTests
+    {
+        [Fact]
+        public void TimeStringIsHoursMinutesSeconds()
+        {
+            Assert.Equal("0:00:05", DateTimeUtility.GetTimeString(5));
+            Assert.Equal("1:01:01", DateTimeUtility.GetTimeString(3661));
+        }
+
+        [Fact]
+        public void TotalSizeStringIsEmptyForNothingAndReadableOtherwise()
+        {
+            Assert.Equal(string.Empty, FileUtility.GetTotalSizeString(0));
+            Assert.Equal("512B", FileUtility.GetTotalSizeString(512));
+            Assert.Equal("1.5MB", FileUtility.GetTotalSizeString(1536 * 1024));
+        }
+
+        [Fact]
+        public void FileEntriesListOneLevelWithFullPaths()
+        {
+            string root = TestFiles.NewFolder();
+            File.WriteAllText(Path.Combine(root, "a.wav"), "");
+            string sub = Directory.CreateDirectory(Path.Combine(root, "sub")).FullName;
+            File.WriteAllText(Path.Combine(sub, "b.wav"), "");
+
+            LanlalorFileSystemEntry entry = LanlalorDirectory.GetFileEntries(root);
+
+            Assert.Equal(new[] { Path.Combine(root, "a.wav") }, entry.Files);
+            Assert.Equal(new[] { sub }, entry.Directories);
+        }
+
+        [Fact]
+        public void GestureRecordsEachDiagonalStrokeOnceAndNothingWithoutMoving()
+        {
+            using (MouseGesture gesture = new MouseGesture())
+            {
+                Cursor.Position = new Point(300, 300);
+                gesture.StartGesture();
+                Assert.Empty(gesture.FinishGesture());
+
+                gesture.StartGesture();
+                foreach (Point p in new[] { new Point(330, 330), new Point(360, 360), new Point(330, 390), new Point(370, 350) })
+                {
+                    Cursor.Position = p;
+                    DateTimeUtility.WaitTime(60);
+                }
+                IList strokes = gesture.FinishGesture();
+
+                Assert.Equal(new object[] { MouseDirectType.BR, MouseDirectType.BL, MouseDirectType.UR }, strokes);
+            }
+        }
+
+        [Fact]
+        public void MagnetSnapsOnlyWithinTheWidth()
+        {
+            using (Form form = new Form())
+            {
+                form.StartPosition = FormStartPosition.Manual;
+                Rectangle area = Screen.PrimaryScreen.WorkingArea;
+                form.Bounds = new Rectangle(area.Left + 8, area.Top + 200, 100, 80);
+                DesktopMagnetHelper.Perform(form, 10);
+                Assert.Equal(new Point(area.Left, area.Top + 200), form.Location);
+
+                form.Location = new Point(area.Right - form.Width - 20, area.Top + 200);
+                DesktopMagnetHelper.Perform(form, 10);
+                Assert.Equal(area.Right - form.Width - 20, form.Left);
+            }
+        }
+
+        [Fact]
+        public void CopyDataCarriesTheTextAsUtf16WithoutTerminator()
+        {
+            using (CopyDataForm form = new CopyDataForm())
+            {
+                IntPtr handle = form.Handle;
+                Win32.SendCopyData(handle, "再生|/a|C:\\a.wav|");
+                Assert.Equal("再生|/a|C:\\a.wav|".Length * 2, form.ByteCount);
+                Assert.Equal("再生|/a|C:\\a.wav|", form.Received);
+            }
+        }
+
+        private class CopyDataForm : Form
+        {
+            public int ByteCount;
+            public string Received;
+
+            protected override void WndProc(ref Message m)
+            {
+                if (m.Msg == Win32.WM_COPYDATA)
+                {
+                    Win32.COPYDATASTRUCT cds = (Win32.COPYDATASTRUCT)m.GetLParam(typeof(Win32.COPYDATASTRUCT));
+                    ByteCount = cds.cbData;
+                    Received = System.Runtime.InteropServices.Marshal.PtrToStringUni(cds.lpData, cds.cbData / 2);
+                }
+                base.WndProc(ref m);
+            }
+        }
+    }
+}

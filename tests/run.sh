@@ -1,0 +1,21 @@
+#!/usr/bin/env bash
+# Builds the whole suite and runs all tests under Mono (xunit's console runner, under xvfb-run so
+# that forms can be created). Prints the runner's summary, then one line "N passed, N failed".
+set -uo pipefail
+cd "$(dirname "$0")/.."
+dotnet build LANLALOR.sln -nologo -v:q || exit 1
+packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: *//')
+runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+log=$(mktemp)
+xvfb-run -a env MONO_IOMAP=all mono "$runner" tests/LANLALOR.Tests/bin/Debug/net48/LANLALOR.Tests.dll -noshadow -parallel none 2>&1 | tee "$log"
+status=${PIPESTATUS[0]}
+summary=$(grep -E "Total: [0-9]+" "$log" | tail -n 1)
+count() { echo "$summary" | sed -n "s/.*$1: \([0-9]*\).*/\1/p"; }
+total=$(count Total); failed=$(count Failed); errors=$(count Errors); skipped=$(count Skipped)
+rm -f "$log"
+if [ -z "$total" ]; then
+    echo "0 passed, 1 failed"
+    exit 1
+fi
+echo "$((total - failed - errors - skipped)) passed, $((failed + errors)) failed"
+exit "$status"
