@@ -9,7 +9,7 @@ namespace LANLALOR.EvmeLio.Skin
 	/// <summary>
 	/// シリアライザクラス
 	/// </summary>
-	internal class LanlalorSerializer
+	public class LanlalorSerializer
 	{
 
 
@@ -139,7 +139,7 @@ namespace LANLALOR.EvmeLio.Skin
 						}
 						else
 						{
-							this.AppendTextNode(pi.GetValue(obj, null).ToString(), newNode);
+							this.AppendTextNode(Convert.ToString(pi.GetValue(obj, null)), newNode);
 						}
 					}
 				}

@@ -30,7 +30,7 @@ namespace LANLALOR.WCL
             IntPtr hwnd,
             int wMsg,
             IntPtr wParam,
-            object lParam
+            int lParam
         );
 
         // GetWindowDC

@@ -39,7 +39,7 @@ namespace LANLALOR.WCL
 			cp.Style = NativeMethods.WS_POPUP | TTS_BALLOON;
 			cp.ExStyle = 0;
 			
-			cp.Caption = null;
+			cp.Caption = string.Empty;
 			return cp;
 		}
 	}

@@ -55,7 +55,7 @@ namespace LANLALOR.EvmeLio
 				if(ArrayUtility.Contains(checkItemIndexArray,i))
 				{
 					//変更あり？
-					if(associateItem.State != RegState.NONE)
+					if(associateItem.State != AssociateStateEnum.Associated)
 					{
 						//登録
 						associateItem.RegistAssociate();
@@ -66,7 +66,7 @@ namespace LANLALOR.EvmeLio
 				else
 				{
 					//登録されている項目？
-					if(associateItem.State == RegState.NONE)
+					if(associateItem.State == AssociateStateEnum.Associated)
 					{
 						//登録解除
 						associateItem.UnregistAssociate();

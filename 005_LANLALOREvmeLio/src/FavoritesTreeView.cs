@@ -329,7 +329,7 @@ namespace LANLALOR.EvmeLio
 			}
 
 			//ドラッグドロップ開始
-			IDataObject dataObj =
+			System.Windows.Forms.IDataObject dataObj =
 				new DataObject( DataFormats.FileDrop, new String[]{fn.FileDirPath} );
 			DoDragDrop( dataObj, DragDropEffects.Scroll|DragDropEffects.Move|DragDropEffects.Copy);
 		}
