@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.IO;
 using LANLALOR.WCL;
+using LANLALOR.EvmeLio;
 using LANLALOR.EvmeLio.Skin;
 
 namespace LANLALOR.ObdaVio
