@@ -40,7 +40,7 @@ namespace LANLALOR.EvmeLio.ShellExt
             get
             {
                 return Path.GetDirectoryName(
-                    Assembly.GetExecutingAssembly().CodeBase.Replace("file:///", "").Replace("/", @"\"));
+                    new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
             }
         }
 
@@ -51,7 +51,7 @@ namespace LANLALOR.EvmeLio.ShellExt
         {
             get
             {
-                return Assembly.GetExecutingAssembly().CodeBase.Replace("file:///", "").Replace("/", @"\");
+                return new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             }
         }
 
@@ -88,7 +88,7 @@ namespace LANLALOR.EvmeLio.ShellExt
                 regKeySoftware = Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
                 regLanlalorKey = regKeySoftware.OpenSubKey(AUTHOR, true);
                 if (regLanlalorKey == null) return;
-                if (Array.IndexOf(regLanlalorKey.GetSubKeyNames(), APPNAME) >= 0)
+                if (regLanlalorKey.OpenSubKey(APPNAME) != null)
                 {
                     regLanlalorKey.DeleteSubKey(APPNAME);
                 }

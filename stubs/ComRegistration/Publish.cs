@@ -31,7 +31,8 @@ namespace System.EnterpriseServices.Internal
 
         private static void Invoke(string assemblyPath, Type attribute)
         {
-            Assembly assembly = Assembly.LoadFrom(assemblyPath);
+            // the caller hands in a Windows path (folder + "\\name.dll")
+            Assembly assembly = Assembly.LoadFrom(assemblyPath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
             foreach (Type type in assembly.GetTypes())
             {
                 foreach (MethodInfo method in type.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))

@@ -184,7 +184,8 @@ namespace WMPLib
                         long next = reader.BaseStream.Position + size + (size & 1);
                         if (id == "fmt ")
                         {
-                            reader.ReadInt32();
+                            reader.ReadInt32();                 // format, channels
+                            reader.ReadInt32();                 // sample rate
                             byteRate = reader.ReadInt32();
                         }
                         else if (id == "data")

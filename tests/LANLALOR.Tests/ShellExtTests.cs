@@ -1,0 +1,149 @@
+using System;
+using System.EnterpriseServices.Internal;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+using LANLALOR.EvmeLio.ShellExt;
+using Microsoft.Win32;
+using Xunit;
+
+namespace LANLALOR.Tests
+{
+    public class ShellExtTests
+    {
+        private static readonly string DllPath = typeof(ShellExt).Assembly.Location;
+
+        [Fact]
+        public void RegistrationWritesTheKeysAndUnregistrationRemovesThem()
+        {
+            new Publish().RegisterAssembly(DllPath);
+            try
+            {
+                Assert.True(ShellExt.IsRegistation());
+                Assert.True(ShellExt.ValidRegistration(Path.GetDirectoryName(DllPath)));
+                using (RegistryKey handler = Registry.ClassesRoot.OpenSubKey(@"LanlalorMedia\shellex\ContextMenuHandlers\EvmeLio"))
+                {
+                    Assert.Equal("{" + ShellExt.GUID_EVMELIO + "}", handler.GetValue(""));
+                }
+            }
+            finally
+            {
+                new Publish().UnRegisterAssembly(DllPath);
+            }
+            Assert.False(ShellExt.IsRegistation());
+            Assert.Null(Registry.ClassesRoot.OpenSubKey("LanlalorMedia"));
+        }
+
+        [Fact]
+        public void CodecVerbIsOfferedOnlyForASingleAviFile()
+        {
+            Assert.Equal(new[] { "EvmeLioで再生", "EvmeLioのプレイリストに追加", "EvmeLioでコーデック表示" }, MenuOf("/m/a.avi"));
+            Assert.Equal(new[] { "EvmeLioで再生", "EvmeLioのプレイリストに追加" }, MenuOf("/m/a.avi", "/m/b.wav"));
+        }
+
+        [Fact]
+        public void VerbsStartThePlayerFromTheInstallPathWithTheFiles()
+        {
+            string dir = TestFiles.NewFolder();
+            string output = Path.Combine(dir, "args.txt");
+            string player = Path.Combine(dir, "EvmeLio.exe");
+            File.WriteAllText(player, "#!/bin/sh\nprintf '%s|' \"$@\" > '" + output + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + player + "\"").WaitForExit();
+            RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\LANLALOR Project\EvmeLio");
+            key.SetValue("InstallPath", dir);
+            try
+            {
+                Assert.Equal("/a|/m/x y.wav|/m/b.wav|", Invoke(1, output, "/m/x y.wav", "/m/b.wav"));
+                Assert.Equal("/m/a.wav|", Invoke(0, output, "/m/a.wav"));
+                Assert.Equal("/c|/m/a.avi|", Invoke(2, output, "/m/a.avi"));
+            }
+            finally
+            {
+                RegisterHelper.UnregistInstallPath();
+            }
+        }
+
+        private static string Invoke(int verb, string output, params string[] files)
+        {
+            File.Delete(output);
+            ShellExt ext = Initialized(files);
+            ext.QueryContextMenu(new HMenu(IntPtr.Zero), 0, 0, 100, CMF.CMF_NORMAL);
+            INVOKECOMMANDINFO ici = new INVOKECOMMANDINFO();
+            ici.cbSize = Marshal.SizeOf(typeof(INVOKECOMMANDINFO));
+            ici.verb = (uint)verb;
+            IntPtr pici = Marshal.AllocHGlobal(ici.cbSize);
+            Marshal.StructureToPtr(ici, pici, false);
+            Assert.Equal(ShellExt.S_OK, ext.InvokeCommand(pici));
+            Marshal.FreeHGlobal(pici);
+            for (int i = 0; i < 100 && !File.Exists(output); i++) Thread.Sleep(50);
+            Thread.Sleep(100);
+            return File.ReadAllText(output);
+        }
+
+        private static string[] MenuOf(params string[] files)
+        {
+            ShellExt ext = Initialized(files);
+            int count = ext.QueryContextMenu(new HMenu(IntPtr.Zero), 0, 0, 100, CMF.CMF_NORMAL);
+            IntPtr text = Marshal.AllocHGlobal(256);
+            try
+            {
+                string[] items = new string[count - 1];
+                for (int id = 0; id < items.Length; id++)
+                {
+                    ext.GetCommandString(id, (uint)GCS.HELPTEXT, 0, text, 256);
+                    byte[] bytes = new byte[Enumerable.Range(0, 256).First(i => Marshal.ReadByte(text, i) == 0)];
+                    Marshal.Copy(text, bytes, 0, bytes.Length);
+                    items[id] = Encoding.GetEncoding("shift_jis").GetString(bytes);
+                }
+                return items;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(text);
+            }
+        }
+
+        private static ShellExt Initialized(string[] files)
+        {
+            ShellExt ext = new ShellExt();
+            Assert.Equal(ShellExt.S_OK, ext.Initialize(IntPtr.Zero, new DropData(files), 0));
+            return ext;
+        }
+
+        /// <summary>Explorer's data object: the files as a DROPFILES block with UTF-16 names.</summary>
+        private class DropData : IDataObject
+        {
+            private readonly string[] _files;
+
+            public DropData(string[] files)
+            {
+                _files = files;
+            }
+
+            public int GetData(ref FORMATETC format, ref STGMEDIUM medium)
+            {
+                byte[] names = Encoding.Unicode.GetBytes(string.Join("\0", _files) + "\0\0");
+                IntPtr block = Marshal.AllocHGlobal(20 + names.Length);
+                Marshal.WriteInt32(block, 0, 20);
+                Marshal.WriteInt64(block, 4, 0);
+                Marshal.WriteInt32(block, 12, 0);
+                Marshal.WriteInt32(block, 16, 1);
+                Marshal.Copy(names, 0, block + 20, names.Length);
+                medium.tymed = (uint)TYMED.TYMED_HGLOBAL;
+                medium.hGlobal = block;
+                return 0;
+            }
+
+            public void GetDataHere(int format, ref STGMEDIUM medium) { }
+            public int QueryGetData(int format) { return 0; }
+            public int GetCanonicalFormatEtc(int formatIn, ref int formatOut) { return 0; }
+            public int SetData(int format, int medium, int release) { return 0; }
+            public int EnumFormatEtc(uint direction, ref object enumFormat) { return 0; }
+            public int DAdvise(int format, uint advf, object adviseSink, ref uint connection) { return 0; }
+            public int DUnadvise(uint connection) { return 0; }
+            public int EnumDAdvise(ref object enumAdvise) { return 0; }
+        }
+    }
+}
