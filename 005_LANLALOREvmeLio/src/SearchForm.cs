@@ -470,7 +470,7 @@ namespace LANLALOR.EvmeLio
 			}
 			// とりあえずリストの限界は２０
 			if (keyList.Count > 20) {
-				keyList.RemoveAt (19);
+				keyList.RemoveAt (20);
 			}
 			// コンボボックス用のコレクションクラスに再定義
 			cbSearch.DataSource = null;
@@ -557,7 +557,7 @@ namespace LANLALOR.EvmeLio
 			MediaInfo info = (MediaInfo)_searchResultList[lsPlayList.SelectedIndex];
 			int index = info.Index;
 			WMPLib.IWMPMedia media = null;
-			if ( index > 0) {
+			if ( index >= 0) {
 				// プレイリストに登録されているので、プレイリストから取得
 				media = _mediaPlayer.currentPlaylist[index];
 			} else {
@@ -676,7 +676,7 @@ namespace LANLALOR.EvmeLio
 			MediaInfo info = (MediaInfo)this._searchResultList [this.lsPlayList.SelectedIndex];
 			int index = info.Index;
 			WMPLib.IWMPMedia media = null;
-			if ( index > 0) {
+			if ( index >= 0) {
 				// プレイリストに登録されているので、プレイリストから取得
 				media = _mediaPlayer.currentPlaylist[index];
 				if ( media.sourceURL.ToUpper() != info.Path.ToUpper()) {

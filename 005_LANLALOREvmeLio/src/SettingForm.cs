@@ -1384,7 +1384,7 @@ namespace LANLALOR.EvmeLio
 			{
 				TimerItem tItem = new TimerItem(item);
 				this.cbTimerHour.Text = tItem.Hour.ToString();
-				this.cbTimerMinute.Text = tItem.Minute.ToString();
+				this.cbTimerMinute.Text = tItem.Minute.ToString("00");
 				if(tItem.TimerType == TimerType.Play)
 				{
 					this.rbPlay.Checked = true;

@@ -211,11 +211,11 @@ namespace LANLALOR.EvmeLio
 				// 新しい履歴
 				aURL.Insert(0,url);
 			}
-			// At most one entry is added per click, so removing the item at index 9 brings eleven
-			// entries back to ten.
+			// At most one entry is added per click, so removing the oldest item (index 10) brings
+			// eleven entries back to ten.
 			if( aURL.Count > 10 )
 			{
-				aURL.RemoveAt(9);
+				aURL.RemoveAt(10);
 			}
 
 			this.Close();
