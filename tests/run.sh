@@ -5,9 +5,11 @@ set -uo pipefail
 cd "$(dirname "$0")/.."
 dotnet build LANLALOR.sln -nologo -v:q || exit 1
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: *//')
-runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+out=tests/LANLALOR.Tests/bin/Debug/net48
+# the runner sits beside the tests, so that the player's data folder (Application.StartupPath) is theirs
+cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* "$out"/
 log=$(mktemp)
-xvfb-run -a env MONO_IOMAP=all mono "$runner" tests/LANLALOR.Tests/bin/Debug/net48/LANLALOR.Tests.dll -noshadow -parallel none 2>&1 | tee "$log"
+xvfb-run -a env MONO_IOMAP=all mono "$out/xunit.console.exe" "$out/LANLALOR.Tests.dll" -noshadow -parallel none 2>&1 | tee "$log"
 status=${PIPESTATUS[0]}
 summary=$(grep -E "Total: [0-9]+" "$log" | tail -n 1)
 count() { echo "$summary" | sed -n "s/.*$1: \([0-9]*\).*/\1/p"; }

@@ -31,6 +31,20 @@ namespace LANLALOR.WCL
 			NativeMethods.SetWindowPos(this.Handle, NativeMethods.HWND_TOPMOST, 0, 0, 0, 0, 0x13);
 		}
 
+		/// <summary>
+		/// Mono's X11 driver can destroy only the windows of controls, so there the tooltip's
+		/// window is let go instead of destroyed.
+		/// </summary>
+		public override void DestroyHandle()
+		{
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				this.ReleaseHandle();
+				return;
+			}
+			base.DestroyHandle();
+		}
+
 		public CreateParams GetCreateParams(IWin32Window topLevelControl)
 		{
 			CreateParams cp = new CreateParams();

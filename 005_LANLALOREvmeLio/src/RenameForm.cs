@@ -35,6 +35,7 @@ namespace LANLALOR.EvmeLio
 			if (newName != string.Empty && newName != Path.GetFileName(_media.sourceURL))
 			{
 				MediaController.GetController().FileSvc.RenameMedia(_media, newName);
+				MediaController.GetController().PlayListForm.UpdateSelectItemText();
 			}
 			this.DialogResult = DialogResult.OK;
 			this.Close();

@@ -1,0 +1,204 @@
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using LANLALOR.EvmeLio;
+using LANLALOR.EvmeLio.Skin;
+using LANLALOR.Utility;
+using LANLALOR.WCL;
+using WMPLib;
+using Xunit;
+
+namespace LANLALOR.Tests
+{
+    [Collection("Player")]
+    public class PlayerTests
+    {
+        private readonly PlayerFixture _player;
+        private readonly MediaController _controller;
+
+        public PlayerTests(PlayerFixture player)
+        {
+            _player = player;
+            _controller = player.Controller;
+        }
+
+        private Label TitleLabel
+        {
+            get { return PlayerFixture.Field<Label>(_controller.ControlForm, "lblTitle"); }
+        }
+
+        [Fact]
+        public void ControllerPlaysPausesStopsAndStepsThroughTheList()
+        {
+            _player.NewList(_player.Wave("first", 5), _player.Wave("second", 5));
+            ControlForm control = _controller.ControlForm;
+
+            control.Stop();
+            control.Play();
+            PlayerFixture.Pump();
+            Assert.Equal(WMPPlayState.wmppsPlaying, _controller.MediaPlayer.playState);
+            Assert.Equal("first", TitleLabel.Text);
+
+            control.Next();
+            PlayerFixture.Pump();
+            Assert.Equal("second", TitleLabel.Text);
+            Assert.Equal(1, _controller.PlayListForm.PlayListControl.SelectedIndex);
+
+            control.Pause();
+            Assert.Equal(WMPPlayState.wmppsPaused, _controller.MediaPlayer.playState);
+            control.Previous();
+            PlayerFixture.Pump();
+            Assert.Equal("first", TitleLabel.Text);
+            control.Stop();
+            Assert.Equal(WMPPlayState.wmppsStopped, _controller.MediaPlayer.playState);
+        }
+
+        [Fact]
+        public void VolumeBarSetsThePlayersVolume()
+        {
+            _controller.ControlForm.volumeBar.Value = 30;
+            Assert.Equal(30, _controller.MediaPlayer.settings.volume);
+            _controller.ControlForm.volumeBar.Value = 150;
+            Assert.Equal(100, _controller.MediaPlayer.settings.volume);
+        }
+
+        [Fact]
+        public void SettingsAreSavedAndLoadedAgain()
+        {
+            string config = Path.Combine(Application.StartupPath, "EvmeLio.config");
+            string kept = File.ReadAllText(config);
+            try
+            {
+                _controller.Config.FormsOpacity = 80;
+                _controller.Config.RepeatRange = null;
+                _controller.Config.TimerItemList = new ArrayList { new TimerItem().ConfigString };
+                _controller.ConfigSave();
+                _controller.Config.FormsOpacity = 100;
+
+                _controller.ConfigLoad();
+
+                Assert.Equal(80, _controller.Config.FormsOpacity);
+                Assert.Single(_controller.Config.TimerItemList);
+            }
+            finally
+            {
+                File.WriteAllText(config, kept);
+                _controller.ConfigLoad();
+            }
+        }
+
+        [Fact]
+        public void PlaylistSavedAsHplAndM3uComesBack()
+        {
+            string a = _player.Wave("alpha", 1), b = _player.Wave("beta", 2);
+            _player.NewList(a, b);
+            string hpl = Path.Combine(_player.Media, "list.hpl");
+            _controller.HplSvc.Write(hpl, _controller.MediaPlayer.currentPlaylist);
+            M3uUtility.Create(Path.Combine(_player.Media, "list.m3u"), new ArrayList { new M3uItem("alpha", a), new M3uItem("beta", b) });
+
+            _player.NewList(hpl);
+            Assert.Equal(2, _controller.MediaPlayer.currentPlaylist.count);
+            Assert.Equal(b, _controller.MediaPlayer.currentPlaylist[1].sourceURL);
+
+            _controller.MediaPlayer.URL = Path.Combine(_player.Media, "list.m3u");
+            PlayerFixture.Pump();
+            Assert.Equal(2, _controller.PlayListForm.PlayListControl.Items.Count);
+            Assert.Equal(a, _controller.MediaPlayer.currentPlaylist[0].sourceURL);
+        }
+
+        [Fact]
+        public void RenamingAnEntryRenamesItsFileAndTheEntry()
+        {
+            string path = _player.Wave("old name", 1);
+            _player.NewList(_player.Wave("other", 1), path);
+            _controller.PlayListForm.PlayListControl.SelectedIndex = 1;
+
+            using (RenameForm form = new RenameForm(_controller.MediaPlayer.currentPlaylist[1]))
+            {
+                PlayerFixture.Field<TextBox>(form, "txtName").Text = "new name.wav";
+                PlayerFixture.Call(form, "btnOk_Click", null, null);
+            }
+            PlayerFixture.Pump();
+
+            Assert.False(File.Exists(path));
+            Assert.True(File.Exists(Path.Combine(_player.Media, "new name.wav")));
+            Assert.Equal("new name", _controller.MediaPlayer.currentPlaylist[1].name);
+            Assert.Contains("new name", (string)_controller.PlayListForm.PlayListControl.Items[1]);
+        }
+
+        [Fact]
+        public void PlaylistSearchFindsTitlesIncludingTheFirstEntry()
+        {
+            _player.NewList(_player.Wave("moon song", 1), _player.Wave("sun song", 1), _player.Wave("moon dance", 1));
+            MediaPlaylistSearcher searcher = new MediaPlaylistSearcher(_controller.MediaPlayer.currentPlaylist);
+            ArrayList found = new ArrayList();
+            bool done = false;
+            searcher.FindListItem += delegate(object sender, MediaInfo info) { lock (found) found.Add(info.Index); };
+            searcher.Complete += delegate { done = true; };
+
+            searcher.ExecuteSearch(LANLALOR.EvmeLio.SearchOption.Title, "moon");
+            for (int i = 0; i < 50 && !done; i++) PlayerFixture.Pump();
+
+            Assert.Equal(new ArrayList { 0, 2 }, found);
+        }
+
+        [Fact]
+        public void KeysAndGesturesRunTheirCommands()
+        {
+            _player.NewList(_player.Wave("keyed", 5));
+            KeyCommandFactory.Create(new KeyEventArgs(Keys.Control | Keys.S)).Execute();
+            Assert.Equal(WMPPlayState.wmppsStopped, _controller.MediaPlayer.playState);
+            KeyCommandFactory.Create(new KeyEventArgs(Keys.Control | Keys.P)).Execute();
+            Assert.Equal(WMPPlayState.wmppsPlaying, _controller.MediaPlayer.playState);
+
+            GesCommandFactory.Create(new ArrayList { MouseDirectType.UL }).Execute();
+            Assert.Equal(WMPPlayState.wmppsPaused, _controller.MediaPlayer.playState);
+            GesCommandFactory.Create(new ArrayList { MouseDirectType.BR }).Execute();
+            Assert.Equal(WMPPlayState.wmppsStopped, _controller.MediaPlayer.playState);
+        }
+
+        [Fact]
+        public void SkinFromTheSkinsFolderColoursTheControllerAndDefaultBringsItBack()
+        {
+            string dir = Path.Combine(Application.StartupPath, "Skins", "TestBlue");
+            Directory.CreateDirectory(dir);
+            LanlalorMediaSkinItem skin = new LanlalorMediaSkinItem();
+            skin.BarColor = "Blue";
+            skin.PlsBackgroundColor = "LightBlue";
+            skin.PlsForeColor = "Navy";
+            LanlalorMediaSkinManager.GetInstance().WriteSkinItem(dir, skin);
+            try
+            {
+                Assert.Contains("TestBlue", LanlalorMediaSkinManager.GetInstance().GetSkinNames(Path.Combine(Application.StartupPath, "Skins")));
+                _controller.LoadSkin("TestBlue");
+                Assert.Equal(Color.Blue, _controller.ControlForm.progressBar.BarColor);
+                Assert.Equal(Color.LightBlue, LanlalorImageMenuManager.GetInstance().MenuColors.BackColor);
+                Assert.Equal("TestBlue", _controller.Config.SkinName);
+
+                _controller.LoadSkin(MediaController.DEFAULT_SKIN);
+                Assert.Equal(Color.Pink, LanlalorImageMenuManager.GetInstance().MenuColors.BackColor);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void CodecOfAnAviOrOggFileIsLookedUp()
+        {
+            string avi = Path.Combine(_player.Media, "clip.avi");
+            File.WriteAllBytes(avi, Encoding.ASCII.GetBytes("RIFF\0\0\0\0AVI LIST\0\0\0\0hdrlstrh\x38\0\0\0vidsxvid\0\0\0\0"));
+            string ogg = Path.Combine(_player.Media, "clip.ogg");
+            File.WriteAllBytes(ogg, Encoding.ASCII.GetBytes("OggS\0\x02\0\0"));
+            string unknown = Path.Combine(_player.Media, "odd.avi");
+            File.WriteAllBytes(unknown, Encoding.ASCII.GetBytes("RIFF\0\0\0\0AVI strhvidsQQQQ"));
+
+            Assert.Equal("XviD MPEG-4 コーデック", LANLALOR.EvmeLio.Codec.CodecAnalyzer.GetCodecInfo(avi));
+            Assert.StartsWith("Ogg", LANLALOR.EvmeLio.Codec.CodecAnalyzer.GetCodecInfo(ogg));
+            Assert.Equal(string.Empty, LANLALOR.EvmeLio.Codec.CodecAnalyzer.GetCodecInfo(unknown));
+        }
+    }
+}
