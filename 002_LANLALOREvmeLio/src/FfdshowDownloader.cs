@@ -54,8 +54,7 @@ namespace LANLALOR.EvmeLio.Codec
 
 		public FfdshowDownloader()
 		{
-			string codeBase = Assembly.GetExecutingAssembly().CodeBase;
-			codeBase = codeBase.Replace("file:///", "").Replace("/", @"\");
+			string codeBase = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
 			this._dllDir = Path.GetDirectoryName(codeBase);
 			this._configPath = Path.Combine(this._dllDir, "ffdshow.config");
 			this.LoadWebUrl();
