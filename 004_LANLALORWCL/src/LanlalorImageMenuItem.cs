@@ -124,7 +124,7 @@ namespace LANLALOR.WCL{
 			using( Brush back = new SolidBrush(_menuColors.BackColor) ){
 				e.Graphics.FillRectangle(back, bounds);
 			}
-			if( !_topLevel ){
+			if( !_topLevel && bounds.Height > 0 ){
 				Rectangle imageRect = new Rectangle(bounds.X, bounds.Y, textLeft, bounds.Height);
 				using( Brush grad = new System.Drawing.Drawing2D.LinearGradientBrush(
 					imageRect, _menuColors.GradFromColor, _menuColors.GradToColor, 0f) ){
