@@ -12,7 +12,7 @@ namespace LANLALOR.Tests
     /// The player's forms and services, joined as DummyMain's Load joins them (the test runner's own
     /// command line must not reach DummyMain, so Load's steps are taken here).
     /// </summary>
-    public class PlayerFixture
+    public class PlayerFixture : IDisposable
     {
         public readonly MediaController Controller = MediaController.GetController();
         public readonly string Media = TestFiles.NewFolder();
@@ -38,6 +38,16 @@ namespace LANLALOR.Tests
             Controller.ControlForm.Show();
             Controller.DisplayForm.Show();
             Controller.PlayListForm.Show();
+            Pump();
+        }
+
+        /// <summary>The forms are closed on the UI thread, not left to the finalizers.</summary>
+        public void Dispose()
+        {
+            Controller.DisplayForm.Dispose();
+            Controller.PlayListForm.Dispose();
+            Controller.ControlForm.Dispose();
+            Controller.MainForm.Dispose();
             Pump();
         }
 
