@@ -22,6 +22,7 @@ namespace LANLALOR.Tests
             Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Skins"));
             DummyMain main = new DummyMain();
             Controller.MainForm = main;
+            typeof(DummyMain).GetField("_controller", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, Controller);
             Controller.ControlForm = new ControlForm();
             Controller.DisplayForm = new DisplayForm();
             Controller.PlayListForm = new PlayListForm();

@@ -200,5 +200,61 @@ namespace LANLALOR.Tests
             Assert.StartsWith("Ogg", LANLALOR.EvmeLio.Codec.CodecAnalyzer.GetCodecInfo(ogg));
             Assert.Equal(string.Empty, LANLALOR.EvmeLio.Codec.CodecAnalyzer.GetCodecInfo(unknown));
         }
+    
+        [Fact]
+        public void MinimisedToTheTrayAndBackWithAClick()
+        {
+            DummyMain main = _controller.MainForm;
+            main.HideForms();
+            Assert.False(_controller.ControlForm.Visible);
+            Assert.NotNull(PlayerFixture.Field<LanlalorNotifyIcon>(main, "_notify"));
+
+            PlayerFixture.Call(main, "Notify_Click", null, System.EventArgs.Empty);
+            PlayerFixture.Pump();
+
+            Assert.True(_controller.ControlForm.Visible);
+            Assert.Null(PlayerFixture.Field<LanlalorNotifyIcon>(main, "_notify"));
+        }
+
+        [Fact]
+        public void FullScreenKeysSwitchTheDisplay()
+        {
+            if (!_controller.DisplayForm.IsShow)
+            {
+                KeyCommandFactory.Create(new KeyEventArgs(Keys.F6)).Execute();
+            }
+            Assert.True(_controller.DisplayForm.IsShow);
+            KeyCommandFactory.Create(new KeyEventArgs(Keys.F5)).Execute();
+            PlayerFixture.Pump();
+            Assert.True(_controller.DisplayForm.IsFullScreen);
+            KeyCommandFactory.Create(new KeyEventArgs(Keys.Escape)).Execute();
+            PlayerFixture.Pump();
+            Assert.False(_controller.DisplayForm.IsFullScreen);
+        }
+
+        [Fact]
+        public void PlayTimerStartsPlaybackAtItsMinute()
+        {
+            _player.NewList(_player.Wave("timed", 5));
+            _controller.ControlForm.Stop();
+            System.DateTime at = System.DateTime.Now.AddMinutes(1);
+            System.DateTime minute = new System.DateTime(at.Year, at.Month, at.Day, at.Hour, at.Minute, 0);
+            TimerItem timer = new TimerItem();
+            timer.Hour = minute.Hour;
+            timer.Minute = minute.Minute;
+            timer.TimerType = TimerType.Play;
+            ArrayList kept = _controller.Config.TimerItemList;
+            _controller.Config.TimerItemList = new ArrayList { timer.ConfigString };
+            try
+            {
+                while (System.DateTime.Now < minute) System.Threading.Thread.Sleep(100);
+                PlayerFixture.Call(_controller.MainForm, "OnOffTimer_Tick", null, System.EventArgs.Empty);
+                Assert.Equal(WMPPlayState.wmppsPlaying, _controller.MediaPlayer.playState);
+            }
+            finally
+            {
+                _controller.Config.TimerItemList = kept;
+            }
+        }
     }
 }
