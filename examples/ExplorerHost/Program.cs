@@ -65,7 +65,7 @@ namespace LANLALOR.Examples
         }
 
         /// <summary>A data object holding file names as CF_HDROP: a DROPFILES block with UTF-16 names.</summary>
-        private class DropData : IDataObject
+        public class DropData : IDataObject
         {
             private readonly string[] _files;
 

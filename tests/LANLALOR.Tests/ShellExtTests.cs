@@ -108,42 +108,8 @@ namespace LANLALOR.Tests
         private static ShellExt Initialized(string[] files)
         {
             ShellExt ext = new ShellExt();
-            Assert.Equal(ShellExt.S_OK, ext.Initialize(IntPtr.Zero, new DropData(files), 0));
+            Assert.Equal(ShellExt.S_OK, ext.Initialize(IntPtr.Zero, new LANLALOR.Examples.Program.DropData(files), 0));
             return ext;
-        }
-
-        /// <summary>Explorer's data object: the files as a DROPFILES block with UTF-16 names.</summary>
-        private class DropData : IDataObject
-        {
-            private readonly string[] _files;
-
-            public DropData(string[] files)
-            {
-                _files = files;
-            }
-
-            public int GetData(ref FORMATETC format, ref STGMEDIUM medium)
-            {
-                byte[] names = Encoding.Unicode.GetBytes(string.Join("\0", _files) + "\0\0");
-                IntPtr block = Marshal.AllocHGlobal(20 + names.Length);
-                Marshal.WriteInt32(block, 0, 20);
-                Marshal.WriteInt64(block, 4, 0);
-                Marshal.WriteInt32(block, 12, 0);
-                Marshal.WriteInt32(block, 16, 1);
-                Marshal.Copy(names, 0, block + 20, names.Length);
-                medium.tymed = (uint)TYMED.TYMED_HGLOBAL;
-                medium.hGlobal = block;
-                return 0;
-            }
-
-            public void GetDataHere(int format, ref STGMEDIUM medium) { }
-            public int QueryGetData(int format) { return 0; }
-            public int GetCanonicalFormatEtc(int formatIn, ref int formatOut) { return 0; }
-            public int SetData(int format, int medium, int release) { return 0; }
-            public int EnumFormatEtc(uint direction, ref object enumFormat) { return 0; }
-            public int DAdvise(int format, uint advf, object adviseSink, ref uint connection) { return 0; }
-            public int DUnadvise(uint connection) { return 0; }
-            public int EnumDAdvise(ref object enumAdvise) { return 0; }
         }
     }
 }
