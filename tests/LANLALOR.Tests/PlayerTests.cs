@@ -256,5 +256,40 @@ namespace LANLALOR.Tests
                 _controller.Config.TimerItemList = kept;
             }
         }
+    
+        private string[] Names()
+        {
+            IWMPPlaylist list = _controller.MediaPlayer.currentPlaylist;
+            string[] names = new string[list.count];
+            for (int i = 0; i < names.Length; i++) names[i] = list[i].name;
+            return names;
+        }
+
+        [Fact]
+        public void PlaylistIsSortedMovedAndRidOfDuplicatesAndSelectedEntries()
+        {
+            string c = _player.Wave("c", 1), a = _player.Wave("a", 1), b = _player.Wave("b", 1);
+            _player.NewList(c, a, b, a);
+            PlayListForm form = _controller.PlayListForm;
+
+            PlayerFixture.Call(form, "mnDelRepeat_Click", null, System.EventArgs.Empty);
+            PlayerFixture.Pump();
+            Assert.Equal(new[] { "c", "a", "b" }, Names());
+
+            PlayerFixture.Call(form, "mnSortTitle_Click", null, System.EventArgs.Empty);
+            PlayerFixture.Pump();
+            Assert.Equal(new[] { "a", "b", "c" }, Names());
+            Assert.Equal(3, form.PlayListControl.Items.Count);
+
+            form.PlayListControl.SelectedIndex = 2;
+            form.ItemMoveUp();
+            Assert.Equal(new[] { "a", "c", "b" }, Names());
+            Assert.Equal(1, form.PlayListControl.SelectedIndex);
+
+            PlayerFixture.Call(form, "mnDelSelect_Click", null, System.EventArgs.Empty);
+            PlayerFixture.Pump();
+            Assert.Equal(new[] { "a", "b" }, Names());
+            Assert.Equal(2, form.PlayListControl.Items.Count);
+        }
     }
 }
