@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using System.Drawing;
 using System.IO;
 using System.Text;
@@ -290,6 +291,34 @@ namespace LANLALOR.Tests
             PlayerFixture.Pump();
             Assert.Equal(new[] { "a", "b" }, Names());
             Assert.Equal(2, form.PlayListControl.Items.Count);
+        }
+    
+        [Fact]
+        public void FavoritesAreAddedSavedAndReadBack()
+        {
+            string song = _player.Wave("favourite", 1);
+            string folder = TestFiles.NewFolder();
+            using (FavoritesForm form = new FavoritesForm())
+            {
+                form.Show();
+                FavoritesTreeView tree = PlayerFixture.Field<FavoritesTreeView>(form, "favoritesTreeView");
+                tree.AddNode(song, false);
+                tree.AddNode(folder, false);
+            }
+            try
+            {
+                _controller.FavoriteSvc.Write();
+                FavoriteService read = new FavoriteService();
+                read.Read();
+                Assert.Contains(song, read.MusicList.Cast<string>());
+                Assert.Contains(folder + "\\", read.FolderList.Cast<string>());
+            }
+            finally
+            {
+                _controller.FavoriteSvc.MusicList.Remove(song);
+                _controller.FavoriteSvc.FolderList.Remove(folder + "\\");
+                File.Delete(FavoriteService.FILE_FAVOLITES);
+            }
         }
     }
 }
