@@ -320,5 +320,57 @@ namespace LANLALOR.Tests
                 File.Delete(FavoriteService.FILE_FAVOLITES);
             }
         }
+    
+        [Fact]
+        public void UrlHistoryKeepsTheTenNewestAddresses()
+        {
+            ArrayList history = _controller.Config.FileHistoryList;
+            history.Clear();
+            for (int i = 1; i <= 11; i++)
+            {
+                using (UrlOpenForm form = new UrlOpenForm())
+                {
+                    PlayerFixture.Field<ComboBox>(form, "cbUrl").Text = "http://127.0.0.1/" + i + ".wav";
+                    PlayerFixture.Call(form, "btnOk_Click", null, System.EventArgs.Empty);
+                }
+            }
+            Assert.Equal(10, history.Count);
+            Assert.Equal("http://127.0.0.1/11.wav", history[0]);
+            Assert.Equal("http://127.0.0.1/2.wav", history[9]);
+            history.Clear();
+        }
+
+        [Fact]
+        public void SkipStepsByTheChosenSecondsWithinTheMedia()
+        {
+            _player.NewList(_player.Wave("long", 30));
+            _controller.ControlForm.Play();
+            _controller.ControlForm.Pause();
+            _controller.MediaPlayer.Ctlcontrols.currentPosition = 5;
+            _controller.Config.ForwardTime = 10;
+
+            _controller.ControlForm.FastForward();
+            Assert.Equal(15, _controller.MediaPlayer.Ctlcontrols.currentPosition, 1);
+            _controller.ControlForm.FastForward();
+            _controller.ControlForm.FastForward();
+            Assert.Equal(30, _controller.MediaPlayer.Ctlcontrols.currentPosition, 1);
+            _controller.ControlForm.FastPrevious();
+            Assert.Equal(20, _controller.MediaPlayer.Ctlcontrols.currentPosition, 1);
+            _controller.ControlForm.Stop();
+        }
+
+        [Fact]
+        public void FolderIsAddedWithItsSubfoldersMediaOnly()
+        {
+            string root = TestFiles.NewFolder();
+            string sub = Directory.CreateDirectory(Path.Combine(root, "sub")).FullName;
+            File.Copy(_player.Wave("top", 1), Path.Combine(root, "top.wav"));
+            File.Copy(_player.Wave("deep", 1), Path.Combine(sub, "deep.wav"));
+            File.WriteAllText(Path.Combine(root, "notes.txt"), "");
+
+            _player.NewList(root);
+
+            Assert.Equal(new[] { "top", "deep" }, Names());
+        }
     }
 }
