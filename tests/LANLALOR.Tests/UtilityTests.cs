@@ -78,6 +78,28 @@ namespace LANLALOR.Tests
         }
 
         [Fact]
+        public void ScreenShotHoldsTheWindowsPixels()
+        {
+            using (Form form = new Form())
+            {
+                form.StartPosition = FormStartPosition.Manual;
+                form.Location = new Point(100, 100);
+                Panel panel = new Panel();
+                panel.Bounds = new Rectangle(10, 10, 60, 40);
+                panel.BackColor = Color.FromArgb(0, 128, 255);
+                form.Controls.Add(panel);
+                form.Show();
+                DateTimeUtility.WaitTime(300);
+
+                using (Bitmap shot = (Bitmap)ScreenShotUtility.GetScreenShot(panel.Handle, panel.Width, panel.Height))
+                {
+                    Assert.Equal(new Size(60, 40), shot.Size);
+                    Assert.Equal(Color.FromArgb(0, 128, 255).ToArgb(), shot.GetPixel(30, 20).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
         public void CopyDataCarriesTheTextAsUtf16WithoutTerminator()
         {
             using (CopyDataForm form = new CopyDataForm())
