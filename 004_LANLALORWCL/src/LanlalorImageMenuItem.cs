@@ -40,12 +40,14 @@ namespace LANLALOR.WCL{
 			// of painting it itself.
 			this.OwnerDraw = true;
 			_menuColors = LanlalorImageMenuManager.GetInstance().MenuColors;
+			this.MeasureItem += new MeasureItemEventHandler(LanlalorImageMenuItem_MeasureItem);
 		}
 
 		public LanlalorImageMenuItem( string text ): base(text){
 
 			this.OwnerDraw = true;
 			_menuColors = LanlalorImageMenuManager.GetInstance().MenuColors;
+			this.MeasureItem += new MeasureItemEventHandler(LanlalorImageMenuItem_MeasureItem);
 		}
 		#endregion
 
@@ -93,8 +95,9 @@ namespace LANLALOR.WCL{
 		#endregion
 
 		#region overrides
-		protected override void OnMeasureItem(MeasureItemEventArgs e){
-			base.OnMeasureItem(e);
+		// A handler rather than an OnMeasureItem override: Mono measures an owner-drawn item only
+		// when its MeasureItem event has a handler.
+		private void LanlalorImageMenuItem_MeasureItem(object sender, MeasureItemEventArgs e){
 			if( this.Text == "-" ){
 				e.ItemHeight = topMargin;
 				e.ItemWidth = widthExceptText;
