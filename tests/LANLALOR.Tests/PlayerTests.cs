@@ -372,5 +372,38 @@ namespace LANLALOR.Tests
 
             Assert.Equal(new[] { "top", "deep" }, Names());
         }
+    
+        [Fact]
+        public void ConnectedPlaylistFollowsTheControllerWhichSnapsToTheEdgeAndBothTakeTheOpacity()
+        {
+            EvmeLioConfig config = _controller.Config;
+            ControlForm control = _controller.ControlForm;
+            Point kept = control.Location;
+            config.EnabledConnectWindows = false;
+            PlayerFixture.Call(_controller.PlayListForm, "mnConnectCtrl_Click", null, System.EventArgs.Empty);
+            config.EnabledMagnetWindow = true;
+            config.MagnetWidth = 10;
+            config.FormsOpacity = 70;
+            try
+            {
+                Rectangle area = Screen.PrimaryScreen.WorkingArea;
+                control.Location = new Point(area.Left + 6, 300);
+                PlayerFixture.Pump();
+
+                Assert.Equal(area.Left, control.Left);
+                Assert.Equal(new Point(control.Left, control.Bottom), _controller.PlayListForm.Location);
+
+                _controller.ApplyFormOpacities();
+                Assert.Equal(0.7, control.Opacity, 2);
+                Assert.Equal(0.7, _controller.PlayListForm.Opacity, 2);
+            }
+            finally
+            {
+                config.EnabledConnectWindows = false;
+                config.FormsOpacity = 100;
+                _controller.ApplyFormOpacities();
+                control.Location = kept;
+            }
+        }
     }
 }
