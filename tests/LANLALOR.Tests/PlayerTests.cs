@@ -405,5 +405,28 @@ namespace LANLALOR.Tests
                 control.Location = kept;
             }
         }
+    
+        [Fact]
+        public void ProgressBarSeeksAndSpeedModeSwitchesTheRate()
+        {
+            _player.NewList(_player.Wave("seekable", 30));
+            ControlForm control = _controller.ControlForm;
+            control.Play();
+            PlayerFixture.Pump();
+            LanlalorColorTrackBar bar = control.progressBar;
+            Assert.Equal(30, bar.Maximum);
+
+            MouseEventArgs middle = new MouseEventArgs(MouseButtons.Left, 1, bar.Width / 2, bar.Height / 2, 0);
+            PlayerFixture.Call(bar, "OnMouseDown", middle);
+            PlayerFixture.Call(bar, "OnMouseUp", middle);
+            Assert.InRange(_controller.MediaPlayer.Ctlcontrols.currentPosition, 13, 17);
+
+            _controller.Config.ForwardRate = 2;
+            control.SwitchSpeed();
+            Assert.Equal(2, _controller.MediaPlayer.settings.rate);
+            control.SwitchSpeed();
+            Assert.Equal(1, _controller.MediaPlayer.settings.rate);
+            control.Stop();
+        }
     }
 }
