@@ -738,6 +738,8 @@ namespace LANLALOR.EvmeLio {
 							this._controller.PlayListForm.PlayListControl.SelectedIndex = 0;
 							if(!isSun) {
 								this._controller.ControlForm.Play();							
+							} else {
+								this._controller.ControlForm.Stop();
 							}
 						}
 					}
