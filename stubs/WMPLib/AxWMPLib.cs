@@ -427,6 +427,13 @@ namespace AxWMPLib
             if (MouseMoveEvent != null) MouseMoveEvent(this, new _WMPOCXEvents_MouseMoveEvent(Button(e.Button), Shift(), e.X, e.Y));
         }
 
+        /// <summary>The real control keeps its right clicks: no WM_CONTEXTMENU goes on to the form.</summary>
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == 0x7B) return;
+            base.WndProc(ref m);
+        }
+
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);

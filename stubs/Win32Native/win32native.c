@@ -10,12 +10,15 @@
  *   GpGraphics that GdipCreateFromXDrawable_linux makes for it.
  * - DragQueryFile reads the file names of a DROPFILES block; ReleaseStgMedium frees an
  *   HGLOBAL medium; GlobalUnlock has no lock count to drop.
+ * - SendMessage with WM_NCLBUTTONDOWN/HTCAPTION does the caption drag that Windows starts with
+ *   it: the window's top-level X window follows the pointer until the left button is released.
  * - There are no foreign windows, menus, carets or native scroll bars here: window queries find
  *   nothing, and messages that no Mono window can receive return 0 and do nothing.
  */
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
+#include <unistd.h>
 #include <X11/Xlib.h>
 
 typedef int BOOL;
@@ -65,7 +68,45 @@ HWND FindWindowEx(HWND parent, HWND childAfter, const char *className, const cha
 
 /* ---- user32: messages, menus, carets and scroll bars that Mono windows cannot take ---- */
 
-intptr_t SendMessage(HWND hWnd, int msg, intptr_t wParam, intptr_t lParam) { return 0; }
+#define WM_NCLBUTTONDOWN 0xA1
+#define HTCAPTION 2
+
+/* Moves the top-level window that holds hWnd with the pointer while the left button is down. */
+static void drag_caption(Window w)
+{
+	Window root, parent, child, *children;
+	unsigned int count, mask;
+	int startX, startY, x, y, winX, winY;
+	XWindowAttributes attr;
+	for (;;) {
+		if (!XQueryTree(display, w, &root, &parent, &children, &count))
+			return;
+		if (children != NULL)
+			XFree(children);
+		if (parent == root)
+			break;
+		w = parent;
+	}
+	if (!XGetWindowAttributes(display, w, &attr)
+		|| !XQueryPointer(display, root, &root, &child, &startX, &startY, &winX, &winY, &mask))
+		return;
+	while ((mask & Button1Mask) && XQueryPointer(display, root, &root, &child, &x, &y, &winX, &winY, &mask)) {
+		XMoveWindow(display, w, attr.x + x - startX, attr.y + y - startY);
+		XFlush(display);
+		usleep(10000);
+	}
+}
+
+intptr_t SendMessage(HWND hWnd, int msg, intptr_t wParam, intptr_t lParam)
+{
+	if (msg == WM_NCLBUTTONDOWN && (int)wParam == HTCAPTION && hWnd != NULL) {
+		if (display == NULL)
+			display = XOpenDisplay(NULL);
+		if (display != NULL)
+			drag_caption((Window)(uintptr_t)hWnd);
+	}
+	return 0;
+}
 intptr_t SendMessageA(HWND hWnd, int msg, intptr_t wParam, intptr_t lParam) { return 0; }
 BOOL ReleaseCapture(void) { return 1; }
 BOOL SetWindowPos(HWND hWnd, HWND after, int x, int y, int cx, int cy, int flags) { return 0; }
