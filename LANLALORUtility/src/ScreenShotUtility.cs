@@ -20,6 +20,8 @@ namespace LANLALOR.Utility
 		/// <returns>画像</returns>
 		public static Image GetScreenShot(IntPtr hWnd, int width, int height)
 		{
+			// 閉じたばかりのダイアログの跡が描き直されてから写す（X11では非同期）
+			Application.DoEvents();
 			Point location = Control.FromHandle(hWnd).PointToScreen(Point.Empty);
 			Bitmap bitmap = new Bitmap(width, height);
 			using (Graphics g = Graphics.FromImage(bitmap))
