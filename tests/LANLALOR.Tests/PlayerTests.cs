@@ -57,6 +57,27 @@ namespace LANLALOR.Tests
         }
 
         [Fact]
+        public void HandedOverFilesReplaceTheListAndPlayButSlashAOnlyAdds()
+        {
+            string first = _player.Wave("handfirst", 5), added = _player.Wave("handadded", 5), other = _player.Wave("handother", 5);
+            _player.NewList(first);
+            _controller.ControlForm.Play();
+            PlayerFixture.Pump();
+
+            _controller.MainForm.AppendItems("/a|" + added);
+            PlayerFixture.Pump();
+            Assert.Equal(2, _controller.MediaPlayer.currentPlaylist.count);
+            Assert.Equal("handfirst", _controller.MediaPlayer.currentMedia.name);
+
+            _controller.MainForm.AppendItems(other);
+            PlayerFixture.Pump();
+            Assert.Equal(1, _controller.MediaPlayer.currentPlaylist.count);
+            Assert.Equal("handother", _controller.MediaPlayer.currentMedia.name);
+            Assert.Equal(WMPPlayState.wmppsPlaying, _controller.MediaPlayer.playState);
+            _controller.ControlForm.Stop();
+        }
+
+        [Fact]
         public void VolumeBarSetsThePlayersVolume()
         {
             _controller.ControlForm.volumeBar.Value = 30;
