@@ -362,6 +362,48 @@ namespace LANLALOR.Tests
         }
 
         [Fact]
+        public void ABRepeatKeepsToItsRangeAndLoopStartsTheListAgain()
+        {
+            _player.NewList(_player.Wave("range1", 1), _player.Wave("range2", 1), _player.Wave("range3", 1));
+            IWMPPlaylist list = _controller.MediaPlayer.currentPlaylist;
+            _controller.Config.RepeatRange = "1:2";
+            _controller.Config.Enabled_AB_Repeat = true;
+            _controller.MediaPlayer.Ctlcontrols.playItem(list[1]);
+            DateTimeUtility.WaitTime(1000);
+            Assert.Equal("range1", _controller.MediaPlayer.currentMedia.name);
+            _controller.Config.Enabled_AB_Repeat = false;
+
+            PlayerFixture.Call(_controller.PlayListForm, "mnRepeat_Click", null, System.EventArgs.Empty);
+            _controller.MediaPlayer.Ctlcontrols.playItem(list[2]);
+            DateTimeUtility.WaitTime(1500);
+            PlayerFixture.Call(_controller.PlayListForm, "mnRepeat_Click", null, System.EventArgs.Empty);
+            Assert.Equal("range1", _controller.MediaPlayer.currentMedia.name);
+            Assert.Equal(WMPPlayState.wmppsPlaying, _controller.MediaPlayer.playState);
+            _controller.ControlForm.Stop();
+        }
+
+        [Fact]
+        public void EntryIsCopiedAsTextAndAsAFileThatIsAddedBackFromTheClipboard()
+        {
+            string path = _player.Wave("clip", 1);
+            _player.NewList(path);
+            PlayListForm form = _controller.PlayListForm;
+            form.PlayListControl.SelectedIndex = 0;
+
+            PlayerFixture.Call(form, "mnFileCopyFilePath_Click", null, System.EventArgs.Empty);
+            Assert.Equal(path, Clipboard.GetText());
+            PlayerFixture.Call(form, "mnFileCopyTitle_Click", null, System.EventArgs.Empty);
+            Assert.Equal("clip", Clipboard.GetText());
+
+            PlayerFixture.Call(form, "mnFileCopyFile_Click", null, System.EventArgs.Empty);
+            PlayerFixture.Call(form, "mnAddFromClipboard_Click", null, System.EventArgs.Empty);
+            PlayerFixture.Pump();
+            Assert.Equal(2, _controller.MediaPlayer.currentPlaylist.count);
+            Assert.Equal(path, _controller.MediaPlayer.currentPlaylist[1].sourceURL);
+            _controller.ControlForm.Stop();
+        }
+
+        [Fact]
         public void SkipStepsByTheChosenSecondsWithinTheMedia()
         {
             _player.NewList(_player.Wave("long", 30));
