@@ -86,6 +86,27 @@ namespace LANLALOR.Tests
                 .Invoke(target, args);
         }
 
+        /// <summary>Hands the next shown form whose type name holds the text to seen, then closes it (ends a modal dialog).</summary>
+        public static void CloseWhenShown(string typeName, Action<Form> seen)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.GetType().Name.Contains(typeName) && form.Visible)
+                    {
+                        timer.Dispose();
+                        seen(form);
+                        form.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
         public static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);

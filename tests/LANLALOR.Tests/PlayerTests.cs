@@ -78,6 +78,62 @@ namespace LANLALOR.Tests
         }
 
         [Fact]
+        public void LastPlaylistIsSavedAndComesBackStoppedWithItsSelection()
+        {
+            _player.NewList(_player.Wave("last1", 5), _player.Wave("last2", 5));
+            _controller.Config.EnabledLastPlayListSave = true;
+            _controller.Config.EnabledLastPlayListLoad = true;
+            _controller.Config.LastPlayListSelectIndex = 1;
+            _controller.LastPlayListSave();
+            _player.NewList();
+
+            _controller.LastPlayListLoad();
+            PlayerFixture.Pump();
+            Assert.Equal(2, _controller.MediaPlayer.currentPlaylist.count);
+            Assert.Equal(1, _controller.PlayListForm.PlayListControl.SelectedIndex);
+            Assert.NotEqual(WMPPlayState.wmppsPlaying, _controller.MediaPlayer.playState);
+        }
+
+        [Fact]
+        public void OpenedFilePlaysAndTheDropDownSendsItsFolderToThePlaylist()
+        {
+            string folder = TestFiles.NewFolder();
+            string opened = Path.Combine(folder, "opened.wav");
+            File.Copy(_player.Wave("opened", 5), opened);
+            File.Copy(_player.Wave("beside", 5), Path.Combine(folder, "beside.wav"));
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "not media");
+
+            _controller.ControlForm.FileOpenWithSetDirectory(opened);
+            Assert.Equal("opened", _controller.MediaPlayer.currentMedia.name);
+            Assert.Equal(2, PlayerFixture.Field<ComboBox>(_controller.ControlForm, "cbName").Items.Count);
+
+            _player.NewList();
+            PlayerFixture.Call(_controller.ControlForm, "mnTransfer_Click", null, System.EventArgs.Empty);
+            Assert.Equal(2, _controller.MediaPlayer.currentPlaylist.count);
+            _controller.ControlForm.Stop();
+        }
+
+        [Fact]
+        public void VersionDialogOpensFromTheMainMenuWithTheProductVersion()
+        {
+            string version = null;
+            PlayerFixture.CloseWhenShown("VersionForm", form => version = PlayerFixture.Field<Label>(form, "lblVersion").Text);
+            PlayerFixture.Call(_controller.MainForm, "mnVersion_Click", null, System.EventArgs.Empty);
+            Assert.Equal("EvmeLio " + Application.ProductVersion, version);
+        }
+
+        [Fact]
+        public void UnexpectedErrorShowsTheErrorDialogAndIsAppendedToTheLog()
+        {
+            string caption = null;
+            PlayerFixture.CloseWhenShown("MessageBox", form => caption = form.Text);
+            typeof(Driver).GetMethod("Application_ThreadException", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Invoke(null, new object[] { null, new System.Threading.ThreadExceptionEventArgs(new System.InvalidOperationException("unexpected fault")) });
+            Assert.Equal("EvmeLio", caption);
+            Assert.Contains("unexpected fault", File.ReadAllText(Path.Combine(Application.StartupPath, "LanlalorLog.txt")));
+        }
+
+        [Fact]
         public void VolumeBarSetsThePlayersVolume()
         {
             _controller.ControlForm.volumeBar.Value = 30;
