@@ -187,7 +187,7 @@ namespace LANLALOR.Tests
         }
 
         [Fact]
-        public void RenamingAnEntryRenamesItsFileAndTheEntry()
+        public void RenamingAndMovingAnEntryChangeItsFileItsRowAndItsProperties()
         {
             string path = _player.Wave("old name", 1);
             _player.NewList(_player.Wave("other", 1), path);
@@ -204,6 +204,22 @@ namespace LANLALOR.Tests
             Assert.True(File.Exists(Path.Combine(_player.Media, "new name.wav")));
             Assert.Equal("new name", _controller.MediaPlayer.currentPlaylist[1].name);
             Assert.Contains("new name", (string)_controller.PlayListForm.PlayListControl.Items[1]);
+
+            string target = TestFiles.NewFolder();
+            string moved = Path.Combine(target, "new name.wav");
+            using (MoveForm form = new MoveForm(_controller.MediaPlayer.currentPlaylist[1]))
+            {
+                PlayerFixture.Field<TextBox>(form, "txtName").Text = target;
+                PlayerFixture.Call(form, "btnOk_Click", null, null);
+            }
+            PlayerFixture.Pump();
+            Assert.True(File.Exists(moved));
+            Assert.Equal(moved, _controller.MediaPlayer.currentPlaylist[1].sourceURL);
+            using (PropertyForm form = new PropertyForm(_controller.MediaPlayer.currentPlaylist[1]))
+            {
+                Assert.Contains(PlayerFixture.Field<ListView>(form, "lvProperty").Items.Cast<ListViewItem>(),
+                    item => item.SubItems[1].Text == moved);
+            }
         }
 
         [Fact]
