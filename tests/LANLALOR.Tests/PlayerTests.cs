@@ -495,15 +495,18 @@ namespace LANLALOR.Tests
         }
 
         [Fact]
-        public void FolderIsAddedWithItsSubfoldersMediaOnly()
+        public void DroppedFolderIsAddedWithItsSubfoldersMediaOnly()
         {
             string root = TestFiles.NewFolder();
             string sub = Directory.CreateDirectory(Path.Combine(root, "sub")).FullName;
             File.Copy(_player.Wave("top", 1), Path.Combine(root, "top.wav"));
             File.Copy(_player.Wave("deep", 1), Path.Combine(sub, "deep.wav"));
             File.WriteAllText(Path.Combine(root, "notes.txt"), "");
+            _player.NewList();
 
-            _player.NewList(root);
+            DataObject drop = new DataObject(DataFormats.FileDrop, new[] { root });
+            PlayerFixture.Call(_controller.PlayListForm, "lsPlayList_DragDrop", null,
+                new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
 
             Assert.Equal(new[] { "top", "deep" }, Names());
         }
