@@ -30,14 +30,20 @@ extern int GdipDeleteGraphics(void *graphics);
 
 static Display *display;
 
+/* The stand-in's own connection to the X display, opened on first use. */
+static Display *open_display(void)
+{
+	if (display == NULL)
+		display = XOpenDisplay(NULL);
+	return display;
+}
+
 /* ---- user32: device contexts ---- */
 
 void *GetWindowDC(HWND hWnd)
 {
 	void *graphics = NULL;
-	if (display == NULL)
-		display = XOpenDisplay(NULL);
-	if (display == NULL || hWnd == NULL)
+	if (open_display() == NULL || hWnd == NULL)
 		return NULL;
 	if (GdipCreateFromXDrawable_linux((Drawable)(uintptr_t)hWnd, display, &graphics) != 0)
 		return NULL;
@@ -99,12 +105,8 @@ static void drag_caption(Window w)
 
 intptr_t SendMessage(HWND hWnd, int msg, intptr_t wParam, intptr_t lParam)
 {
-	if (msg == WM_NCLBUTTONDOWN && (int)wParam == HTCAPTION && hWnd != NULL) {
-		if (display == NULL)
-			display = XOpenDisplay(NULL);
-		if (display != NULL)
-			drag_caption((Window)(uintptr_t)hWnd);
-	}
+	if (msg == WM_NCLBUTTONDOWN && (int)wParam == HTCAPTION && hWnd != NULL && open_display() != NULL)
+		drag_caption((Window)(uintptr_t)hWnd);
 	return 0;
 }
 intptr_t SendMessageA(HWND hWnd, int msg, intptr_t wParam, intptr_t lParam) { return 0; }
