@@ -10,11 +10,22 @@ namespace LANLALOR.WCL
 	public class LanlalorFlatMenuForm : Form
 	{
 		/// <summary>
-		/// 最初の表示の前にメニューを設定する（Initを呼ばないフォームのため）
+		/// Loadを一度だけ発生させたか
+		/// </summary>
+		private bool _isLoaded;
+
+		/// <summary>
+		/// 最初の表示の前にメニューを設定する（Initを呼ばないフォームのため）。
+		/// Loadはフォームの生涯に一度だけ発生させる（Monoはウィンドウを作り直すたびに再び呼ぶ）
 		/// </summary>
 		protected override void OnLoad(EventArgs e)
 		{
 			Init();
+			if (_isLoaded)
+			{
+				return;
+			}
+			_isLoaded = true;
 			base.OnLoad(e);
 		}
 

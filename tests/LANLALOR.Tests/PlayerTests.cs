@@ -299,6 +299,15 @@ namespace LANLALOR.Tests
         public void MinimisedToTheTrayAndBackWithAClick()
         {
             DummyMain main = _controller.MainForm;
+            if (!main.IsHandleCreated)
+            {
+                // shown as Application.Run shows it; the fixture has taken its Load's steps
+                main.Load -= (System.EventHandler)System.Delegate.CreateDelegate(typeof(System.EventHandler), main, "DummyMain_Load");
+                main.Show();
+                PlayerFixture.Pump();
+            }
+            int loads = 0;
+            main.Load += delegate { loads++; };
             main.HideForms();
             Assert.False(_controller.ControlForm.Visible);
             Assert.NotNull(PlayerFixture.Field<LanlalorNotifyIcon>(main, "_notify"));
@@ -308,6 +317,7 @@ namespace LANLALOR.Tests
 
             Assert.True(_controller.ControlForm.Visible);
             Assert.Null(PlayerFixture.Field<LanlalorNotifyIcon>(main, "_notify"));
+            Assert.Equal(0, loads);
         }
 
         [Fact]
