@@ -738,8 +738,6 @@ namespace LANLALOR.EvmeLio {
 							this._controller.PlayListForm.PlayListControl.SelectedIndex = 0;
 							if(!isSun) {
 								this._controller.ControlForm.Play();							
-							} else {
-								this._controller.ControlForm.Stop();
 							}
 						}
 					}

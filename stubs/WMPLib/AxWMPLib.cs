@@ -114,7 +114,6 @@ namespace AxWMPLib
             _settings = new Settings(this);
             _controls = new Controls(this);
             _playlist = new Playlist("");
-            ((Playlist)_playlist).ItemAdded = ItemAppended;
             this.BackColor = Color.Black;
             _clock.Interval = 100;
             _clock.Tick += delegate { CheckEnd(); };
@@ -277,16 +276,6 @@ namespace AxWMPLib
             SetState(WMPPlayState.wmppsPlaying);
             RaiseOpenState(MEDIA_OPEN);
         }
-
-        /// <summary>The first item appended to an empty list opens while autoStart is on.</summary>
-        internal void ItemAppended(IWMPPlaylist list)
-        {
-            if (list == _playlist && list.count == 1 && _settings.autoStart
-                && _playState != WMPPlayState.wmppsPlaying && _playState != WMPPlayState.wmppsPaused)
-            {
-                Open(list[0]);
-            }
-        }
         #endregion
 
         private int IndexOfCurrent()
@@ -303,11 +292,7 @@ namespace AxWMPLib
 
         private void ReplacePlaylist(IWMPPlaylist list)
         {
-            Playlist old = _playlist as Playlist;
-            if (old != null) old.ItemAdded = null;
             _playlist = list;
-            Playlist added = list as Playlist;
-            if (added != null) added.ItemAdded = ItemAppended;
             RaiseOpenState(PLAYLIST_OPEN_NO_MEDIA);
             if (list.count == 0)
             {

@@ -209,9 +209,6 @@ namespace WMPLib
         private readonly ArrayList _items = new ArrayList();
         private readonly string _name;
 
-        /// <summary>Told of each item appended or inserted, by the player whose current list this is.</summary>
-        internal Action<IWMPPlaylist> ItemAdded;
-
         public Playlist(string name)
         {
             _name = name;
@@ -286,13 +283,11 @@ namespace WMPLib
         public void appendItem(IWMPMedia item)
         {
             _items.Add(item);
-            if (ItemAdded != null) ItemAdded(this);
         }
 
         public void insertItem(int index, IWMPMedia item)
         {
             _items.Insert(index, item);
-            if (ItemAdded != null) ItemAdded(this);
         }
 
         public void removeItem(IWMPMedia item)

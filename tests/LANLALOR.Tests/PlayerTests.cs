@@ -86,11 +86,13 @@ namespace LANLALOR.Tests
             _controller.Config.LastPlayListSelectIndex = 1;
             _controller.LastPlayListSave();
             _player.NewList();
+            _controller.ControlForm.Stop();
 
             _controller.LastPlayListLoad();
             PlayerFixture.Pump();
             Assert.Equal(2, _controller.MediaPlayer.currentPlaylist.count);
             Assert.Equal(1, _controller.PlayListForm.PlayListControl.SelectedIndex);
+            Assert.Equal(1, _controller.PlayListForm.PlayListControl.StrongItemIndex);
             Assert.NotEqual(WMPPlayState.wmppsPlaying, _controller.MediaPlayer.playState);
         }
 
