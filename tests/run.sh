@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Builds the whole suite and runs all tests under Mono (xunit's console runner, under xvfb-run so
-# that forms can be created). Prints the runner's summary, then one line "N passed, N failed".
+# that forms can be created, with openbox as the window manager). Prints the runner's summary, then
+# one line "N passed, N failed".
 set -uo pipefail
 cd "$(dirname "$0")/.."
 dotnet build LANLALOR.sln -nologo -v:q || exit 1
@@ -9,7 +10,7 @@ out=tests/LANLALOR.Tests/bin/Debug/net48
 # the runner sits beside the tests, so that the player's data folder (Application.StartupPath) is theirs
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* "$out"/
 log=$(mktemp)
-xvfb-run -a env MONO_IOMAP=all mono "$out/xunit.console.exe" "$out/LANLALOR.Tests.dll" -noshadow -parallel none 2>&1 | tee "$log"
+xvfb-run -a sh -c 'openbox >/dev/null 2>&1 & sleep 1; exec env MONO_IOMAP=all mono "$0/xunit.console.exe" "$0/LANLALOR.Tests.dll" -noshadow -parallel none' "$out" 2>&1 | tee "$log"
 status=${PIPESTATUS[0]}
 summary=$(grep -E "Total: [0-9]+" "$log" | tail -n 1)
 count() { echo "$summary" | sed -n "s/.*$1: \([0-9]*\).*/\1/p"; }

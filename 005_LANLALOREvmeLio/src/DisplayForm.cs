@@ -74,7 +74,7 @@ namespace LANLALOR.EvmeLio
 				}
 				else
 				{
-					this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+					this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
 					this.Location = _normalPoint;
 					this.Size = _normalSize;
 					this.TopMost = false;

@@ -330,12 +330,18 @@ namespace LANLALOR.Tests
                 KeyCommandFactory.Create(new KeyEventArgs(Keys.F6)).Execute();
             }
             Assert.True(_controller.DisplayForm.IsShow);
-            KeyCommandFactory.Create(new KeyEventArgs(Keys.F5)).Execute();
-            PlayerFixture.Pump();
-            Assert.True(_controller.DisplayForm.IsFullScreen);
-            KeyCommandFactory.Create(new KeyEventArgs(Keys.Escape)).Execute();
-            PlayerFixture.Pump();
-            Assert.False(_controller.DisplayForm.IsFullScreen);
+            Size normal = _controller.DisplayForm.Size;
+            for (int time = 0; time < 2; time++)
+            {
+                KeyCommandFactory.Create(new KeyEventArgs(Keys.F5)).Execute();
+                PlayerFixture.Pump();
+                Assert.True(_controller.DisplayForm.IsFullScreen);
+                Assert.Equal(Screen.PrimaryScreen.Bounds.Size, _controller.DisplayForm.Size);
+                KeyCommandFactory.Create(new KeyEventArgs(Keys.Escape)).Execute();
+                PlayerFixture.Pump();
+                Assert.False(_controller.DisplayForm.IsFullScreen);
+                Assert.Equal(normal, _controller.DisplayForm.Size);
+            }
         }
 
         [Fact]
