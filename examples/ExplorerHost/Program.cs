@@ -1,6 +1,7 @@
 // Does Explorer's part for the EvmeLio shell extension, and no more: hands ShellExt the files as a
-// CF_HDROP data object (a DROPFILES block), asks for the context menu and its texts, and invokes
-// the chosen verb, which starts EvmeLio.exe from the install path that registration wrote.
+// CF_HDROP data object (a DROPFILES block), hands it a popup menu to fill, prints the items that it
+// inserted, and invokes the chosen verb if the menu holds it, which starts EvmeLio.exe from the
+// install path that registration wrote.
 //
 //   mono ExplorerHost.exe play|add|codec file...
 using System;
@@ -13,6 +14,23 @@ namespace LANLALOR.Examples
     public static class Program
     {
         private const int DROPFILES_SIZE = 20;
+        private const int ID_CMD_FIRST = 1;
+        private const uint MF_BYPOSITION = 0x400;
+
+        [DllImport("user32.dll")]
+        private static extern IntPtr CreatePopupMenu();
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyMenu(IntPtr hMenu);
+
+        [DllImport("user32.dll")]
+        private static extern int GetMenuItemCount(IntPtr hMenu);
+
+        [DllImport("user32.dll")]
+        private static extern uint GetMenuItemID(IntPtr hMenu, int nPos);
+
+        [DllImport("user32.dll")]
+        private static extern int GetMenuString(IntPtr hMenu, uint uIDItem, StringBuilder lpString, int nMaxCount, uint uFlag);
 
         public static int Main(string[] args)
         {
@@ -30,20 +48,19 @@ namespace LANLALOR.Examples
                 Console.WriteLine("Initialize failed");
                 return 1;
             }
-            int count = ext.QueryContextMenu(new HMenu(IntPtr.Zero), 0, 0, 0x7FFF, CMF.CMF_NORMAL);
-            IntPtr text = Marshal.AllocHGlobal(256);
-            for (int id = 0; id < count; id++)
+            string[] items = ContextMenu(ext);
+            foreach (string item in items)
             {
-                ext.GetCommandString(id, (uint)GCS.HELPTEXT, 0, text, 256);
-                string item = AnsiText(text);
-                if (item.Length > 0)
-                {
-                    Console.WriteLine(id + ": " + item);
-                }
+                Console.WriteLine(item);
             }
-            Marshal.FreeHGlobal(text);
 
+            // the verbs' items stand in this order, with the command ids from ID_CMD_FIRST on
             int verb = Array.IndexOf(new[] { "play", "add", "codec" }, args[0]);
+            if (verb < 0 || verb >= items.Length)
+            {
+                Console.WriteLine(args[0] + " is not in the menu for these files");
+                return 1;
+            }
             INVOKECOMMANDINFO ici = new INVOKECOMMANDINFO();
             ici.cbSize = Marshal.SizeOf(typeof(INVOKECOMMANDINFO));
             ici.verb = (uint)verb;
@@ -55,13 +72,29 @@ namespace LANLALOR.Examples
             return result == ShellExt.S_OK ? 0 : 1;
         }
 
-        private static string AnsiText(IntPtr text)
+        /// <summary>
+        /// The items that the extension puts into a new popup menu, as "command id: text", as
+        /// Explorer shows them.
+        /// </summary>
+        public static string[] ContextMenu(ShellExt ext)
         {
-            int length = 0;
-            while (Marshal.ReadByte(text, length) != 0) length++;
-            byte[] bytes = new byte[length];
-            Marshal.Copy(text, bytes, 0, length);
-            return Encoding.GetEncoding("shift_jis").GetString(bytes);
+            IntPtr menu = CreatePopupMenu();
+            try
+            {
+                ext.QueryContextMenu(new HMenu(menu), 0, ID_CMD_FIRST, 0x7FFF, CMF.CMF_NORMAL);
+                string[] items = new string[GetMenuItemCount(menu)];
+                StringBuilder text = new StringBuilder(256);
+                for (int position = 0; position < items.Length; position++)
+                {
+                    GetMenuString(menu, (uint)position, text, text.Capacity, MF_BYPOSITION);
+                    items[position] = GetMenuItemID(menu, position) + ": " + text;
+                }
+                return items;
+            }
+            finally
+            {
+                DestroyMenu(menu);
+            }
         }
 
         /// <summary>A data object holding file names as CF_HDROP: a DROPFILES block with UTF-16 names.</summary>

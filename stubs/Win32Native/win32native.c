@@ -12,7 +12,9 @@
  *   HGLOBAL medium; GlobalUnlock has no lock count to drop.
  * - SendMessage with WM_NCLBUTTONDOWN/HTCAPTION does the caption drag that Windows starts with
  *   it: the window's top-level X window follows the pointer until the left button is released.
- * - There are no foreign windows, menus, carets or native scroll bars here: window queries find
+ * - Popup menus (CreatePopupMenu, InsertMenu) keep their items' command ids and texts, which the
+ *   host that made the menu reads back (GetMenuItemCount, GetMenuItemID, GetMenuString).
+ * - There are no foreign windows, carets or native scroll bars here: window queries find
  *   nothing, and messages that no Mono window can receive return 0 and do nothing.
  */
 #include <stdint.h>
@@ -72,7 +74,7 @@ BOOL AttachThreadInput(int idAttach, int idAttachTo, BOOL attach) { return 0; }
 BOOL SetForegroundWindow(HWND hWnd) { return 0; }
 HWND FindWindowEx(HWND parent, HWND childAfter, const char *className, const char *windowName) { return NULL; }
 
-/* ---- user32: messages, menus, carets and scroll bars that Mono windows cannot take ---- */
+/* ---- user32: messages, carets and scroll bars that Mono windows cannot take ---- */
 
 #define WM_NCLBUTTONDOWN 0xA1
 #define HTCAPTION 2
@@ -112,11 +114,78 @@ intptr_t SendMessage(HWND hWnd, int msg, intptr_t wParam, intptr_t lParam)
 intptr_t SendMessageA(HWND hWnd, int msg, intptr_t wParam, intptr_t lParam) { return 0; }
 BOOL ReleaseCapture(void) { return 1; }
 BOOL SetWindowPos(HWND hWnd, HWND after, int x, int y, int cx, int cy, int flags) { return 0; }
-BOOL InsertMenu(void *hMenu, int position, int flags, int idNewItem, const char *newItem) { return 0; }
 int DestroyCaret(void) { return 0; }
 int HideCaret(HWND hWnd) { return 0; }
 int SetScrollInfo(HWND hWnd, int bar, void *scrollInfo, BOOL redraw) { return 0; }
 int ScrollWindowEx(HWND hWnd, int dx, int dy, void *scroll, void *clip, void *update, void *updateRect, int flags) { return 0; }
+
+/* ---- user32: popup menus, kept as lists of command ids and texts for the host that reads them ---- */
+
+typedef struct {
+	int id;
+	char *text;
+} MenuItem;
+
+typedef struct {
+	int count;
+	MenuItem *items;
+} Menu;
+
+void *CreatePopupMenu(void) { return calloc(1, sizeof(Menu)); }
+
+BOOL DestroyMenu(void *hMenu)
+{
+	Menu *menu = (Menu *)hMenu;
+	if (menu == NULL)
+		return 0;
+	for (int i = 0; i < menu->count; i++)
+		free(menu->items[i].text);
+	free(menu->items);
+	free(menu);
+	return 1;
+}
+
+/* The suite inserts by position (MF_BYPOSITION); a position past the end appends. */
+BOOL InsertMenu(void *hMenu, int position, int flags, int idNewItem, const char *newItem)
+{
+	Menu *menu = (Menu *)hMenu;
+	MenuItem *items;
+	if (menu == NULL || (items = realloc(menu->items, (menu->count + 1) * sizeof(MenuItem))) == NULL)
+		return 0;
+	menu->items = items;
+	if (position < 0 || position > menu->count)
+		position = menu->count;
+	memmove(items + position + 1, items + position, (menu->count - position) * sizeof(MenuItem));
+	items[position].id = idNewItem;
+	items[position].text = strdup(newItem != NULL ? newItem : "");
+	menu->count++;
+	return 1;
+}
+
+int GetMenuItemCount(void *hMenu) { return hMenu != NULL ? ((Menu *)hMenu)->count : -1; }
+
+unsigned int GetMenuItemID(void *hMenu, int position)
+{
+	Menu *menu = (Menu *)hMenu;
+	return menu != NULL && position >= 0 && position < menu->count ? (unsigned int)menu->items[position].id : 0xFFFFFFFFu;
+}
+
+/* Copies the text of the item at that position (MF_BYPOSITION); returns its length. */
+int GetMenuString(void *hMenu, unsigned int position, char *text, int maxCount, unsigned int flags)
+{
+	Menu *menu = (Menu *)hMenu;
+	if (menu == NULL || position >= (unsigned int)menu->count)
+		return 0;
+	const char *item = menu->items[position].text;
+	int length = (int)strlen(item);
+	if (text != NULL && maxCount > 0) {
+		int n = length < maxCount - 1 ? length : maxCount - 1;
+		memcpy(text, item, n);
+		text[n] = 0;
+		return n;
+	}
+	return length;
+}
 
 /* ---- shlwapi ---- */
 

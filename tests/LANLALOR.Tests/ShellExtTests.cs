@@ -3,7 +3,6 @@ using System.EnterpriseServices.Internal;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Text;
 using System.Threading;
 using LANLALOR.EvmeLio.ShellExt;
 using Microsoft.Win32;
@@ -39,8 +38,10 @@ namespace LANLALOR.Tests
         [Fact]
         public void CodecVerbIsOfferedOnlyForASingleAviFile()
         {
-            Assert.Equal(new[] { "EvmeLioで再生", "EvmeLioのプレイリストに追加", "EvmeLioでコーデック表示" }, MenuOf("/m/a.avi"));
-            Assert.Equal(new[] { "EvmeLioで再生", "EvmeLioのプレイリストに追加" }, MenuOf("/m/a.avi", "/m/b.wav"));
+            string[] playAndAdd = { "1: EvmeLioで再生(&P)", "2: EvmeLioのプレイリストに追加(&A)" };
+            Assert.Equal(playAndAdd.Concat(new[] { "3: EvmeLioでコーデック表示(&C)" }), MenuOf("/m/a.avi"));
+            Assert.Equal(playAndAdd, MenuOf("/m/a.avi", "/m/b.wav"));
+            Assert.Equal(playAndAdd, MenuOf("/m/b.wav"));
         }
 
         [Fact]
@@ -84,25 +85,7 @@ namespace LANLALOR.Tests
 
         private static string[] MenuOf(params string[] files)
         {
-            ShellExt ext = Initialized(files);
-            int count = ext.QueryContextMenu(new HMenu(IntPtr.Zero), 0, 0, 100, CMF.CMF_NORMAL);
-            IntPtr text = Marshal.AllocHGlobal(256);
-            try
-            {
-                string[] items = new string[count - 1];
-                for (int id = 0; id < items.Length; id++)
-                {
-                    ext.GetCommandString(id, (uint)GCS.HELPTEXT, 0, text, 256);
-                    byte[] bytes = new byte[Enumerable.Range(0, 256).First(i => Marshal.ReadByte(text, i) == 0)];
-                    Marshal.Copy(text, bytes, 0, bytes.Length);
-                    items[id] = Encoding.GetEncoding("shift_jis").GetString(bytes);
-                }
-                return items;
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(text);
-            }
+            return LANLALOR.Examples.Program.ContextMenu(Initialized(files));
         }
 
         private static ShellExt Initialized(string[] files)
