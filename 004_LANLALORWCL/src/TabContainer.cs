@@ -139,7 +139,23 @@ namespace LANLALOR.WCL{
 		#region Set Colors
 
 		public void SetColor(Color foreColor,Color backColor){
-			ColorHelper.SetColor(this, foreColor, backColor);
+			this.ForeColor = foreColor;
+			this.BackColor = backColor;
+			Color sBackColor = ControlPaint.Dark(backColor,0.001f);
+			this.tabCtrl.ForeColor = foreColor;
+			this.tabCtrl.BackColor = backColor;
+			this.tabCtrl.NoSelectForeColor = foreColor;
+			this.tabCtrl.NoSelectBackColor = backColor;
+			this.tabCtrl.SelectForeColor = foreColor;
+			this.tabCtrl.SelectBackColor = sBackColor;
+			foreach(TabPage tp in this.tabCtrl.TabPages){
+				tp.BackColor = backColor;
+			}
+			Color tempColor = System.Windows.Forms.ControlPaint.Light(backColor,0.01f);
+			Color to = System.Windows.Forms.ControlPaint.Dark(backColor,0.0001f);
+			this.btnClose.ForeColor = foreColor;
+			this.btnClose.StartColor = tempColor;
+			this.btnClose.EndColor = to;
 		}
 
 		#endregion
