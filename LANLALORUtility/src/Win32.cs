@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -89,25 +88,12 @@ namespace LANLALOR.Utility
 			COPYDATASTRUCT cds = new COPYDATASTRUCT();
 			cds.cbData = data.Length * 2;
 			cds.lpData = Marshal.StringToHGlobalUni(data);
-			IntPtr lParam = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(COPYDATASTRUCT)));
 			try
 			{
-				Marshal.StructureToPtr(cds, lParam, false);
-				NativeWindow window = NativeWindow.FromHandle(hWnd);
-				if (window != null)
-				{
-					// このプロセスのウィンドウには直接ウィンドウプロシージャへ渡す
-					object[] args = new object[] { Message.Create(hWnd, WM_COPYDATA, IntPtr.Zero, lParam) };
-					window.GetType().GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, args);
-				}
-				else
-				{
-					SendMessage(hWnd, WM_COPYDATA, IntPtr.Zero, ref cds);
-				}
+				SendMessage(hWnd, WM_COPYDATA, IntPtr.Zero, ref cds);
 			}
 			finally
 			{
-				Marshal.FreeHGlobal(lParam);
 				Marshal.FreeHGlobal(cds.lpData);
 			}
 		}

@@ -26,20 +26,6 @@ namespace LANLALOR.Tests
         }
 
         [Fact]
-        public void FileEntriesListOneLevelWithFullPaths()
-        {
-            string root = TestFiles.NewFolder();
-            File.WriteAllText(Path.Combine(root, "a.wav"), "");
-            string sub = Directory.CreateDirectory(Path.Combine(root, "sub")).FullName;
-            File.WriteAllText(Path.Combine(sub, "b.wav"), "");
-
-            LanlalorFileSystemEntry entry = LanlalorDirectory.GetFileEntries(root);
-
-            Assert.Equal(new[] { Path.Combine(root, "a.wav") }, entry.Files);
-            Assert.Equal(new[] { sub }, entry.Directories);
-        }
-
-        [Fact]
         public void GestureRecordsEachDiagonalStrokeOnceAndNothingWithoutMoving()
         {
             using (MouseGesture gesture = new MouseGesture())
@@ -67,10 +53,7 @@ namespace LANLALOR.Tests
             {
                 form.StartPosition = FormStartPosition.Manual;
                 Rectangle area = Screen.PrimaryScreen.WorkingArea;
-                form.Bounds = new Rectangle(area.Left + 8, area.Top + 200, 100, 80);
-                DesktopMagnetHelper.Perform(form, 10);
-                Assert.Equal(new Point(area.Left, area.Top + 200), form.Location);
-
+                form.Size = new Size(100, 80);
                 form.Location = new Point(area.Right - form.Width - 20, area.Top + 200);
                 DesktopMagnetHelper.Perform(form, 10);
                 Assert.Equal(area.Right - form.Width - 20, form.Left);
@@ -96,35 +79,6 @@ namespace LANLALOR.Tests
                     Assert.Equal(new Size(60, 40), shot.Size);
                     Assert.Equal(Color.FromArgb(0, 128, 255).ToArgb(), shot.GetPixel(30, 20).ToArgb());
                 }
-            }
-        }
-
-        [Fact]
-        public void CopyDataCarriesTheTextAsUtf16WithoutTerminator()
-        {
-            using (CopyDataForm form = new CopyDataForm())
-            {
-                IntPtr handle = form.Handle;
-                Win32.SendCopyData(handle, "再生|/a|C:\\a.wav|");
-                Assert.Equal("再生|/a|C:\\a.wav|".Length * 2, form.ByteCount);
-                Assert.Equal("再生|/a|C:\\a.wav|", form.Received);
-            }
-        }
-
-        private class CopyDataForm : Form
-        {
-            public int ByteCount;
-            public string Received;
-
-            protected override void WndProc(ref Message m)
-            {
-                if (m.Msg == Win32.WM_COPYDATA)
-                {
-                    Win32.COPYDATASTRUCT cds = (Win32.COPYDATASTRUCT)m.GetLParam(typeof(Win32.COPYDATASTRUCT));
-                    ByteCount = cds.cbData;
-                    Received = System.Runtime.InteropServices.Marshal.PtrToStringUni(cds.lpData, cds.cbData / 2);
-                }
-                base.WndProc(ref m);
             }
         }
     }

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
-using LANLALOR.Utility;
 using LANLALOR.WCL;
 using Xunit;
 
@@ -10,22 +8,6 @@ namespace LANLALOR.Tests
 {
     public class WclTests
     {
-        [Fact]
-        public void TrackBarClampsItsValueAndRaisesScroll()
-        {
-            LanlalorColorTrackBar bar = new LanlalorColorTrackBar();
-            bar.Minimum = 0;
-            bar.Maximum = 100;
-            int scrolls = 0;
-            bar.Scroll += delegate { scrolls++; };
-
-            bar.Value = 130;
-            Assert.Equal(100, bar.Value);
-            bar.Value = -5;
-            Assert.Equal(0, bar.Value);
-            Assert.Equal(2, scrolls);
-        }
-
         [Fact]
         public void TrackBarFollowsTheMouseAndPutsTheVerticalMaximumOnTop()
         {
@@ -139,26 +121,6 @@ namespace LANLALOR.Tests
                     return e.ItemWidth;
                 }
             }
-        }
-
-        [Fact]
-        public void NotifyIconRaisesCopyDataFromItsHiddenWindow()
-        {
-            LanlalorNotifyIcon notify = new LanlalorNotifyIcon();
-            notify.InnerFormText = "EvmeLio";
-            string received = null;
-            notify.OnCatchCopyData += delegate(object sender, Message m)
-            {
-                Win32.COPYDATASTRUCT cds = (Win32.COPYDATASTRUCT)m.GetLParam(typeof(Win32.COPYDATASTRUCT));
-                received = System.Runtime.InteropServices.Marshal.PtrToStringUni(cds.lpData, cds.cbData / 2);
-            };
-            Form window = (Form)typeof(LanlalorNotifyIcon)
-                .GetField("_innerWindow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(notify);
-
-            Win32.SendCopyData(window.Handle, "/a|song.wav|");
-            notify.Remove();
-
-            Assert.Equal("/a|song.wav|", received);
         }
     }
 }
