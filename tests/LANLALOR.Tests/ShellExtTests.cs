@@ -1,9 +1,9 @@
 using System;
-using System.EnterpriseServices.Internal;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
+using System.Windows.Forms;
 using LANLALOR.EvmeLio.ShellExt;
 using Microsoft.Win32;
 using Xunit;
@@ -12,16 +12,14 @@ namespace LANLALOR.Tests
 {
     public class ShellExtTests
     {
-        private static readonly string DllPath = typeof(ShellExt).Assembly.Location;
-
         [Fact]
         public void RegistrationWritesTheKeysAndUnregistrationRemovesThem()
         {
-            new Publish().RegisterAssembly(DllPath);
+            ShellExt.Registration();
             try
             {
                 Assert.True(ShellExt.IsRegistation());
-                Assert.True(ShellExt.ValidRegistration(Path.GetDirectoryName(DllPath)));
+                Assert.True(ShellExt.ValidRegistration(Application.StartupPath));
                 using (RegistryKey handler = Registry.ClassesRoot.OpenSubKey(@"LanlalorMedia\shellex\ContextMenuHandlers\EvmeLio"))
                 {
                     Assert.Equal("{" + ShellExt.GUID_EVMELIO + "}", handler.GetValue(""));
@@ -29,7 +27,7 @@ namespace LANLALOR.Tests
             }
             finally
             {
-                new Publish().UnRegisterAssembly(DllPath);
+                ShellExt.Unregistration();
             }
             Assert.False(ShellExt.IsRegistation());
             Assert.Null(Registry.ClassesRoot.OpenSubKey("LanlalorMedia"));
