@@ -225,19 +225,26 @@ namespace LANLALOR.Tests
         }
 
         [Fact]
-        public void PlaylistSearchFindsTitlesIncludingTheFirstEntry()
+        public void PlaylistSearchPlaysItsFirstEntryFromTheList()
         {
             _player.NewList(_player.Wave("moon song", 1), _player.Wave("sun song", 1), _player.Wave("moon dance", 1));
-            MediaPlaylistSearcher searcher = new MediaPlaylistSearcher(_controller.MediaPlayer.currentPlaylist);
-            ArrayList found = new ArrayList();
-            bool done = false;
-            searcher.FindListItem += delegate(object sender, MediaInfo info) { lock (found) found.Add(info.Index); };
-            searcher.Complete += delegate { done = true; };
+            _controller.ControlForm.Stop();
+            using (SearchForm search = new SearchForm())
+            {
+                search.Show();
+                PlayerFixture.Field<LanlalorFlatComboBox>(search, "cbSearch").Text = "moon";
+                PlayerFixture.Field<LanlalorButton>(search, "btnSearch").PerformClick();
+                LanlalorColorListBox results = PlayerFixture.Field<LanlalorColorListBox>(search, "lsPlayList");
+                for (int i = 0; i < 50 && results.Items.Count < 2; i++) PlayerFixture.Pump();
+                Assert.Equal(2, results.Items.Count);
 
-            searcher.ExecuteSearch(LANLALOR.EvmeLio.SearchOption.Title, "moon");
-            for (int i = 0; i < 50 && !done; i++) PlayerFixture.Pump();
-
-            Assert.Equal(new ArrayList { 0, 2 }, found);
+                results.SelectedIndex = 0;
+                PlayerFixture.Call(search, "mnPlay_Click", null, System.EventArgs.Empty);
+                PlayerFixture.Pump();
+            }
+            Assert.Equal(3, _controller.MediaPlayer.currentPlaylist.count);
+            Assert.Same(_controller.MediaPlayer.currentPlaylist[0], _controller.MediaPlayer.currentMedia);
+            _controller.ControlForm.Stop();
         }
 
         [Fact]
