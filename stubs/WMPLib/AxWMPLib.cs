@@ -11,10 +11,9 @@ using WMPLib;
 
 namespace AxWMPLib
 {
+    /// <summary>The event arguments carry only the fields that the player reads.</summary>
     public class _WMPOCXEvents_PlayStateChangeEvent
     {
-        public int newState;
-        public _WMPOCXEvents_PlayStateChangeEvent(int newState) { this.newState = newState; }
     }
 
     public class _WMPOCXEvents_OpenStateChangeEvent
@@ -32,49 +31,26 @@ namespace AxWMPLib
     public class _WMPOCXEvents_MouseDownEvent
     {
         public short nButton;
-        public short nShiftState;
-        public int fX;
-        public int fY;
-        public _WMPOCXEvents_MouseDownEvent(short nButton, short nShiftState, int fX, int fY)
-        {
-            this.nButton = nButton; this.nShiftState = nShiftState; this.fX = fX; this.fY = fY;
-        }
+        public _WMPOCXEvents_MouseDownEvent(short nButton) { this.nButton = nButton; }
     }
 
     public class _WMPOCXEvents_MouseUpEvent
     {
         public short nButton;
-        public short nShiftState;
         public int fX;
         public int fY;
-        public _WMPOCXEvents_MouseUpEvent(short nButton, short nShiftState, int fX, int fY)
+        public _WMPOCXEvents_MouseUpEvent(short nButton, int fX, int fY)
         {
-            this.nButton = nButton; this.nShiftState = nShiftState; this.fX = fX; this.fY = fY;
+            this.nButton = nButton; this.fX = fX; this.fY = fY;
         }
     }
 
     public class _WMPOCXEvents_MouseMoveEvent
     {
-        public short nButton;
-        public short nShiftState;
-        public int fX;
-        public int fY;
-        public _WMPOCXEvents_MouseMoveEvent(short nButton, short nShiftState, int fX, int fY)
-        {
-            this.nButton = nButton; this.nShiftState = nShiftState; this.fX = fX; this.fY = fY;
-        }
     }
 
     public class _WMPOCXEvents_DoubleClickEvent
     {
-        public short nButton;
-        public short nShiftState;
-        public int fX;
-        public int fY;
-        public _WMPOCXEvents_DoubleClickEvent(short nButton, short nShiftState, int fX, int fY)
-        {
-            this.nButton = nButton; this.nShiftState = nShiftState; this.fX = fX; this.fY = fY;
-        }
     }
 
     public delegate void _WMPOCXEvents_PlayStateChangeEventHandler(object sender, _WMPOCXEvents_PlayStateChangeEvent e);
@@ -113,7 +89,7 @@ namespace AxWMPLib
         {
             _settings = new Settings(this);
             _controls = new Controls(this);
-            _playlist = new Playlist("");
+            _playlist = new Playlist();
             this.BackColor = Color.Black;
             _clock.Interval = 100;
             _clock.Tick += delegate { CheckEnd(); };
@@ -127,8 +103,7 @@ namespace AxWMPLib
 
         public string URL
         {
-            get { return _currentMedia == null ? string.Empty : _currentMedia.sourceURL; }
-            set { ReplacePlaylist(Playlist.Load("", value)); }
+            set { ReplacePlaylist(Playlist.Load(value)); }
         }
 
         public WMPPlayState playState
@@ -179,7 +154,7 @@ namespace AxWMPLib
 
         public IWMPPlaylist newPlaylist(string name, string url)
         {
-            return Playlist.Load(name, url);
+            return Playlist.Load(url);
         }
 
         public void close()
@@ -345,7 +320,7 @@ namespace AxWMPLib
             }
             Raise(delegate
             {
-                if (PlayStateChange != null) PlayStateChange(this, new _WMPOCXEvents_PlayStateChangeEvent((int)state));
+                if (PlayStateChange != null) PlayStateChange(this, new _WMPOCXEvents_PlayStateChangeEvent());
             });
         }
 
@@ -388,28 +363,22 @@ namespace AxWMPLib
             return (short)((button & MouseButtons.Left) != 0 ? 1 : (button & MouseButtons.Right) != 0 ? 2 : (button & MouseButtons.Middle) != 0 ? 4 : 0);
         }
 
-        private static short Shift()
-        {
-            Keys keys = Control.ModifierKeys;
-            return (short)(((keys & Keys.Shift) != 0 ? 1 : 0) | ((keys & Keys.Control) != 0 ? 2 : 0) | ((keys & Keys.Alt) != 0 ? 4 : 0));
-        }
-
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (MouseDownEvent != null) MouseDownEvent(this, new _WMPOCXEvents_MouseDownEvent(Button(e.Button), Shift(), e.X, e.Y));
+            if (MouseDownEvent != null) MouseDownEvent(this, new _WMPOCXEvents_MouseDownEvent(Button(e.Button)));
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            if (MouseUpEvent != null) MouseUpEvent(this, new _WMPOCXEvents_MouseUpEvent(Button(e.Button), Shift(), e.X, e.Y));
+            if (MouseUpEvent != null) MouseUpEvent(this, new _WMPOCXEvents_MouseUpEvent(Button(e.Button), e.X, e.Y));
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            if (MouseMoveEvent != null) MouseMoveEvent(this, new _WMPOCXEvents_MouseMoveEvent(Button(e.Button), Shift(), e.X, e.Y));
+            if (MouseMoveEvent != null) MouseMoveEvent(this, new _WMPOCXEvents_MouseMoveEvent());
         }
 
         /// <summary>The real control keeps its right clicks: no WM_CONTEXTMENU goes on to the form.</summary>
@@ -422,7 +391,7 @@ namespace AxWMPLib
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);
-            if (DoubleClickEvent != null) DoubleClickEvent(this, new _WMPOCXEvents_DoubleClickEvent(Button(e.Button), Shift(), e.X, e.Y));
+            if (DoubleClickEvent != null) DoubleClickEvent(this, new _WMPOCXEvents_DoubleClickEvent());
         }
         #endregion
 
@@ -469,7 +438,7 @@ namespace AxWMPLib
                 _modes[mode] = value;
             }
 
-            public bool getMode(string mode)
+            internal bool getMode(string mode)
             {
                 return _modes.Contains(mode) && (bool)_modes[mode];
             }
@@ -502,7 +471,7 @@ namespace AxWMPLib
         {
             public IWMPPlaylist newPlaylist(string name)
             {
-                return new Playlist(name);
+                return new Playlist();
             }
 
             public void remove(IWMPPlaylist playlist)

@@ -11,22 +11,14 @@ using System.Xml;
 
 namespace WMPLib
 {
-    /// <summary>The play states, numbered as the real control numbers them.</summary>
+    /// <summary>The play states that the player and this stand-in use, numbered as the real control numbers them.</summary>
     public enum WMPPlayState
     {
         wmppsUndefined = 0,
         wmppsStopped = 1,
         wmppsPaused = 2,
         wmppsPlaying = 3,
-        wmppsScanForward = 4,
-        wmppsScanReverse = 5,
-        wmppsBuffering = 6,
-        wmppsWaiting = 7,
-        wmppsMediaEnded = 8,
-        wmppsTransitioning = 9,
-        wmppsReady = 10,
-        wmppsReconnecting = 11,
-        wmppsLast = 12
+        wmppsMediaEnded = 8
     }
 
     /// <summary>Answers isIdentical[other]: whether two media are the same object.</summary>
@@ -207,17 +199,11 @@ namespace WMPLib
     public class Playlist : IWMPPlaylist
     {
         private readonly ArrayList _items = new ArrayList();
-        private readonly string _name;
-
-        public Playlist(string name)
-        {
-            _name = name;
-        }
 
         /// <summary>A list read from a .m3u (Shift-JIS) or .wpl file; any other address is one item.</summary>
-        public static Playlist Load(string name, string url)
+        public static Playlist Load(string url)
         {
-            Playlist list = new Playlist(name);
+            Playlist list = new Playlist();
             if (string.IsNullOrEmpty(url))
             {
                 return list;
@@ -260,11 +246,6 @@ namespace WMPLib
             return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(listPath)), entry);
         }
 
-        public string name
-        {
-            get { return _name; }
-        }
-
         public int count
         {
             get { return _items.Count; }
@@ -273,11 +254,6 @@ namespace WMPLib
         public IWMPMedia this[int index]
         {
             get { return (IWMPMedia)_items[index]; }
-        }
-
-        public int IndexOf(IWMPMedia item)
-        {
-            return _items.IndexOf(item);
         }
 
         public void appendItem(IWMPMedia item)
