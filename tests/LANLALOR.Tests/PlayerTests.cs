@@ -308,13 +308,10 @@ namespace LANLALOR.Tests
         public void MinimisedToTheTrayAndBackWithAClick()
         {
             DummyMain main = _controller.MainForm;
-            if (!main.IsHandleCreated)
-            {
-                // shown as Application.Run shows it; the fixture has taken its Load's steps
-                main.Load -= (System.EventHandler)System.Delegate.CreateDelegate(typeof(System.EventHandler), main, "DummyMain_Load");
-                main.Show();
-                PlayerFixture.Pump();
-            }
+            // shown as Application.Run shows it; the fixture has taken its Load's steps
+            main.Load -= (System.EventHandler)System.Delegate.CreateDelegate(typeof(System.EventHandler), main, "DummyMain_Load");
+            main.Show();
+            PlayerFixture.Pump();
             int loads = 0;
             main.Load += delegate { loads++; };
             main.HideForms();
