@@ -104,7 +104,7 @@ namespace LANLALOR.EvmeLio.Codec
 			try
 			{
 				this._webClient = new WebClient();
-				string[] webUrls = this._ffdshowUrl.Replace("\r", "").Split('\n');
+				string[] webUrls = this._ffdshowUrl.Replace("\r", "").Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
 				foreach(string url in webUrls)
 				{
 					stream = this._webClient.OpenRead(url);
@@ -222,7 +222,7 @@ namespace LANLALOR.EvmeLio.Codec
 		private string[] ExtractInstallers(string html)
 		{
 			string tmp = Regex.Replace(html, @"(<a.*)(\r\n)(.*>)", "$1$3");
-			MatchCollection mc = Regex.Matches(tmp, "\"http://.*ffdshow.*exe\"");
+			MatchCollection mc = Regex.Matches(tmp, "\"http://[^\"]*ffdshow[^\"]*exe\"");
 			string[] urls = new string[mc.Count];
 			int i = 0;
 			foreach(Match m in mc)

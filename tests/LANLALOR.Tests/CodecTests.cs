@@ -42,7 +42,7 @@ namespace LANLALOR.Tests
             server.Start();
             string config = Path.Combine(Application.StartupPath, "ffdshow.config");
             string shipped = File.ReadAllText(config);
-            File.WriteAllText(config, site + "listing.html");
+            File.WriteAllText(config, site + "listing.html\r\n\r\n");
             try
             {
                 FfdshowDownloader downloader = new FfdshowDownloader();
