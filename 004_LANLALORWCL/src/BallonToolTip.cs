@@ -248,9 +248,20 @@ namespace LANLALOR.WCL
 			CreateToolTip((Control)sender);
 		}
 
+		/// <summary>
+		/// A destroyed handle takes its tool with it, but the entry and both handlers stay, so a
+		/// recreated handle (a dialog shown again) gets the tool back; a disposed control is dropped.
+		/// </summary>
 		void HandleDestroyed(object sender, EventArgs e)
 		{
-			RemoveControl((Control)sender);
+			Control control = (Control)sender;
+			if (control.Disposing || control.IsDisposed)
+				RemoveControl(control);
+			else if (m_window.IsHandleCreated)
+			{
+				NativeMethods.TOOLINFO ti = GetToolInfo(control, null);
+				NativeMethods.SendMessage(m_window.Handle, TTM_DELTOOL, 0, ref ti);
+			}
 		}
 
 		/// <summary>
@@ -293,7 +304,7 @@ namespace LANLALOR.WCL
 		}
 
 		/// <summary>
-		/// Also runs when a control's handle is destroyed, dropping its entry and both handlers;
+		/// Also runs when a control is disposed, dropping its entry and both handlers;
 		/// unsubscribing with new delegates works because delegates to the same method and target
 		/// compare equal.
 		/// </summary>

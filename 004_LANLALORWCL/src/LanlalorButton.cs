@@ -169,7 +169,10 @@ namespace LANLALOR.WCL
                     }
                     else
                     {
-                        grfx.DrawImage(CreateDisanabledImage(this.Image), imageRect);
+                        using (Image disabledImage = CreateDisanabledImage(this.Image))
+                        {
+                            grfx.DrawImage(disabledImage, imageRect);
+                        }
                     }
                 }
                 using (Brush b = new SolidBrush(c))

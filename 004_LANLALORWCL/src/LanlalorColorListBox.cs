@@ -231,6 +231,7 @@ namespace LANLALOR.WCL
                     brush = new SolidBrush(this.StrongItemColor);
                     Brush b = new SolidBrush(this.StrongBackColor);
                     e.Graphics.FillRectangle(b, e.Bounds);
+                    b.Dispose();
                 }
                 else
                 {
@@ -243,6 +244,7 @@ namespace LANLALOR.WCL
                 brush = new SolidBrush(this._selectForeColor);
                 Brush b = new SolidBrush(this._selectBackColor);
                 e.Graphics.FillRectangle(b, e.Bounds);
+                b.Dispose();
             }
 
             string itemStr = string.Empty;
@@ -262,7 +264,7 @@ namespace LANLALOR.WCL
 
             Rectangle r = e.Bounds;
 
-            if (this._imageList != null && this._imageList.Images.Count > e.Index)
+            if (this._imageList != null && e.Index >= 0 && this._imageList.Images.Count > e.Index)
             {
                 e.Graphics.DrawImage(this._imageList.Images[e.Index], e.Bounds.Left, e.Bounds.Top);
                 r = new Rectangle(this._imageList.ImageSize.Width, e.Bounds.Top, e.Bounds.Width - this._imageList.ImageSize.Width, e.Bounds.Height);
@@ -473,27 +475,30 @@ namespace LANLALOR.WCL
                     return;
                 }
 
-                Graphics g = this.CreateGraphics();
-
-                if (itemIndex == 0)
+                using (Graphics g = this.CreateGraphics())
                 {
-                    if (r.Top + 5 >= p.Y)
+                    if (itemIndex == 0)
                     {
-                        g.DrawLine(new Pen(this._lineColor, 3f), new Point(r.Left, r.Top), new Point(r.Width, r.Top));
+                        if (r.Top + 5 >= p.Y)
+                        {
+                            using (Pen pen = new Pen(this._lineColor, 3f))
+                                g.DrawLine(pen, new Point(r.Left, r.Top), new Point(r.Width, r.Top));
+                            return;
+                        }
+                        this.Invalidate();
                         return;
                     }
-                    this.Invalidate();
-                    return;
-                }
-                else
-                {
-                    if (r.Bottom - 5 <= p.Y && p.Y <= r.Bottom + 5)
+                    else
                     {
-                        g.DrawLine(new Pen(this._lineColor, 2f), new Point(r.Left, r.Bottom), new Point(r.Width, r.Bottom));
+                        if (r.Bottom - 5 <= p.Y && p.Y <= r.Bottom + 5)
+                        {
+                            using (Pen pen = new Pen(this._lineColor, 2f))
+                                g.DrawLine(pen, new Point(r.Left, r.Bottom), new Point(r.Width, r.Bottom));
+                            return;
+                        }
+                        this.Invalidate();
                         return;
                     }
-                    this.Invalidate();
-                    return;
                 }
             }
         }

@@ -30,7 +30,7 @@ namespace LANLALOR.WCL
             IntPtr hwnd,
             int wMsg,
             IntPtr wParam,
-            int lParam
+            IntPtr lParam
         );
 
         // GetWindowDC
@@ -189,6 +189,7 @@ namespace LANLALOR.WCL
             set
             {
                 base.ForeColor = value;
+                _foreBrush.Dispose();
                 _foreBrush = new SolidBrush(value);
             }
         }
@@ -242,6 +243,10 @@ namespace LANLALOR.WCL
         /// </summary>
         protected override void Dispose( bool disposing )
 		{
+            if (disposing)
+            {
+                _foreBrush.Dispose();
+            }
             base.Dispose(disposing);
 		}
 
@@ -262,7 +267,7 @@ namespace LANLALOR.WCL
             // drawn there.
             if (e.Index >= 0)
             {
-                sText = Items[e.Index].ToString();
+                sText = GetItemText(Items[e.Index]);
             }
             else
             {
@@ -276,6 +281,7 @@ namespace LANLALOR.WCL
             sf.LineAlignment = StringAlignment.Center;
             sf.FormatFlags = StringFormatFlags.NoWrap;
             e.Graphics.DrawString(sText, this.Font, _foreBrush, e.Bounds, sf);
+            sf.Dispose();
             //Focus Rectangle
             e.DrawFocusRectangle();
         }
@@ -342,7 +348,7 @@ namespace LANLALOR.WCL
                         // Erases the background with the window DC and then has the client area
                         // print itself, so the frame is drawn without the native non-client
                         // painting.
-                        SendMessage(this.Handle, WM_ERASEBKGND, hDC, 0);
+                        SendMessage(this.Handle, WM_ERASEBKGND, hDC, IntPtr.Zero);
                         SendPrintClientMsg();
                         PaintFlatControlBorder(this,g); 
                         // Base WndProc is not called here, so the native frame is never drawn.
@@ -387,7 +393,7 @@ namespace LANLALOR.WCL
             Graphics gra = this.CreateGraphics();
             // 描画中の画面の性質からデバイスコンテキストのハンドルを取得する
             IntPtr dc = gra.GetHdc();
-            SendMessage(this.Handle, WM_PRINTCLIENT, dc, 0);
+            SendMessage(this.Handle, WM_PRINTCLIENT, dc, IntPtr.Zero);
             gra.ReleaseHdc(dc);
             gra.Dispose();
         }

@@ -60,7 +60,7 @@ namespace LANLALOR.WCL {
                 if (this.colOrder < 0) {
                     this.colOrder = 0;
                 }
-                if (this.colOrder > owner.ColumnCount) {
+                if (this.colOrder >= owner.ColumnCount) {
                     this.colOrder = owner.ColumnCount - 1;
                 }
 
@@ -198,9 +198,9 @@ namespace LANLALOR.WCL {
 
                 for (int j = 0; j < Owner.ColumnCount; j++) {
                     // j is the display position; ColumnIndex maps it to a column index, and -1
-                    // skips the position.
+                    // skips the position, as does a column that the row has no sub-item for.
                     int i = Owner.ColumnIndex(j);
-                    if ((i > -1) && (j <= this.itemCollection.Count)) {
+                    if ((i > -1) && (i <= this.itemCollection.Count)) {
                         int sw = Owner.ColumnWidth(i);
                         if (rightToLeft) {
                             sBounds.X -= sw;

@@ -219,7 +219,9 @@ namespace LANLALOR.WCL{
 			}else{
 				// Disabled pictures are replaced by the embossed copy, drawn one pixel larger to
 				// match that copy's extra row and column.
-				e.Graphics.DrawImage(CreateDisanabledImage(img), x, y, imageWidth + 1, imageHeight + 1);
+				using (Image disabledImage = CreateDisanabledImage(img)){
+					e.Graphics.DrawImage(disabledImage, x, y, imageWidth + 1, imageHeight + 1);
+				}
 			}
 		}
 		private void DrawMenuIcon(
@@ -234,7 +236,10 @@ namespace LANLALOR.WCL{
 			}else{
 				// The icon is turned into a bitmap so it goes through the same embossing as
 				// pictures.
-				e.Graphics.DrawImage(CreateDisanabledImage(icon.ToBitmap()), x, y, imageWidth + 1, imageHeight + 1);
+				using (Bitmap iconImage = icon.ToBitmap())
+				using (Image disabledImage = CreateDisanabledImage(iconImage)){
+					e.Graphics.DrawImage(disabledImage, x, y, imageWidth + 1, imageHeight + 1);
+				}
 			}
 		}
 		// create an embossed disabled-style image from the given image.
@@ -271,28 +276,34 @@ namespace LANLALOR.WCL{
 			Bitmap bmpCheck = new Bitmap(imageWidth, imageHeight);
 			// The glyph is rendered into an off-screen bitmap; the remap applied when it is drawn
 			// recolours only its pure black and pure white pixels.
-			ControlPaint.DrawMenuGlyph(
-				Graphics.FromImage(bmpCheck), 
-				0,
-				0,
-				imageWidth + 2,
-				imageHeight + 2,
-				radio == true ? MenuGlyph.Bullet : MenuGlyph.Checkmark);
+			using (Graphics checkGraphics = Graphics.FromImage(bmpCheck)){
+				ControlPaint.DrawMenuGlyph(
+					checkGraphics, 
+					0,
+					0,
+					imageWidth + 2,
+					imageHeight + 2,
+					radio == true ? MenuGlyph.Bullet : MenuGlyph.Checkmark);
+			}
 			
 			// if the item is disabled we have to draw an offset shadow.
 			if ((e.State & DrawItemState.Disabled) != 0){
 				// The shadow must go first so the glyph drawn next at x, y covers it and only its
 				// lower-right rim shows.
-				e.Graphics.DrawImage(bmpCheck, 
-					new Rectangle( x + 1, y + 1, bmpCheck.Width, bmpCheck.Height ),
-					0, 0, bmpCheck.Width, bmpCheck.Height,GraphicsUnit.Pixel, 
-					CreateImageAttributes(SystemColors.ControlLightLight));
+				using (System.Drawing.Imaging.ImageAttributes shadowAttributes = CreateImageAttributes(SystemColors.ControlLightLight)){
+					e.Graphics.DrawImage(bmpCheck, 
+						new Rectangle( x + 1, y + 1, bmpCheck.Width, bmpCheck.Height ),
+						0, 0, bmpCheck.Width, bmpCheck.Height,GraphicsUnit.Pixel, 
+						shadowAttributes);
+				}
 			}
 			// draw checkmark with forecolor.
-			e.Graphics.DrawImage(bmpCheck, 
-				new Rectangle( x, y, bmpCheck.Width, bmpCheck.Height ),
-				0, 0, bmpCheck.Width, bmpCheck.Height,GraphicsUnit.Pixel, 
-				CreateImageAttributes(foreColor));
+			using (System.Drawing.Imaging.ImageAttributes checkAttributes = CreateImageAttributes(foreColor)){
+				e.Graphics.DrawImage(bmpCheck, 
+					new Rectangle( x, y, bmpCheck.Width, bmpCheck.Height ),
+					0, 0, bmpCheck.Width, bmpCheck.Height,GraphicsUnit.Pixel, 
+					checkAttributes);
+			}
 			bmpCheck.Dispose();
 		}
 		

@@ -115,7 +115,7 @@ namespace LANLALOR.WCL
             {
                 foreach (RadioButton radio in this.Controls)
                 {
-                    if (radio.Tag == value || radio.Text == value.ToString())
+                    if (radio.Tag == value || (value != null && radio.Text == value.ToString()))
                     {
                         radio.Focus();
                         radio.Checked = true;
@@ -123,6 +123,7 @@ namespace LANLALOR.WCL
                     }
                     else
                     {
+                        radio.Checked = false;
                         radio.BackColor = Color.Transparent;
                     }
                 }
@@ -198,7 +199,12 @@ namespace LANLALOR.WCL
         {
             this.SuspendLayout();
 
+            ArrayList oldRadios = new ArrayList(this.Controls);
             this.Controls.Clear();
+            foreach (RadioButton radio in oldRadios)
+            {
+                radio.Dispose();
+            }
 
             int i = 1;
 

@@ -53,8 +53,7 @@ namespace LANLALOR.WCL
 			_mousePos          = Point.Empty;
 
 			// Reading Handle here creates the native window inside the constructor.
-			uint dwBits = 0x00000000;
-			SendMessage( Handle, EM_GETLANGOPTIONS, (uint)0x0000, dwBits );
+			uint dwBits = SendMessage( Handle, EM_GETLANGOPTIONS, (uint)0x0000, 0 );
 
 			// The IMF_DUALFONT bit is cleared from dwBits, and the result is sent as the new
 			// language options.
@@ -93,6 +92,7 @@ namespace LANLALOR.WCL
 		/// </param>
 		protected override void OnDragDrop( DragEventArgs drgevent )
 		{
+			base.OnDragDrop( drgevent );
 			// The caret position is the drop point; the source range comes from the last
 			// OnDragOver that chose a move.
 			int dd = base.SelectionStart;
@@ -184,6 +184,7 @@ namespace LANLALOR.WCL
 		{
 			// OnDragEnter reuses the DragOver logic, so the effect and recorded state are set as
 			// soon as the drag enters.
+			base.OnDragEnter( drgevent );
 			OnDragOver( drgevent );
 		}
 		
@@ -194,9 +195,10 @@ namespace LANLALOR.WCL
 		/// </param>
 		protected override void OnDragOver( DragEventArgs drgevent )
 		{
-			// When this box's SelectedRtf is non-empty, that RTF is recorded as the data to drop,
-			// in preference to whatever the drag carries.
-			if(base.SelectedRtf != string.Empty)
+			base.OnDragOver( drgevent );
+			// When the drag carries this box's selected text, the selection's RTF is recorded as
+			// the data to drop.
+			if(base.SelectedRtf != string.Empty && this.SelectedText.Equals( drgevent.Data.GetData( DataFormats.Text ) ))
 			{
 				// KeyState bit 8 is the Ctrl key: a Ctrl-drag copies, otherwise the drag moves,
 				// and the current selection range is recorded for deletion on drop.
@@ -227,9 +229,9 @@ namespace LANLALOR.WCL
 					_selLength      = this.SelectionLength;
 				}
 				// External data is marked as Text, so OnDragDrop inserts the plain text read from
-				// the drag data.
+				// the drag data; a move leaves this box's own text alone, the source removes it.
 				_dataFormats = DataFormats.Text;
-				_effeects    = drgevent.Effect;
+				_effeects    = DragDropEffects.Copy;
 			}
 			else
 				_dataFormats = string.Empty;

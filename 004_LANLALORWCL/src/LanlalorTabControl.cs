@@ -72,6 +72,7 @@ namespace LANLALOR.WCL
         {
             _timer.Enabled = false;
             _timer.Dispose();
+            _closeImage.Dispose();
 
             base.Dispose(disposing);
         }
@@ -268,7 +269,7 @@ namespace LANLALOR.WCL
                 {
                     for (int i = 0; i < this.TabPages.Count; i++)
                     {
-                        Rectangle rect = new Rectangle(new Point(this.Left + this.ItemSize.Width * i, this.Bottom - this.ItemSize.Height), this.ItemSize);
+                        Rectangle rect = this.GetTabRect(i);
                         DrawItemEventArgs diargs = new DrawItemEventArgs(e.Graphics, this.Font, rect, i,
                             (this.SelectedIndex == i ? DrawItemState.None | DrawItemState.Selected : DrawItemState.Default), this.ForeColor, this.BackColor);
                         OnDrawItem(diargs);
@@ -372,7 +373,9 @@ namespace LANLALOR.WCL
                 try
                 {
                     FontStyle fs = mouseover && IsMouseHoverActive ? FontStyle.Bold | FontStyle.Underline : FontStyle.Bold;
+                    Font cloned = nfont;
                     nfont = new Font(e.Font, fs);
+                    cloned.Dispose();
                 }
                 catch { }
             }
@@ -381,7 +384,9 @@ namespace LANLALOR.WCL
                 // フォントに 下線をつける マウスオーバー
                 try
                 {
+                    Font cloned = nfont;
                     nfont = new Font(e.Font, FontStyle.Underline);
+                    cloned.Dispose();
                 }
                 catch
                 {

@@ -62,7 +62,9 @@ namespace LANLALOR.WCL{
 				bool bMouse = r.Contains(mp);
 				if(bMouse){
 					try{
+						Font cloned = drawFont;
 						drawFont = new Font(drawFont,FontStyle.Underline);
+						cloned.Dispose();
 					}catch{
 					}
 				}

@@ -308,7 +308,16 @@ namespace LANLALOR.WCL
 				}
 				set
 				{
+					// The old page leaves the contents panel and stops being tracked; the new one
+					// takes its place as Add would place it, and its row takes its text.
+					MelvoTopertyPanel old = (MelvoTopertyPanel)List[index];
+					old.OnChangeProperty -= new EventHandler( panel_OnChangeProperty );
+					parent.ContentsPanel.Controls.Remove( old );
 					List[index] = value;
+					value.Dock = DockStyle.Fill;
+					parent.ContentsPanel.Controls.Add( value );
+					parent.listBox.Items[index] = value.Text;
+					value.OnChangeProperty += new EventHandler( panel_OnChangeProperty );
 				}
 			}
 			public void Add( MelvoTopertyPanel panel )

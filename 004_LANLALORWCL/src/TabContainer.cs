@@ -206,7 +206,7 @@ namespace LANLALOR.WCL{
 			if(e.Data.GetDataPresent(typeof(TabPage))){
 				//ドラッグされているコントロールを取得
 				TabPage dragTp = (TabPage)e.Data.GetData(typeof(TabPage));
-				if(this.TabGroupName != tabCtrl.TabGroupName){
+				if(this.TabGroupName != ((LanlalorTabControl)dragTp.Parent).TabGroupName){
 					e.Effect = DragDropEffects.None;
 				}else{
 					e.Effect = DragDropEffects.Move;

@@ -57,6 +57,14 @@ namespace LANLALOR.Tests
                 Assert.Same(combo, item.Owner);
                 Assert.Equal(SystemColors.Window.ToArgb(), bmp.GetPixel(95, 1).ToArgb());
                 Assert.True(HasTextPixel(bmp, 0, 40) && HasTextPixel(bmp, 40, 100));
+
+                // the second column shown first: a row without that sub-item leaves it empty
+                first.ColumnOrder = 1;
+                second.ColumnOrder = 0;
+                item.SubItems.Clear();
+                g.Clear(SystemColors.Window);
+                combo.DrawTo(g, new DrawItemEventArgs(g, combo.Font, new Rectangle(0, 0, 100, 20), 0, DrawItemState.None));
+                Assert.True(HasTextPixel(bmp, 0, 100));
             }
         }
 
@@ -96,6 +104,162 @@ namespace LANLALOR.Tests
                 Assert.Equal(ControlPaint.Light(Color.LightBlue, 0.01f), button.StartColor);
                 Assert.Equal(Color.LightBlue, combo.DropDownButtonBackColor);
                 Assert.Equal(Color.Navy, combo.DropDownButtonForeColor);
+            }
+        }
+
+        [Fact]
+        public void FlatComboBoxDrawsAnOwnerDrawnItemByItsDisplayMember()
+        {
+            DrawnFlatComboBox combo = new DrawnFlatComboBox();
+            combo.DrawMode = DrawMode.OwnerDrawFixed;
+            combo.DisplayMember = "Name";
+            combo.Items.Add(new NamedItem());
+            using (Bitmap bmp = new Bitmap(100, 20))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                combo.DrawTo(new DrawItemEventArgs(g, combo.Font, new Rectangle(0, 0, 100, 20), 0, DrawItemState.None, Color.Black, SystemColors.Window));
+                Assert.True(HasTextPixel(bmp, 0, 100));
+            }
+        }
+
+        public class NamedItem
+        {
+            public string Name { get { return "Blue"; } }
+            public override string ToString() { return ""; }
+        }
+
+        private class DrawnFlatComboBox : LanlalorFlatComboBox
+        {
+            public void DrawTo(DrawItemEventArgs e)
+            {
+                OnDrawItem(e);
+            }
+        }
+
+        [Fact]
+        public void ToolTipComesBackWithARecreatedHandle()
+        {
+            using (Form form = new Form())
+            using (BallonToolTip tip = new BallonToolTip())
+            {
+                RecreatedButton button = new RecreatedButton();
+                form.Controls.Add(button);
+                form.Show();
+                tip.SetToolTip(button, "再生");
+                button.Recreate();
+                Assert.Equal("再生", tip.GetToolTip(button));
+                button.Dispose();
+                Assert.Equal("", tip.GetToolTip(button));
+            }
+        }
+
+        private class RecreatedButton : Button
+        {
+            public void Recreate()
+            {
+                RecreateHandle();
+            }
+        }
+
+        [Fact]
+        public void ListBoxClearsItsSelectionWithNullAndDisposesOldButtons()
+        {
+            LanlalorListBox list = new LanlalorListBox();
+            list.ItemAddRange(new[] { "a", "b" });
+            list.SelectedItem = "b";
+            Assert.Equal("b", list.SelectedItem);
+            list.SelectedItem = null;
+            Assert.Null(list.SelectedItem);
+
+            Control old = list.Controls[0];
+            list.ItemAdd("c");
+            Assert.True(old.IsDisposed);
+        }
+
+        [Fact]
+        public void TabControlPaintsEachTabOverItsOwnRectangle()
+        {
+            using (Form form = new Form())
+            {
+                PaintedTabControl tabs = new PaintedTabControl();
+                tabs.Location = new Point(40, 30);
+                tabs.Size = new Size(200, 100);
+                tabs.TabPages.Add("一");
+                tabs.TabPages.Add("二");
+                form.Controls.Add(tabs);
+                form.Show();
+                using (Bitmap bmp = new Bitmap(200, 100))
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    tabs.PaintTo(g);
+                }
+                Assert.Equal(new[] { tabs.GetTabRect(0), tabs.GetTabRect(1) }, tabs.Drawn.ToArray());
+            }
+        }
+
+        private class PaintedTabControl : LanlalorTabControl
+        {
+            public System.Collections.Generic.List<Rectangle> Drawn = new System.Collections.Generic.List<Rectangle>();
+
+            public void PaintTo(Graphics g)
+            {
+                OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, 200, 100)));
+            }
+
+            protected override void OnDrawItem(DrawItemEventArgs e)
+            {
+                Drawn.Add(e.Bounds);
+            }
+        }
+
+        [Fact]
+        public void TabContainerRefusesATabOfAnotherGroup()
+        {
+            DraggedTabContainer from = new DraggedTabContainer();
+            DraggedTabContainer to = new DraggedTabContainer();
+            from.TabGroupName = "player";
+            to.TabGroupName = "editor";
+            TabPage page = new TabPage("一");
+            from.tabCtrl.TabPages.Add(page);
+
+            Assert.Equal(DragDropEffects.None, to.DragOverWith(page));
+            to.TabGroupName = "player";
+            Assert.Equal(DragDropEffects.Move, to.DragOverWith(page));
+        }
+
+        private class DraggedTabContainer : TabContainer
+        {
+            public DragDropEffects DragOverWith(TabPage page)
+            {
+                DragEventArgs e = new DragEventArgs(new DataObject(page), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+                OnDragOver(e);
+                return e.Effect;
+            }
+        }
+
+        [Fact]
+        public void RichTextInsertsTextDroppedFromOutside()
+        {
+            using (Form form = new Form())
+            {
+                DroppedRichText box = new DroppedRichText();
+                form.Controls.Add(box);
+                form.Show();
+                box.Text = "hello world";
+                box.Select(0, 5);
+                DragEventArgs e = new DragEventArgs(new DataObject(DataFormats.Text, "outside"), 0, 0, 0, DragDropEffects.Move, DragDropEffects.None);
+                box.Drop(e);
+                Assert.Equal(DragDropEffects.Move, e.Effect);
+                Assert.Equal("outside world", box.Text);
+            }
+        }
+
+        private class DroppedRichText : LanlalorRichText
+        {
+            public void Drop(DragEventArgs e)
+            {
+                OnDragEnter(e);
+                OnDragDrop(e);
             }
         }
 
