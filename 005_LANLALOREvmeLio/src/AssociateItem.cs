@@ -116,6 +116,7 @@ namespace LANLALOR.EvmeLio
                                 else
                                 {
                                     State = AssociateStateEnum.Associated;
+                                    hpl.Close();
                                 }
                             }
                         }
@@ -166,6 +167,7 @@ namespace LANLALOR.EvmeLio
 
 					//LanlalorMediaを登録する
 					key.SetValue( "", HINAMEDIA );
+					State = AssociateStateEnum.Associated;
 				}
 				//キーを閉じる
 				key.Close();
@@ -204,6 +206,12 @@ namespace LANLALOR.EvmeLio
 						//以前の値を削除
 						key.DeleteValue( PREVHINAMEDIA );
 					}
+					else
+					{
+						//以前の値が無ければ既定の値を削除
+						key.DeleteValue( "", false );
+					}
+					State = AssociateStateEnum.NotAssociated;
 				}
 				//キーを閉じる
 				key.Close();
@@ -224,7 +232,13 @@ namespace LANLALOR.EvmeLio
 		{
 			get
 			{
-				return !( Registry.ClassesRoot.OpenSubKey( HINAMEDIA ) == null );
+				RegistryKey key = Registry.ClassesRoot.OpenSubKey( HINAMEDIA );
+				if ( key == null )
+				{
+					return false;
+				}
+				key.Close();
+				return true;
 			}
 		}
 	}

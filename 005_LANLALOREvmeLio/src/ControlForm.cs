@@ -1188,7 +1188,6 @@ namespace LANLALOR.EvmeLio
 			if (cdroms.count == 0)
 			{
 				this.contextOpen.MenuItems.Remove(this.mnCdPlay);
-				return;
 			}
 			else
 			{

@@ -51,7 +51,11 @@ namespace LANLALOR.EvmeLio
         {
             // Windows counts Cursor.Hide and Cursor.Show calls, so Show is called only when this
             // service hid the cursor, which keeps the count balanced.
-            if (_isHide) Cursor.Show();
+            if (_isHide)
+            {
+                Cursor.Show();
+                _isHide = false;
+            }
             _timer.Stop();
             _timer.Enabled = false;
         }

@@ -1094,12 +1094,17 @@ namespace LANLALOR.EvmeLio
 					//スナップショット取得
 					System.Drawing.Image img = ScreenShotUtility.GetScreenShot(this.mediaPlayer.Handle,this.mediaPlayer.Width,this.mediaPlayer.Height);
 					
-					//画像を保存						
-					img.Save(saveFileDlg.FileName,ImageFormat.Jpeg);
-
-					//リソース開放
-					img.Dispose();
-					img = null;
+					try
+					{
+						//画像を保存
+						img.Save(saveFileDlg.FileName,ImageFormat.Jpeg);
+					}
+					finally
+					{
+						//リソース開放
+						img.Dispose();
+						img = null;
+					}
 				}
 			}
 			catch(Exception)

@@ -601,6 +601,11 @@ namespace LANLALOR.EvmeLio {
 		#region privete method
 
 		private void HideForm() {
+			// 起動スレッドからはメインスレッドに渡す
+			if (this.InvokeRequired) {
+				this.BeginInvoke(new MethodInvoker(this.HideForm));
+				return;
+			}
 			this.Hide();
 		}
 
@@ -1022,14 +1027,16 @@ namespace LANLALOR.EvmeLio {
 		private void mnHelp_Click(object sender, EventArgs e) {
 			try {
 				System.Diagnostics.Process.Start(ViewConst.HELP_FILE);
-			} catch (Exception) {
+			} catch (Exception exc) {
+				MsgBoxManager.ShowError("エラー", exc.Message);
 			}
 		}
 
 		private void mnCodecHelp_Click(object sender, EventArgs e) {
 			try {
 				Help.ShowHelp(this, ViewConst.HELP_FILE, HelpNavigator.KeywordIndex, "コーデックについて");
-			} catch (Exception) {
+			} catch (Exception exc) {
+				MsgBoxManager.ShowError("エラー", exc.Message);
 			}
 		}
 
@@ -1078,7 +1085,7 @@ namespace LANLALOR.EvmeLio {
 					if (timerItem.Minute == DateTime.Now.Minute) {
 						if (DateTime.Now.Second == 0) {
 							if (!timerItem.Enabled) {
-								return;
+								continue;
 							}
 						
 							if (timerItem.TimerType == TimerType.Play) {

@@ -175,12 +175,8 @@ namespace LANLALOR.EvmeLio
                 w += string.Join("\r\n", (string[])_playlistList.ToArray(typeof(string))) + "\r\n";
             }
 
-            // With all four lists empty nothing is written, and an existing file keeps its
-            // previous contents.
-            if (w != string.Empty)
-            {
-                MediaController.GetController().FileSvc.WriteFileText(FILE_FAVOLITES, w);
-            }
+            // With all four lists empty the file is emptied, so removed favorites stay removed.
+            MediaController.GetController().FileSvc.WriteFileText(FILE_FAVOLITES, w);
 		}
 
         /// <summary>

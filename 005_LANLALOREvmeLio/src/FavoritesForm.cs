@@ -562,7 +562,7 @@ namespace LANLALOR.EvmeLio
 
 		private void mnExpandAll_Click(object sender, System.EventArgs e)
 		{
-			foreach(FavoriteTreeNode node in favoritesTreeView.TopNode.Nodes)
+			foreach(FavoriteTreeNode node in favoritesTreeView.Nodes[0].Nodes)
 			{
 				node.Expand();
 			}
@@ -591,6 +591,10 @@ namespace LANLALOR.EvmeLio
 		private void btnPathCopy_Click(object sender, System.EventArgs e)
 		{
 			FavoriteTreeNode node = (FavoriteTreeNode)favoritesTreeView.SelectedNode;
+			if(node == null)
+			{
+				return;
+			}
 
 			try
 			{
@@ -598,7 +602,9 @@ namespace LANLALOR.EvmeLio
 			}
 			catch(Exception ex)
 			{
-				ex.ToString();
+				MsgBoxManager.ShowError(
+					"エラー", 
+					ex.Message);
 			}
 		}
 
@@ -718,8 +724,8 @@ namespace LANLALOR.EvmeLio
 		{
 			get
 			{
-				bool isSelected = favoritesTreeView.TopNode.IsExpanded;
-				foreach(FavoriteTreeNode node in favoritesTreeView.TopNode.Nodes)
+				bool isSelected = favoritesTreeView.Nodes[0].IsExpanded;
+				foreach(FavoriteTreeNode node in favoritesTreeView.Nodes[0].Nodes)
 				{
 					if(node.Nodes.Count > 0) isSelected &= node.IsExpanded;
 				}

@@ -81,6 +81,10 @@ namespace LANLALOR.EvmeLio
 		{
 			base.Dispose( disposing );
 			imageList.Images.Clear();
+			if( disposing && components != null )
+			{
+				components.Dispose();
+			}
 		}
 
 		private void InitializeComponent()

@@ -289,6 +289,13 @@ namespace LANLALOR.EvmeLio
 		/// </summary>
 		private void EndGetInstallers(IAsyncResult result)
 		{
+			// 画面の更新はメインスレッドで行う
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new AsyncCallback(EndGetInstallers), new object[] { result });
+				return;
+			}
+
 			try
 			{
 				_installers = _getInstallersHandler.EndInvoke(result);
@@ -306,8 +313,8 @@ namespace LANLALOR.EvmeLio
 				lbInstallers.Items.Add(Path.GetFileName(path));
 			}
 			btnGetInfo.Enabled = true;
-			btnDownload.Enabled = true;
-			lbInstallers.SelectedIndex = 0;
+			btnDownload.Enabled = _installers.Length > 0;
+			lbInstallers.SelectedIndex = _installers.Length > 0 ? 0 : -1;
 			this.Cursor = Cursors.Default;
 			lblDescription.Text = "ダウンロードとインストールボタンを押してください。最新以外のffdshowをインストールする場合は、任意のファイルを選択してください。";
 		}
@@ -363,6 +370,13 @@ namespace LANLALOR.EvmeLio
 				return;
 			}
 
+			// 画面の更新はメインスレッドで行う
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new AsyncCallback(EndDownload), new object[] { result });
+				return;
+			}
+
 			_downloading = false;
 			// ダウンロードのタイマーを切る
 			_downloadTimer.Enabled = false;
@@ -406,6 +420,7 @@ namespace LANLALOR.EvmeLio
 				lblDescription.Text = "現在インストール中です。";
 				process.Start();
 				process.WaitForExit();
+				process.Dispose();
 				lblDescription.Text = "インストールが完了しました。";
 				BindFfdshowInstallState();
 			}
@@ -413,6 +428,7 @@ namespace LANLALOR.EvmeLio
 			{
 				lblDescription.Text = "ダウンロードが完了しました。インストーラの指示に従って、インストールしてください。";
 				process.Start();
+				process.Dispose();
 			}
 
 			// コントロール有効化

@@ -100,8 +100,9 @@ namespace LANLALOR.EvmeLio
                 // プレイリストから削除
                 IWMPMedia tMedia = _controller.MediaPlayer.currentPlaylist[index];
                 _controller.MediaPlayer.currentPlaylist.removeItem(tMedia);
-                // Move errors are rethrown as an IOException carrying the original message, and
-                // the steps below do not run.
+                // On a move error the item goes back to its place and plays on, and the error is
+                // rethrown as an IOException carrying the original message; the steps below do
+                // not run.
                 try
                 {
                     // 移動処理
@@ -109,6 +110,13 @@ namespace LANLALOR.EvmeLio
                 }
                 catch (Exception ex)
                 {
+                    _controller.MediaPlayer.currentPlaylist.insertItem(index, tMedia);
+                    if (isPlaying)
+                    {
+                        _controller.MediaPlayer.Ctlcontrols.playItem(tMedia);
+                        DateTimeUtility.WaitTime(200);
+                        _controller.MediaPlayer.Ctlcontrols.currentPosition = pos;
+                    }
                     throw new IOException("リネーム中にエラーが発生しました。\n\n" + ex.Message);
                 }
                 finally
@@ -221,7 +229,8 @@ namespace LANLALOR.EvmeLio
                     }
                     // The playing state is checked and the playlist item swapped for the copy only
                     // after the copy has succeeded.
-                    bool isPlaying = (targetMedia.sourceURL == _controller.MediaPlayer.currentMedia.sourceURL)
+                    bool isPlaying = (_controller.MediaPlayer.currentMedia != null)
+                        && (targetMedia.sourceURL == _controller.MediaPlayer.currentMedia.sourceURL)
                         && (_controller.MediaPlayer.playState == WMPPlayState.wmppsPlaying);
                     double pos = _controller.MediaPlayer.Ctlcontrols.currentPosition;
                     if (isPlaying)
@@ -268,10 +277,11 @@ namespace LANLALOR.EvmeLio
                         // フォームが開いていたら更新
                         if (_controller.FavoritesForm != null && !_controller.FavoritesForm.IsDisposed)
                         {
-                            // This method runs on a pool thread, so ReloadNodes is marshalled to
-                            // the form's UI thread with Invoke.
+                            // This method runs on a pool thread, so ReloadNodes is posted to the
+                            // form's UI thread with BeginInvoke; waiting for it while holding the
+                            // player lock would deadlock with a Rename on the UI thread.
                             MethodInvoker mi = new MethodInvoker(_controller.FavoritesForm.ReloadNodes);
-                            _controller.FavoritesForm.Invoke(mi);
+                            _controller.FavoritesForm.BeginInvoke(mi);
                         }
                     }
                 }
@@ -346,8 +356,7 @@ namespace LANLALOR.EvmeLio
         {
             FileStream fileStream = null;
             StreamWriter writer = null;
-            // Errors are swallowed by the empty catch, so the caller gets no signal that the write
-            // failed.
+            // Errors are logged and not rethrown, so the caller goes on as after a read error.
             try
             {
                 // 上書きモードでオープン
@@ -355,9 +364,10 @@ namespace LANLALOR.EvmeLio
                 writer = new StreamWriter(fileStream, System.Text.Encoding.Default);
                 writer.Write(text);
             }
-            catch
+            catch (Exception ex)
             {
                 // エラーが発生しても継続する
+                LanlalorLogger.GetInstance().FileWrite("FileService:書込エラー:" + ex.Message);
             }
             finally
             {

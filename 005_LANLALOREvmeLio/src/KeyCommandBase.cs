@@ -58,6 +58,8 @@ namespace LANLALOR.EvmeLio {
 				frm.TopMost = true; //フルスクリーン時だとダイアログ開かないため
 
 			frm.ShowDialog();
+			this._controller.MainForm.RemoveOwnedForm( frm );
+			frm.Dispose();
 
 		}
 	}
@@ -119,6 +121,7 @@ namespace LANLALOR.EvmeLio {
 				frm.TopMost = true;//フルスクリーン時のプレイヤー検索だとダイアログ開かないため
 
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 	}
 

@@ -139,6 +139,9 @@ namespace LANLALOR.EvmeLio {
                         this._config = new EvmeLioConfig();
                     }
                 } catch {
+                    // 読み込めない設定ファイルは初期設定に置き換える
+                    this._config = new EvmeLioConfig();
+                    this.LoadSkin(MediaController.DEFAULT_SKIN);
                 }
             }
         }
@@ -860,6 +863,11 @@ namespace LANLALOR.EvmeLio {
         /// テンポラリプレイリストを登録します。
         /// </summary>
         private void SetTempPlayList() {
+            // ビューアの操作はメインスレッドで行い、スレッドはその終了を待つ
+            if (this.PlayListForm.InvokeRequired) {
+                this.PlayListForm.Invoke(new MethodInvoker(this.SetTempPlayList));
+                return;
+            }
 
             // プレイリストをロック
             lock (this._playListForm.PlayListControl) {

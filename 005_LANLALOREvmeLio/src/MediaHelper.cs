@@ -58,7 +58,11 @@ namespace LANLALOR.EvmeLio {
                 pls.clear();
                 controller.MediaPlayer.playlistCollection.remove(pls);
             } catch {
-                controller.MediaPlayer.playlistCollection.remove(pls);
+                // 削除そのものが失敗していても新しいプレイリストにする
+                try {
+                    controller.MediaPlayer.playlistCollection.remove(pls);
+                } catch {
+                }
                 controller.MediaPlayer.currentPlaylist = controller.MediaPlayer.playlistCollection.newPlaylist("プレイリスト");
             }
         }
@@ -93,7 +97,7 @@ namespace LANLALOR.EvmeLio {
         /// </summary>
         public static void AddMediaFromClipBoard() {
             IDataObject data = Clipboard.GetDataObject();
-            if (data.GetDataPresent(DataFormats.FileDrop)) {
+            if (data != null && data.GetDataPresent(DataFormats.FileDrop)) {
                 object dropData = data.GetData(DataFormats.FileDrop);
                 string[] filePath = (string[])dropData;
                 MediaController controller = MediaController.GetController();

@@ -152,9 +152,10 @@ namespace LANLALOR.EvmeLio
 						}
 					}
 				}
-				catch(Exception)
+				catch(Exception e)
 				{
 					//メディア以外のファイル読込エラーになると思われ
+					LanlalorLogger.GetInstance().FileWrite( e );
 				}
 
 			}
@@ -197,9 +198,18 @@ namespace LANLALOR.EvmeLio
 		/// </summary>
 		protected override void SearchCore()
 		{
-
-			this.PlaylistSearch();
-			this.OnComplete();
+			try
+			{
+				this.PlaylistSearch();
+			}
+			catch(Exception e)
+			{
+				LanlalorLogger.GetInstance().FileWrite( e );
+			}
+			finally
+			{
+				this.OnComplete();
+			}
 		}
 
 		private void PlaylistSearch()

@@ -2133,7 +2133,7 @@ namespace LANLALOR.EvmeLio
 				}
 			}
 			//選択項目位置が正しいかチェック
-			if(0 <= selectIndex && selectIndex <= this.lsPlayList.Items.Count && this.lsPlayList.Items.Count > 0)
+			if(0 <= selectIndex && selectIndex < this.lsPlayList.Items.Count && this.lsPlayList.Items.Count > 0)
 			{
 				this.lsPlayList.SelectedIndex = selectIndex;
 			}
@@ -2270,6 +2270,7 @@ namespace LANLALOR.EvmeLio
 			//プレイリスト背景画像
 			{
 				Assembly myAssembly = Assembly.GetExecutingAssembly();
+				this._backGroundImage.Dispose();
 				this._backGroundImage = new Bitmap(myAssembly.GetManifestResourceStream("LANLALOR.EvmeLio.Image.PlayListBack.png"));
 				this.ResumeLayout(false);
 				this.Refresh();
@@ -2327,12 +2328,14 @@ namespace LANLALOR.EvmeLio
 					{
 						using(System.Drawing.Image img = FileUtility.GetImage(skinItem.PlsBackgroundImagePath))
 						{
+							this._backGroundImage.Dispose();
 							this._backGroundImage = (System.Drawing.Image)img.Clone();
 						}
 					}
 					else
 					{
 						System.Reflection.Assembly myAssembly = Assembly.GetExecutingAssembly();
+						this._backGroundImage.Dispose();
 						this._backGroundImage = new Bitmap(myAssembly.GetManifestResourceStream("LANLALOR.EvmeLio.Image.PlayListBack.png"));
 					}
 				}

@@ -656,6 +656,11 @@ namespace LANLALOR.EvmeLio
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
 		private void searcher_OnComplete( object sender , System.EventArgs e ) {
+			if ( this.InvokeRequired ) {
+				// 別スレッドから本スレッドを操作（検索ボタンの処理が終わってから戻す）
+				Invoke ( new EventHandler(searcher_OnComplete ) , sender , e);
+				return;
+			}
 			this.btnSearch.Enabled = true;
 			this.btnCancel.Enabled = false;
 			this.gpOption.Enabled = true;

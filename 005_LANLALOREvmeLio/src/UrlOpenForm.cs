@@ -171,6 +171,7 @@ namespace LANLALOR.EvmeLio
 			if( url == null || url == string.Empty )
 			{
 				MessageBox.Show("URLが入力されておりません。","警告",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+				this.Cursor = Cursors.Default;
 				return;
 			}
 

@@ -8,6 +8,7 @@ using LANLALOR.EvmeLio;
 using LANLALOR.EvmeLio.Skin;
 using LANLALOR.Utility;
 using LANLALOR.WCL;
+using Microsoft.Win32;
 using WMPLib;
 using Xunit;
 
@@ -161,11 +162,45 @@ namespace LANLALOR.Tests
 
                 Assert.Equal(80, _controller.Config.FormsOpacity);
                 Assert.Single(_controller.Config.TimerItemList);
+
+                // a settings file that cannot be read gives the default settings
+                File.WriteAllText(config, "<EvmeLioConfig><FormsOpacity>");
+                _controller.ConfigLoad();
+                Assert.Equal(new EvmeLioConfig().FormsOpacity, _controller.Config.FormsOpacity);
             }
             finally
             {
                 File.WriteAllText(config, kept);
                 _controller.ConfigLoad();
+            }
+        }
+
+        [Fact]
+        public void AssociationKeepsThePreviousTypeAndUnregisteringPutsItBack()
+        {
+            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(".evmetest")) key.SetValue("", "OtherPlayer");
+            Registry.ClassesRoot.CreateSubKey(".evmetest2").Close();
+            try
+            {
+                AssociateItem item = new AssociateItem(".evmetest");
+                item.RegistAssociate();
+                item.RegistAssociate();
+                Assert.Equal(AssociateStateEnum.Associated, item.State);
+                item.UnregistAssociate();
+                Assert.Equal("OtherPlayer", Registry.ClassesRoot.OpenSubKey(".evmetest").GetValue(""));
+
+                // a type that had no handler before has none again
+                AssociateItem fresh = new AssociateItem(".evmetest2");
+                fresh.RegistAssociate();
+                Assert.Equal("LanlalorMedia", Registry.ClassesRoot.OpenSubKey(".evmetest2").GetValue(""));
+                fresh.UnregistAssociate();
+                Assert.Null(Registry.ClassesRoot.OpenSubKey(".evmetest2").GetValue(""));
+            }
+            finally
+            {
+                Registry.ClassesRoot.DeleteSubKeyTree(".evmetest");
+                Registry.ClassesRoot.DeleteSubKeyTree(".evmetest2");
+                LANLALOR.EvmeLio.ShellExt.RegisterHelper.UnregistLanlalorMedia();
             }
         }
 
@@ -207,6 +242,11 @@ namespace LANLALOR.Tests
             Assert.Equal("new name", _controller.MediaPlayer.currentPlaylist[1].name);
             Assert.Contains("new name", (string)_controller.PlayListForm.PlayListControl.Items[1]);
 
+            // a name that is taken: the file and its entry stay where they were
+            Assert.Throws<IOException>(() => _controller.FileSvc.Rename(_controller.MediaPlayer.currentPlaylist[1], Path.Combine(_player.Media, "other.wav")));
+            Assert.Equal(2, _controller.MediaPlayer.currentPlaylist.count);
+            Assert.Equal("new name", _controller.MediaPlayer.currentPlaylist[1].name);
+
             string target = TestFiles.NewFolder();
             string moved = Path.Combine(target, "new name.wav");
             using (MoveForm form = new MoveForm(_controller.MediaPlayer.currentPlaylist[1]))
@@ -238,9 +278,19 @@ namespace LANLALOR.Tests
                 for (int i = 0; i < 50 && results.Items.Count < 2; i++) PlayerFixture.Pump();
                 Assert.Equal(2, results.Items.Count);
 
+                PlayerFixture.Pump();
+                Assert.True(PlayerFixture.Field<LanlalorButton>(search, "btnSearch").Enabled);
+
                 results.SelectedIndex = 0;
                 PlayerFixture.Call(search, "mnPlay_Click", null, System.EventArgs.Empty);
                 PlayerFixture.Pump();
+
+                // a keyword that is no regular expression finds nothing and ends the search
+                PlayerFixture.Field<LanlalorFlatComboBox>(search, "cbSearch").Text = "moon[";
+                PlayerFixture.Field<LanlalorButton>(search, "btnSearch").PerformClick();
+                for (int i = 0; i < 20 && !PlayerFixture.Field<LanlalorButton>(search, "btnSearch").Enabled; i++) PlayerFixture.Pump();
+                Assert.True(PlayerFixture.Field<LanlalorButton>(search, "btnSearch").Enabled);
+                Assert.Empty(results.Items);
             }
             Assert.Equal(3, _controller.MediaPlayer.currentPlaylist.count);
             Assert.Same(_controller.MediaPlayer.currentPlaylist[0], _controller.MediaPlayer.currentMedia);
@@ -419,6 +469,13 @@ namespace LANLALOR.Tests
                 FavoritesTreeView tree = PlayerFixture.Field<FavoritesTreeView>(form, "favoritesTreeView");
                 tree.AddNode(song, false);
                 tree.AddNode(folder, false);
+
+                // expand-all expands every category, also with the tree scrolled past its root
+                foreach (TreeNode category in tree.Nodes[0].Nodes) category.Collapse();
+                tree.Height = 40;
+                tree.TopNode = tree.Nodes[0].Nodes[1];
+                PlayerFixture.Call(form, "mnExpandAll_Click", null, System.EventArgs.Empty);
+                Assert.True(tree.Nodes[0].Nodes[1].IsExpanded);
             }
             try
             {
@@ -427,6 +484,15 @@ namespace LANLALOR.Tests
                 read.Read();
                 Assert.Contains(song, read.MusicList.Cast<string>());
                 Assert.Contains(folder + "\\", read.FolderList.Cast<string>());
+
+                // with every favorite removed, the saved file holds none
+                _controller.FavoriteSvc.MusicList.Remove(song);
+                _controller.FavoriteSvc.FolderList.Remove(folder + "\\");
+                _controller.FavoriteSvc.Write();
+                read = new FavoriteService();
+                read.Read();
+                Assert.Empty(read.MusicList);
+                Assert.Empty(read.FolderList);
             }
             finally
             {
