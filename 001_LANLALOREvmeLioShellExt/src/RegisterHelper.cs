@@ -190,11 +190,16 @@ namespace LANLALOR.EvmeLio.ShellExt
 
             foreach (string ext in ExtConst.ALL_EXT)
             {
-                regExtKey = Registry.ClassesRoot.OpenSubKey(ext);
+                regExtKey = Registry.ClassesRoot.OpenSubKey(ext, true);
                 if (regExtKey != null && regExtKey.GetValue("") != null)
                 {
                     object obj = regExtKey.GetValue("");
                     string sub = obj.ToString();
+                    // 登録時に既定のファイルタイプとしたものは元に戻す
+                    if (sub == APPTYPE)
+                    {
+                        regExtKey.DeleteValue("", false);
+                    }
                     sub = sub + @"\ShellEx\ContextMenuHandlers\EvmeLio";
                     regReplKey = Registry.ClassesRoot.OpenSubKey(sub);
                     if (regReplKey != null)

@@ -135,8 +135,10 @@ namespace LANLALOR.EvmeLio.ShellExt
                     }
                     Commands = Commands.TrimEnd(' ');
 
-                    string value = Registry.LocalMachine.OpenSubKey(
-                                @"SOFTWARE\LANLALOR Project\EvmeLio").GetValue("InstallPath").ToString();
+                    RegistryKey installKey = Registry.LocalMachine.OpenSubKey(
+                                @"SOFTWARE\LANLALOR Project\EvmeLio");
+                    string value = installKey.GetValue("InstallPath").ToString();
+                    installKey.Close();
                     value = Path.Combine(value, "EvmeLio.exe");
                     Process.Start(value, Commands);
                     bRet = S_OK;
