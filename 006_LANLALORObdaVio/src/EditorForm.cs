@@ -1278,6 +1278,7 @@ namespace LANLALOR.ObdaVio
 			if(ret != DialogResult.Cancel)
 			{
 				WriteSkinFile(fbDlg.SelectedPath);
+				txtName.Text = fbDlg.SelectedPath + "\\Skin.xml";
 			}
 		}
 
@@ -1446,9 +1447,10 @@ namespace LANLALOR.ObdaVio
 
 			foreach(Control ct in gpControl.Controls)
 			{
-				if(ct.GetType() == typeof(LanlalorFlatComboBox))
+				if(ct is LanlalorFlatComboBox)
 				{
 					ct.Text = string.Empty;
+					((LanlalorFlatComboBox)ct).SelectedIndex = -1;
 
 					if(((LanlalorFlatComboBox)ct).DropDownStyle == ComboBoxStyle.DropDown)
 					{
@@ -1459,9 +1461,10 @@ namespace LANLALOR.ObdaVio
 
 			foreach(Control ct in gpPlaylist.Controls)
 			{
-				if(ct.GetType() == typeof(LanlalorFlatComboBox))
+				if(ct is LanlalorFlatComboBox)
 				{
 					ct.Text = string.Empty;
+					((LanlalorFlatComboBox)ct).SelectedIndex = -1;
 					if(((LanlalorFlatComboBox)ct).DropDownStyle == ComboBoxStyle.DropDown)
 					{
 						((LanlalorFlatComboBox)ct).DataSource = null;
@@ -1489,6 +1492,7 @@ namespace LANLALOR.ObdaVio
 		{
 			VersionForm form = new VersionForm();
 			form.ShowDialog();
+			form.Dispose();
 
 		}
 	}

@@ -52,17 +52,54 @@ namespace LANLALOR.Tests
         }
 
         [Fact]
-        public void NewClearsTheForm()
+        public void SaveAsMovesTheSkinThatSaveThenOverwrites()
         {
-            string dir = TestFiles.NewFolder();
+            string dir = TestFiles.NewFolder(), other = TestFiles.NewFolder();
             LanlalorMediaSkinManager.GetInstance().WriteSkinItem(dir, new LanlalorMediaSkinItem());
             using (EditorForm form = new EditorForm())
             {
                 form.Show();
                 Call(form, "LoadSkinFile", dir);
+                ((FolderBrowserDialog)typeof(EditorForm).GetField("fbDlg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).SelectedPath = other;
+                PlayerFixture.CloseWhenShown("DialogForm", dialog =>
+                {
+                    foreach (Button button in AllButtons(dialog))
+                        if (button.Text == "OK") { button.PerformClick(); return; }
+                });
+                Call(form, "mnFileSaveAssign_Click", null, null);
+                Assert.True(File.Exists(Path.Combine(other, "Skin.xml")));
+
+                Find(form, "cbBarColor").Text = "Blue";
+                Call(form, "mnFileSave_Click", null, null);
+            }
+            Assert.Equal("Blue", LanlalorMediaSkinManager.GetInstance().GetSkinItem(other).BarColor);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Button> AllButtons(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is Button) yield return (Button)child;
+                foreach (Button button in AllButtons(child)) yield return button;
+            }
+        }
+
+        [Fact]
+        public void NewClearsTheForm()
+        {
+            string dir = TestFiles.NewFolder();
+            LanlalorMediaSkinItem skin = new LanlalorMediaSkinItem();
+            skin.PlsSelectBackColor = "Red";
+            LanlalorMediaSkinManager.GetInstance().WriteSkinItem(dir, skin);
+            using (EditorForm form = new EditorForm())
+            {
+                form.Show();
+                Call(form, "LoadSkinFile", dir);
+                Assert.Equal("Red", Find(form, "cbPlsSelectBackColor").Text);
                 Call(form, "mnNew_Click", null, null);
                 Assert.Equal(string.Empty, Find(form, "txtName").Text);
                 Assert.Equal(string.Empty, Find(form, "cbPlayBtnImage").Text);
+                Assert.Equal(string.Empty, Find(form, "cbPlsSelectBackColor").Text);
             }
         }
     }
