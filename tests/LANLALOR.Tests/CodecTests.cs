@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -10,6 +11,7 @@ using Xunit;
 
 namespace LANLALOR.Tests
 {
+    [Collection("Player")]
     public class CodecTests
     {
         [Fact]
@@ -52,9 +54,22 @@ namespace LANLALOR.Tests
                 Process process = new FfdshowDownloader().DownloadInstaller(installers[0], false);
                 Assert.Equal(installer, File.ReadAllText(process.StartInfo.FileName));
                 Assert.Equal("ffdshowInstaller", Path.GetFileName(Path.GetDirectoryName(process.StartInfo.FileName)));
+
+                // the install window lists them from its worker's callback on its own thread
+                Control.CheckForIllegalCrossThreadCalls = true;
+                using (LANLALOR.EvmeLio.FfdshowInstallForm form = new LANLALOR.EvmeLio.FfdshowInstallForm())
+                {
+                    form.Show();
+                    PlayerFixture.Field<LANLALOR.WCL.LanlalorButton>(form, "btnGetInfo").PerformClick();
+                    ListBox list = PlayerFixture.Field<ListBox>(form, "lbInstallers");
+                    for (int i = 0; i < 40 && list.Items.Count < 2; i++) PlayerFixture.Pump();
+                    Assert.Equal(new[] { "ffdshow-rev200.exe", "ffdshow-rev100.exe" }, list.Items.Cast<string>());
+                    Assert.Equal(0, list.SelectedIndex);
+                }
             }
             finally
             {
+                Control.CheckForIllegalCrossThreadCalls = false;
                 File.WriteAllText(config, shipped);
                 listener.Close();
             }

@@ -98,6 +98,24 @@ namespace LANLALOR.Tests
         }
 
         [Fact]
+        public void OpenedPlaylistFillsTheListOnTheWindowsThread()
+        {
+            _player.NewList(_player.Wave("first", 1), _player.Wave("second", 1));
+            _controller.PlayListForm.PlayListControl.Items.Clear();
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                _controller.SetTempPlayListRun();
+                for (int i = 0; i < 20 && _controller.PlayListForm.PlayListControl.Items.Count < 2; i++) PlayerFixture.Pump();
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
+            Assert.Equal(2, _controller.PlayListForm.PlayListControl.Items.Count);
+        }
+
+        [Fact]
         public void OpenedFilePlaysAndTheDropDownSendsItsFolderToThePlaylist()
         {
             string folder = TestFiles.NewFolder();
