@@ -142,7 +142,8 @@ namespace LANLALOR.WCL
 				// Empty text leaves the box unchanged.
 				if(t != string.Empty)
 				{
-					// This applies the same move rules as the RTF branch, but inserts plain text.
+					// This applies the same move rules as the RTF branch, but inserts plain text;
+					// OnDragOver records outside text as a copy, so it is inserted at the caret.
 					if(_effeects == DragDropEffects.Move)
 					{
 						if(_selStart <= dd && dd <= (_selStart + _selLength))
