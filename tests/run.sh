@@ -7,9 +7,12 @@ cd "$(dirname "$0")/.."
 dotnet build LANLALOR.sln -nologo -v:q || exit 1
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: *//')
 out=tests/LANLALOR.Tests/bin/Debug/net48
-# the runner sits beside the tests, so that the player's data folder (Application.StartupPath) is theirs
+# the runner sits beside the tests, so that the player's data folder (Application.StartupPath) is theirs;
+# Mono's registry (HKLM, HKCR) is theirs too, a new one each run
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* "$out"/
 log=$(mktemp)
+export MONO_REGISTRY_PATH="$PWD/$out/registry"
+rm -rf "$MONO_REGISTRY_PATH"
 xvfb-run -a sh -c 'openbox >/dev/null 2>&1 & sleep 1; exec env MONO_IOMAP=all mono "$0/xunit.console.exe" "$0/LANLALOR.Tests.dll" -noshadow -parallel none' "$out" 2>&1 | tee "$log"
 status=${PIPESTATUS[0]}
 summary=$(grep -E "Total: [0-9]+" "$log" | tail -n 1)
