@@ -25,7 +25,7 @@ namespace LANLALOR.EvmeLio.ShellExt
         /// <returns>gacutil.exeファイルのパス</returns>
         public static string CreateGacUtil()
         {
-            string netRuntimeDir = System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory();
+            string netRuntimeDir = RuntimeEnvironment.GetRuntimeDirectory();
             string gacUtilPath = Path.Combine(netRuntimeDir, "gacutil.exe");
 
             Stream stream = null;

@@ -67,13 +67,13 @@ namespace LANLALOR.EvmeLio.ShellExt
         public static void RegistInstallPath()
         {
             string installPath = ApplicationDir;
-            RegistryKey regKey1 = Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
-            RegistryKey regKey2 = regKey1.CreateSubKey(AUTHOR);
-            RegistryKey regKey3 = regKey2.CreateSubKey(APPNAME);
-            regKey3.SetValue("InstallPath", installPath);
-            regKey3.Close();
-            regKey2.Close();
-            regKey1.Close();
+            RegistryKey regKeySoftware = Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
+            RegistryKey regLanlalorKey = regKeySoftware.CreateSubKey(AUTHOR);
+            RegistryKey regAppKey = regLanlalorKey.CreateSubKey(APPNAME);
+            regAppKey.SetValue("InstallPath", installPath);
+            regAppKey.Close();
+            regLanlalorKey.Close();
+            regKeySoftware.Close();
         }
 
         /// <summary>
@@ -166,8 +166,7 @@ namespace LANLALOR.EvmeLio.ShellExt
                 regExtKey = Registry.ClassesRoot.CreateSubKey(ext);
                 if (regExtKey != null && regExtKey.GetValue("") != null)
                 {
-                    object obj = regExtKey.GetValue("");
-                    string sub = obj.ToString();
+                    string sub = regExtKey.GetValue("").ToString();
                     regSubKey = Registry.ClassesRoot.CreateSubKey(sub + @"\ShellEx\ContextMenuHandlers\EvmeLio");
                     regSubKey.SetValue("", "{" + ShellExt.GUID_EVMELIO.ToString() + "}");
                     regSubKey.Close();
@@ -193,8 +192,7 @@ namespace LANLALOR.EvmeLio.ShellExt
                 regExtKey = Registry.ClassesRoot.OpenSubKey(ext, true);
                 if (regExtKey != null && regExtKey.GetValue("") != null)
                 {
-                    object obj = regExtKey.GetValue("");
-                    string sub = obj.ToString();
+                    string sub = regExtKey.GetValue("").ToString();
                     // 登録時に既定のファイルタイプとしたものは元に戻す
                     if (sub == APPTYPE)
                     {

@@ -25,8 +25,8 @@ namespace LANLALOR.EvmeLio.ShellExt
         private const int E_FAIL = unchecked((int)0x80004005);
 
         /// <summary>GUID取得</summary>
-        public static System.Guid GUID_EVMELIO =
-                        new System.Guid("8775028F-CBB3-4cca-B998-8AF4F933B6D5");
+        public static Guid GUID_EVMELIO =
+                        new Guid("8775028F-CBB3-4cca-B998-8AF4F933B6D5");
 
         #endregion
 
@@ -41,10 +41,10 @@ namespace LANLALOR.EvmeLio.ShellExt
 
         [DllImport("shell32", CharSet=CharSet.Auto)]
         public static extern int SHGetPathFromIDList(
-                                     IntPtr pidl, System.Text.StringBuilder pszPath);
+                                     IntPtr pidl, StringBuilder pszPath);
 
         [DllImport("shell32.dll")]
-        public static extern int DragQueryFile(IntPtr hDrop, uint iFile, [Out] System.Text.StringBuilder lpszFile, int cch); 
+        public static extern int DragQueryFile(IntPtr hDrop, uint iFile, [Out] StringBuilder lpszFile, int cch); 
 
         [DllImport("ole32.dll")]
         private static extern void ReleaseStgMedium([In]ref STGMEDIUM pmedium);
@@ -87,7 +87,7 @@ namespace LANLALOR.EvmeLio.ShellExt
                     InsertMenu(hmenu, iMenu + ++count, MenuFlags.MF_BYPOSITION, 
                                                    idCmdFirst++, "EvmeLioのプレイリストに追加(&A)");
                     if (_fileEntries.Length == 1 &&
-                        System.IO.Path.GetExtension(_fileEntries[0]).ToUpper() == ".AVI")
+                        Path.GetExtension(_fileEntries[0]).ToUpper() == ".AVI")
                     {
                         InsertMenu(hmenu, iMenu + ++count, MenuFlags.MF_BYPOSITION, 
                                                    idCmdFirst++, "EvmeLioでコーデック表示(&C)");
@@ -101,7 +101,7 @@ namespace LANLALOR.EvmeLio.ShellExt
         [PreserveSig]
         public int InvokeCommand(IntPtr pici)
         {
-            int bRet = E_INVALIDARG;
+            int result = E_INVALIDARG;
             try
             {
                 INVOKECOMMANDINFO ici =
@@ -112,42 +112,42 @@ namespace LANLALOR.EvmeLio.ShellExt
                     //--------------------------------
                     // 起動コマンド作成
                     //--------------------------------
-                    string Commands = string.Empty;
+                    string commands = string.Empty;
                     if (nVerbNumber == 1)
                     {
-                        Commands = "/a ";
+                        commands = "/a ";
                     }
                     else if (nVerbNumber == 2)
                     {
-                        Commands = "/c ";
+                        commands = "/c ";
                     }
 
                     foreach (string file in _fileEntries)
                     {
                         if (file.EndsWith(@":\"))
                         {
-                            Commands = Commands + file + " ";
+                            commands = commands + file + " ";
                         }
                         else
                         {
-                            Commands = Commands + "\"" + file + "\" ";
+                            commands = commands + "\"" + file + "\" ";
                         }
                     }
-                    Commands = Commands.TrimEnd(' ');
+                    commands = commands.TrimEnd(' ');
 
                     RegistryKey installKey = Registry.LocalMachine.OpenSubKey(
                                 @"SOFTWARE\LANLALOR Project\EvmeLio");
                     string value = installKey.GetValue("InstallPath").ToString();
                     installKey.Close();
                     value = Path.Combine(value, "EvmeLio.exe");
-                    Process.Start(value, Commands);
-                    bRet = S_OK;
+                    Process.Start(value, commands);
+                    result = S_OK;
                 }
             }
             catch
             {
             }
-            return bRet;
+            return result;
         }
 
         [PreserveSig]
@@ -203,15 +203,15 @@ namespace LANLALOR.EvmeLio.ShellExt
             int hr = lpdobj.GetData(ref fEtc, ref stg);
             if (hr >= 0)
             { 
-                IntPtr thedllname = stg.hGlobal;
+                IntPtr hDrop = stg.hGlobal;
                 StringBuilder filename = new StringBuilder();
-                int nFilecount = DragQueryFile(thedllname, 0xFFFFFFFF, filename, 0);
+                int nFilecount = DragQueryFile(hDrop, 0xFFFFFFFF, filename, 0);
                 _fileEntries = new string[nFilecount];
 
                 for (int n = 0; n < nFilecount; ++n)
 				{
 					filename = new StringBuilder(1024);
-                    DragQueryFile(thedllname, (uint)n, filename, filename.Capacity + 1);
+                    DragQueryFile(hDrop, (uint)n, filename, filename.Capacity + 1);
                     _fileEntries[n] = filename.ToString();
 				}
 
@@ -251,7 +251,7 @@ namespace LANLALOR.EvmeLio.ShellExt
         // DLL登録
         //
         [ComRegisterFunction]
-        public static void RegisterServer(string str1)
+        public static void RegisterServer(string key)
         {
             try
             {
@@ -270,7 +270,7 @@ namespace LANLALOR.EvmeLio.ShellExt
         // DLL登録解除
         //
         [ComUnregisterFunction]
-        public static void UnregisterServer(string str1)
+        public static void UnregisterServer(string key)
         {
             try
             {
@@ -293,7 +293,7 @@ namespace LANLALOR.EvmeLio.ShellExt
         {
             get
             {
-                string netRuntimeDir = System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory();
+                string netRuntimeDir = RuntimeEnvironment.GetRuntimeDirectory();
                 return netRuntimeDir + @"\";
             }
         }
@@ -305,7 +305,7 @@ namespace LANLALOR.EvmeLio.ShellExt
         //
         // EvmeLioシェル拡張登録確認
         //
-        public static bool IsRegistation()
+        public static bool IsRegistration()
         {
             try
             {
@@ -333,7 +333,6 @@ namespace LANLALOR.EvmeLio.ShellExt
         //
         public static void Registration()
         {
-            string netRunDir = DotNetDirectory;
             string dllName = System.Windows.Forms.Application.StartupPath + @"\LANLALOR.EvmeLio.ShellExt.dll";
 
             Publish pub = new Publish();
@@ -346,7 +345,6 @@ namespace LANLALOR.EvmeLio.ShellExt
         //
         public static void Unregistration()
         {
-            string netRunDir = DotNetDirectory;
             string dllName = System.Windows.Forms.Application.StartupPath + @"\LANLALOR.EvmeLio.ShellExt.dll";
 
             Publish pub = new Publish();

@@ -81,7 +81,7 @@ namespace LANLALOR.EvmeLio
 			}
 			else
 			{
-				if(!ShellExt.ShellExt.IsRegistation())
+				if(!ShellExt.ShellExt.IsRegistration())
 					RegisterHelper.UnregistLanlalorMedia();
 			}
 

@@ -162,11 +162,11 @@ namespace LANLALOR.EvmeLio
 		{
 			get
 			{
-				return ShellExt.ShellExt.IsRegistation();
+				return ShellExt.ShellExt.IsRegistration();
 			}
 			set
 			{
-				bool state = ShellExt.ShellExt.IsRegistation();
+				bool state = ShellExt.ShellExt.IsRegistration();
 				if(state == false)
 				{
 					if(value)

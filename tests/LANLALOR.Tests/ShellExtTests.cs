@@ -18,7 +18,7 @@ namespace LANLALOR.Tests
             ShellExt.Registration();
             try
             {
-                Assert.True(ShellExt.IsRegistation());
+                Assert.True(ShellExt.IsRegistration());
                 Assert.True(ShellExt.ValidRegistration(Application.StartupPath));
                 using (RegistryKey handler = Registry.ClassesRoot.OpenSubKey(@"LanlalorMedia\shellex\ContextMenuHandlers\EvmeLio"))
                 {
@@ -29,7 +29,7 @@ namespace LANLALOR.Tests
             {
                 ShellExt.Unregistration();
             }
-            Assert.False(ShellExt.IsRegistation());
+            Assert.False(ShellExt.IsRegistration());
             Assert.Null(Registry.ClassesRoot.OpenSubKey("LanlalorMedia"));
         }
 
