@@ -95,7 +95,7 @@ namespace LANLALOR.EvmeLio.Codec
 		/// Ffdshowのインストーラを取得する
 		/// </summary>
 		/// <returns>Ffdshowのインストーラ</returns>
-		public string[] GetffdshowInstallers()
+		public string[] GetFfdshowInstallers()
 		{
 			Stream stream = null;
 			StreamReader reader = null;
@@ -195,8 +195,7 @@ namespace LANLALOR.EvmeLio.Codec
 			try
 			{
 				sr = new StreamReader(this._configPath);
-				string strBuff = sr.ReadToEnd();
-				this._ffdshowUrl = strBuff;
+				this._ffdshowUrl = sr.ReadToEnd();
 			}
 			catch(Exception exp)
 			{
@@ -254,7 +253,7 @@ namespace LANLALOR.EvmeLio.Codec
 					{
 						key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\GNU\ffdshow");
 					}
-					return (key == null) ? false : true;
+					return key != null;
 				}
 				catch(Exception)
 				{

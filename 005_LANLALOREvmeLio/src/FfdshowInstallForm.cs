@@ -275,7 +275,7 @@ namespace LANLALOR.EvmeLio
 		{
 			lbInstallers.Items.Clear();
 			_downloader = new Codec.FfdshowDownloader();
-			_getInstallersHandler = new Codec.GetInstallersHandler(_downloader.GetffdshowInstallers);
+			_getInstallersHandler = new Codec.GetInstallersHandler(_downloader.GetFfdshowInstallers);
 			AsyncCallback AC = new AsyncCallback(EndGetInstallers);
 			_getInstallersHandler.BeginInvoke(AC, null);
 			btnGetInfo.Enabled = false;

@@ -48,7 +48,7 @@ namespace LANLALOR.Tests
             try
             {
                 FfdshowDownloader downloader = new FfdshowDownloader();
-                string[] installers = downloader.GetffdshowInstallers();
+                string[] installers = downloader.GetFfdshowInstallers();
                 Assert.Equal(new[] { site + "ffdshow-rev200.exe", site + "ffdshow-rev100.exe" }, installers);
 
                 Process process = new FfdshowDownloader().DownloadInstaller(installers[0], false);

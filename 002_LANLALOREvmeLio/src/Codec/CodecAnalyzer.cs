@@ -40,15 +40,15 @@ namespace LANLALOR.EvmeLio.Codec
 				}
 				text = text.Replace("\0", "");
 				string info = string.Empty;
-				string align = string.Empty;
+				string fourCC = string.Empty;
 				Regex regex = new Regex("vids(.{4})");
 				if (regex.IsMatch(text))
 				{
 					Match m = regex.Match(text);
-					align = m.Groups[1].Value.ToUpper();
-					if (_codecInfo.Contains(align))
+					fourCC = m.Groups[1].Value.ToUpper();
+					if (_codecInfo.Contains(fourCC))
 					{
-						info = _codecInfo[align].ToString();
+						info = _codecInfo[fourCC].ToString();
 					}
 				}
 				else if (text.IndexOf("OggS") >= 0)
@@ -82,15 +82,14 @@ namespace LANLALOR.EvmeLio.Codec
 			Stream stream = null;
 			try
 			{
-				Assembly assmbly = Assembly.GetExecutingAssembly();
-				stream = assmbly.GetManifestResourceStream(FILE_CODEC);
+				stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(FILE_CODEC);
 				sr = new StreamReader(stream, Encoding.GetEncoding("SHIFT-JIS")); 
 				string strBuff = string.Empty;
 				while(sr.Peek() >= 0)
 				{
 					strBuff = sr.ReadLine();
-					string[] align = strBuff.Split('=');
-					_codecInfo[align[0]] = align[1];
+					string[] pair = strBuff.Split('=');
+					_codecInfo[pair[0]] = pair[1];
 				}
 			}
 			catch(Exception)
