@@ -60,15 +60,13 @@ namespace LANLALOR.EvmeLio.Skin
 		/// <returns>スキン情報</returns>
 		public LanlalorMediaSkinItem GetSkinItem(string skinDir)
 		{
-			LanlalorMediaSkinItem skinItem = null;
 			try
 			{
 				// XMLファイルのパスを取得する
 				string skinFile = Path.Combine(skinDir, FILE_SKIN);
 				// デシリアライズを行う
 				LanlalorSerializer serializer = new LanlalorSerializer(typeof(LanlalorMediaSkinItem));
-				skinItem = serializer.Deserialize(skinFile) as LanlalorMediaSkinItem;
-				return skinItem;
+				return serializer.Deserialize(skinFile) as LanlalorMediaSkinItem;
 			}
 			catch(Exception ex)
 			{

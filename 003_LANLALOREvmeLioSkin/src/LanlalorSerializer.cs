@@ -220,8 +220,7 @@ namespace LANLALOR.EvmeLio.Skin
 		/// <param name="parentNode">親要素ノード</param>
 		protected XmlNode AppendElement(string name, XmlNode parentNode)
 		{
-			XmlNode node = parentNode.AppendChild(_xmlDoc.CreateElement(name));
-			return node;
+			return parentNode.AppendChild(_xmlDoc.CreateElement(name));
 		}
 
 		/// <summary>
