@@ -135,7 +135,7 @@ namespace LANLALOR.WCL
             Graphics grfx = pe.Graphics;
             Rectangle rect = this.ClientRectangle;
             rect.Inflate(-2, -2);
-            Brush gb = new LinearGradientBrush(new Rectangle(rect.X, rect.Y, rect.Width, rect.Height), _startColor, _endColor, _angle);
+            Brush gb = new LinearGradientBrush(rect, _startColor, _endColor, _angle);
             
             grfx.FillRectangle(gb, rect);
             Color c;
@@ -169,7 +169,7 @@ namespace LANLALOR.WCL
                     }
                     else
                     {
-                        using (Image disabledImage = CreateDisanabledImage(this.Image))
+                        using (Image disabledImage = CreateDisabledImage(this.Image))
                         {
                             grfx.DrawImage(disabledImage, imageRect);
                         }
@@ -184,7 +184,7 @@ namespace LANLALOR.WCL
         }
 
 
-        private System.Drawing.Image CreateDisanabledImage(System.Drawing.Image img)
+        private System.Drawing.Image CreateDisabledImage(System.Drawing.Image img)
         {
             if (img == null) { return null;}
             // One pixel larger in each direction, so that the highlight at (x+1, y+1) stays inside

@@ -302,7 +302,7 @@ namespace LANLALOR.WCL
         {
             base.OnKeyDown(e);
 
-            // 矢印キー or HomeKey or  EndKey or PageUp or PageDouwn
+            // 矢印キー or HomeKey or  EndKey or PageUp or PageDown
             if (e.KeyData == Keys.Up || e.KeyData == Keys.Down || e.KeyData == Keys.Home || e.KeyData == Keys.End
                 || e.KeyData == Keys.PageUp || e.KeyData == Keys.PageDown)
             {
@@ -559,11 +559,11 @@ namespace LANLALOR.WCL
         }
 
 
-        public virtual void EndLabelEdit(bool refrect)
+        public virtual void EndLabelEdit(bool reflect)
         {
             if (!this._txtEdit.Visible) return;
 
-            if (refrect)
+            if (reflect)
             {
                 if (this._txtEdit.Text != string.Empty && this.SelectedIndex >= 0)
                 {

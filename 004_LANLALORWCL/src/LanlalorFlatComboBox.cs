@@ -209,7 +209,7 @@ namespace LANLALOR.WCL
             }
         }
 
-        private bool _isXpOrAbove = false;  //OS is xp or abovve
+        private bool _isXpOrAbove = false;  //OS is xp or above
         private bool _enabledHoverPaint = true;
         /// <summary>
         /// マウスオーバー時の描画を行うかどうか

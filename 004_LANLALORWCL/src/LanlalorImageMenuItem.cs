@@ -12,7 +12,7 @@ using System.Windows.Forms;
 namespace LANLALOR.WCL{
 	public class LanlalorImageMenuItem : MenuItem{
 
-		#region fileds
+		#region fields
 		private const int imageHeight = 16;
 		private const int imageWidth = 16;
 		private const int topMargin = 3;
@@ -219,7 +219,7 @@ namespace LANLALOR.WCL{
 			}else{
 				// Disabled pictures are replaced by the embossed copy, drawn one pixel larger to
 				// match that copy's extra row and column.
-				using (Image disabledImage = CreateDisanabledImage(img)){
+				using (Image disabledImage = CreateDisabledImage(img)){
 					e.Graphics.DrawImage(disabledImage, x, y, imageWidth + 1, imageHeight + 1);
 				}
 			}
@@ -237,13 +237,13 @@ namespace LANLALOR.WCL{
 				// The icon is turned into a bitmap so it goes through the same embossing as
 				// pictures.
 				using (Bitmap iconImage = icon.ToBitmap())
-				using (Image disabledImage = CreateDisanabledImage(iconImage)){
+				using (Image disabledImage = CreateDisabledImage(iconImage)){
 					e.Graphics.DrawImage(disabledImage, x, y, imageWidth + 1, imageHeight + 1);
 				}
 			}
 		}
 		// create an embossed disabled-style image from the given image.
-		private Image CreateDisanabledImage(Image img){
+		private Image CreateDisabledImage(Image img){
 			if( img == null ){
 				return null;
 			}
@@ -307,7 +307,7 @@ namespace LANLALOR.WCL{
 			bmpCheck.Dispose();
 		}
 		
-		// create a image attribute which maps a black color to ohter
+		// create a image attribute which maps a black color to other
 		// and a white color to a transparent color.
 		private System.Drawing.Imaging.ImageAttributes CreateImageAttributes( Color foreColor ) {
 			System.Drawing.Imaging.ColorMap[] colorMap = new System.Drawing.Imaging.ColorMap[2];

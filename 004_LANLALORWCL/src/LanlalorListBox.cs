@@ -222,7 +222,7 @@ namespace LANLALOR.WCL
                 radio.Left = 0;
                 radio.Top = radio.Height * (i - 1);
 
-                radio.MouseDown += new MouseEventHandler(r_MouseDown);
+                radio.MouseDown += new MouseEventHandler(radio_MouseDown);
 
                 this.Controls.Add(radio);
 
@@ -260,7 +260,7 @@ namespace LANLALOR.WCL
         }
 
 
-        private void r_MouseDown(object sender, MouseEventArgs e)
+        private void radio_MouseDown(object sender, MouseEventArgs e)
         {
             this.OnRadioButton_MouseDown(sender, e);
         }

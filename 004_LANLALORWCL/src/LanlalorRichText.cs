@@ -18,7 +18,7 @@ namespace LANLALOR.WCL
 	[ToolboxBitmap( typeof( RichTextBox ) )]
 	public class LanlalorRichText : RichTextBox
 	{
-		#region constance
+		#region constants
 		private const uint IMF_DUALFONT	= 0x0080;
 		private const uint WM_USER	= 0x0400;
 		private const uint WM_PAINT	= 0x000F;

@@ -172,7 +172,7 @@ namespace LANLALOR.WCL{
 		}
 		#endregion
 
-		#region sturct
+		#region struct
 		private struct NMHDR{
 			public IntPtr hwndFrom;
 			public IntPtr idFrom;

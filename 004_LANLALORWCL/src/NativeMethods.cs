@@ -81,7 +81,7 @@ namespace LANLALOR.WCL
 		[DllImport("user32", EntryPoint="SendMessage")]
 		public static extern IntPtr SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
 
-		// Disallow instanciation
+		// Disallow instantiation
 		private NativeMethods()  
 		{
 		}

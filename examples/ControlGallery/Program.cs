@@ -1,6 +1,6 @@
 // Shows the controls of LANLALOR.WCL that neither the player nor the skin editor uses, each filled
 // with a few items: LanlalorIconComboBox (icons, two columns), LanlalorListBox, LanlalorTreeView,
-// LanlalorRichText, LanlalorRichLabel, MelvoTopertyView with its panels, and TabContainer.
+// LanlalorRichText, LanlalorRichLabel, MelvoPropertyView with its panels, and TabContainer.
 //
 //   MONO_IOMAP=all mono ControlGallery.exe
 using System;
@@ -69,11 +69,11 @@ namespace LANLALOR.Examples
             richLabel.Bounds = new Rectangle(220, 90, 200, 40);
             richLabel.Text = "LanlalorRichLabel: 読み取り専用";
 
-            MelvoTopertyView view = new MelvoTopertyView();
+            MelvoPropertyView view = new MelvoPropertyView();
             view.Bounds = new Rectangle(220, 140, 430, 150);
             foreach (string title in new[] { "全般", "表示", "詳細" })
             {
-                MelvoTopertyPanel panel = new MelvoTopertyPanel();
+                MelvoPropertyPanel panel = new MelvoPropertyPanel();
                 panel.Text = title;
                 panel.Controls.Add(new Label { Text = title + "の設定", AutoSize = true, Location = new Point(8, 8) });
                 view.Panels.Add(panel);

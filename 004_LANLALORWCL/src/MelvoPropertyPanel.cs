@@ -10,16 +10,16 @@ namespace LANLALOR.WCL
 {
 	/// <summary>
 	/// 表示設定データを入力するコントロールを表します。
-	/// <see cref="MelvoTopertyView"/>クラスに追加して、
+	/// <see cref="MelvoPropertyView"/>クラスに追加して、
 	/// オブジェクトの設定を編集するためのインターフェイスを提供することを目的にしています。
 	/// </summary>
 	[ToolboxItem(false)]
-	public class MelvoTopertyPanel : Panel
+	public class MelvoPropertyPanel : Panel
 	{
 		/// <summary>
 		/// Create instance. 
 		/// </summary>
-		public MelvoTopertyPanel()
+		public MelvoPropertyPanel()
 		{
 		}
 

@@ -13,28 +13,28 @@ using System.Windows.Forms;
 namespace LANLALOR.WCL
 {
 	/// <summary>
-	/// <see cref="MelvoTopertyPanel"/>クラスを追加するコンテナクラスです。
+	/// <see cref="MelvoPropertyPanel"/>クラスを追加するコンテナクラスです。
 	/// 左右の２ブロックにパーツと、小パネルを配置します。
 	/// 左は編集するオブジェクトのパーツリストを含み、右に表示パネルが含まれ、選択したパーツを編集します。
 	/// </summary>
 	[ToolboxBitmap( typeof( PropertyGrid ) )]
-	public class MelvoTopertyView : UserControl
+	public class MelvoPropertyView : UserControl
 	{
 		#region デザイナ変数
 		private System.Windows.Forms.Panel contentsPanel;
 		private System.ComponentModel.IContainer components;
 		#endregion
-		private MelvoTopertyPanelCollection panels;
+		private MelvoPropertyPanelCollection panels;
 		private LanlalorColorListBox listBox;
 		private Label label1;
 		private ImageList _imageList;
 
-		public MelvoTopertyView()
+		public MelvoPropertyView()
 		{
 			components = new System.ComponentModel.Container();
 			// This is created before InitializeComponent, but Add uses ContentsPanel and the list
 			// box, so pages may only be added after both exist.
-			panels = new MelvoTopertyPanelCollection( this );
+			panels = new MelvoPropertyPanelCollection( this );
 			InitializeComponent();
 		}
 		[Browsable( false )]
@@ -66,7 +66,7 @@ namespace LANLALOR.WCL
 		[Browsable( true )]
 		[ListBindable( true )]
 		[DesignerSerializationVisibility( DesignerSerializationVisibility.Content )]
-		public MelvoTopertyPanelCollection Panels
+		public MelvoPropertyPanelCollection Panels
 		{
 			get
 			{
@@ -160,13 +160,13 @@ namespace LANLALOR.WCL
 			this.label1.Size = new System.Drawing.Size(2, 240);
 			this.label1.TabIndex = 3;
 			// 
-			// MelvoTopertyView
+			// MelvoPropertyView
 			// 
 			this.BackColor = System.Drawing.Color.Pink;
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.contentsPanel);
 			this.Controls.Add(this.listBox);
-			this.Name = "MelvoTopertyView";
+			this.Name = "MelvoPropertyView";
 			this.Size = new System.Drawing.Size(392, 240);
 			this.ResumeLayout(false);
 
@@ -275,7 +275,7 @@ namespace LANLALOR.WCL
 				// are hidden; a row index past the last page hides every page.
 				for(int i=0 ; i<panels.Count ; ++i)
 				{
-					MelvoTopertyPanel p = panels[i];
+					MelvoPropertyPanel p = panels[i];
 					if(i == index)
 					{
 						p.Visible = true;
@@ -288,29 +288,29 @@ namespace LANLALOR.WCL
 			}
 		}
 
-		#region MelvoTopertyPanelCollection
+		#region MelvoPropertyPanelCollection
 		/// <summary>
 		/// Typed list of pages bound to one view. Add also docks the page into the view, adds its
 		/// row and subscribes to its Text changes.
 		/// </summary>
-		public class MelvoTopertyPanelCollection : CollectionBase
+		public class MelvoPropertyPanelCollection : CollectionBase
 		{
-			private MelvoTopertyView parent;
-			public MelvoTopertyPanelCollection( MelvoTopertyView parent )
+			private MelvoPropertyView parent;
+			public MelvoPropertyPanelCollection( MelvoPropertyView parent )
 			{
 				this.parent = parent;
 			}
-			public MelvoTopertyPanel this[ int index ]
+			public MelvoPropertyPanel this[ int index ]
 			{
 				get
 				{
-					return (MelvoTopertyPanel)List[index];
+					return (MelvoPropertyPanel)List[index];
 				}
 				set
 				{
 					// The old page leaves the contents panel and stops being tracked; the new one
 					// takes its place as Add would place it, and its row takes its text.
-					MelvoTopertyPanel old = (MelvoTopertyPanel)List[index];
+					MelvoPropertyPanel old = (MelvoPropertyPanel)List[index];
 					old.OnChangeProperty -= new EventHandler( panel_OnChangeProperty );
 					parent.ContentsPanel.Controls.Remove( old );
 					List[index] = value;
@@ -320,7 +320,7 @@ namespace LANLALOR.WCL
 					value.OnChangeProperty += new EventHandler( panel_OnChangeProperty );
 				}
 			}
-			public void Add( MelvoTopertyPanel panel )
+			public void Add( MelvoPropertyPanel panel )
 			{
 				List.Add( panel );
 				panel.Dock = DockStyle.Fill;
@@ -330,13 +330,13 @@ namespace LANLALOR.WCL
 				parent.Invalidate( true );
 				panel.OnChangeProperty += new EventHandler( panel_OnChangeProperty );
 			}
-			public bool Contains( MelvoTopertyPanel panel )
+			public bool Contains( MelvoPropertyPanel panel )
 			{
 				return List.Contains( panel );
 			}
 			private void panel_OnChangeProperty( object sender, EventArgs e )
 			{
-				MelvoTopertyPanel panel = (MelvoTopertyPanel)sender;
+				MelvoPropertyPanel panel = (MelvoPropertyPanel)sender;
 				// The row is found by the page's position in the list, so rows and pages must stay
 				// in the same order; a page not in the list (index -1) is ignored.
 				int index = List.IndexOf( panel );
