@@ -488,7 +488,7 @@ namespace LANLALOR.WCL
         {
             // The previous state is kept so that a repaint is asked for only when the state really
             // changes, not on every mouse move.
-            States _oldState = _state;
+            States oldState = _state;
             if (this.Enabled == true)
             {
                 if (this.DroppedDown == true)
@@ -522,7 +522,7 @@ namespace LANLALOR.WCL
             else _state = States.disabled;
             // Invalidate causes WM_PAINT, which is not one of the messages that call UpdateState,
             // so no update loop can form.
-            if (_state != _oldState)
+            if (_state != oldState)
             {
                 this.Invalidate();
             }
@@ -533,17 +533,17 @@ namespace LANLALOR.WCL
         {
             // Example: version 6.1 passes the first test and 5.1 the second, while 5.0 returns
             // false.
-            bool IsXpOrAbove = false;
+            bool isXpOrAbove = false;
             if (Environment.OSVersion.Version.Major > 5)
             {
-                IsXpOrAbove = true;
+                isXpOrAbove = true;
             }
             else if ((Environment.OSVersion.Version.Major == 5) && (Environment.OSVersion.Version.Minor >= 1))
             {
-                IsXpOrAbove = true;
+                isXpOrAbove = true;
             }
 
-            return IsXpOrAbove;
+            return isXpOrAbove;
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace LANLALOR.WCL
 		/// <summary>
 		/// Represent a data for drag n drop. 
 		/// </summary>
-		protected DragDropEffects _effeects;
+		protected DragDropEffects _effects;
 		/// <summary>
 		/// Represent a start index of text. 
 		/// </summary>
@@ -47,22 +47,22 @@ namespace LANLALOR.WCL
 		/// </summary>
 		public LanlalorRichText()
 		{
-			_IsShiftKeyPressed = false;
+			_isShiftKeyPressed = false;
 			_dataFormats	   = string.Empty;
 			_dataRtf           = string.Empty;
 			_mousePos          = Point.Empty;
 
 			// Reading Handle here creates the native window inside the constructor.
-			uint dwBits = SendMessage( Handle, EM_GETLANGOPTIONS, (uint)0x0000, 0 );
+			uint dwBits = SendMessage( Handle, EM_GETLANGOPTIONS, 0, 0 );
 
 			// The IMF_DUALFONT bit is cleared from dwBits, and the result is sent as the new
 			// language options.
 			dwBits &= ~IMF_DUALFONT; //bitAND演算
-			SendMessage( Handle, EM_SETLANGOPTIONS, (uint)0x0000, dwBits );
+			SendMessage( Handle, EM_SETLANGOPTIONS, 0, dwBits );
 		}
 		//==================================================
 		//　ドラッグ&ドロップ機能拡張
-		protected bool _IsShiftKeyPressed;
+		protected bool _isShiftKeyPressed;
 		protected string _dataFormats;
 		protected string _dataRtf;
 		protected Point _mousePos;
@@ -77,11 +77,11 @@ namespace LANLALOR.WCL
 			base.OnKeyDown( e );
 
 			// Every key press sets the language options to zero, clearing all option bits.
-			SendMessage( Handle, EM_SETLANGOPTIONS, (uint)0x0000, 0 );
+			SendMessage( Handle, EM_SETLANGOPTIONS, 0, 0 );
 
 			if(e.Shift)
 			{
-				_IsShiftKeyPressed = true;
+				_isShiftKeyPressed = true;
 			}
 		}
 
@@ -95,20 +95,20 @@ namespace LANLALOR.WCL
 			base.OnDragDrop( drgevent );
 			// The caret position is the drop point; the source range comes from the last
 			// OnDragOver that chose a move.
-			int dd = base.SelectionStart;
+			int dropIndex = base.SelectionStart;
 
 			if(_dataFormats == DataFormats.Rtf)
 			{
-				if(_effeects == DragDropEffects.Move)
+				if(_effects == DragDropEffects.Move)
 				{
 					// A drop inside the source range or on either of its edges changes nothing and
 					// skips Refresh. For example, with a source start of 5 and length 3, drop
 					// points 5 through 8 are rejected.
-					if(_selStart <= dd && dd <= (_selStart + _selLength))
+					if(_selStart <= dropIndex && dropIndex <= (_selStart + _selLength))
 					{
 						return;
 					}
-					else if(dd > _selStart)
+					else if(dropIndex > _selStart)
 					{
 						// A drop after the source inserts first, so the source indices stay valid,
 						// then deletes the source. For example, a source at 5 with length 3
@@ -117,7 +117,7 @@ namespace LANLALOR.WCL
 						base.SelectedRtf = _dataRtf;
 						base.Select( _selStart, _selLength );
 						this.SelectedText = string.Empty;
-						base.SelectionStart = dd;
+						base.SelectionStart = dropIndex;
 					}
 					else
 					{
@@ -126,7 +126,7 @@ namespace LANLALOR.WCL
 						// dropped at 2 removes 5..7 and inserts at 2.
 						base.Select( _selStart, _selLength );
 						this.SelectedText = string.Empty;
-						base.SelectionStart = dd;
+						base.SelectionStart = dropIndex;
 						base.SelectedRtf = _dataRtf;
 					}
 				}
@@ -144,24 +144,24 @@ namespace LANLALOR.WCL
 				{
 					// This applies the same move rules as the RTF branch, but inserts plain text;
 					// OnDragOver records outside text as a copy, so it is inserted at the caret.
-					if(_effeects == DragDropEffects.Move)
+					if(_effects == DragDropEffects.Move)
 					{
-						if(_selStart <= dd && dd <= (_selStart + _selLength))
+						if(_selStart <= dropIndex && dropIndex <= (_selStart + _selLength))
 						{
 							return;
 						}
-						else if(dd > _selStart)
+						else if(dropIndex > _selStart)
 						{
 							this.SelectedText = t;
 							base.Select( _selStart, _selLength );
 							this.SelectedText = string.Empty;
-							base.SelectionStart = dd;
+							base.SelectionStart = dropIndex;
 						}
 						else
 						{
 							base.Select( _selStart, _selLength );
 							this.SelectedText = string.Empty;
-							base.SelectionStart = dd;
+							base.SelectionStart = dropIndex;
 							this.SelectedText = t;
 						}
 					}
@@ -215,7 +215,7 @@ namespace LANLALOR.WCL
 				}
 				_dataRtf = base.SelectedRtf;
 				_dataFormats = DataFormats.Rtf;
-				_effeects    = drgevent.Effect;
+				_effects    = drgevent.Effect;
 			}
 			else if(drgevent.Data.GetDataPresent( DataFormats.Rtf ) || drgevent.Data.GetDataPresent( DataFormats.StringFormat ))
 			{
@@ -232,7 +232,7 @@ namespace LANLALOR.WCL
 				// External data is marked as Text, so OnDragDrop inserts the plain text read from
 				// the drag data; a move leaves this box's own text alone, the source removes it.
 				_dataFormats = DataFormats.Text;
-				_effeects    = DragDropEffects.Copy;
+				_effects    = DragDropEffects.Copy;
 			}
 			else
 				_dataFormats = string.Empty;

@@ -271,7 +271,7 @@ namespace LANLALOR.WCL
                     {
                         Rectangle rect = this.GetTabRect(i);
                         DrawItemEventArgs diargs = new DrawItemEventArgs(e.Graphics, this.Font, rect, i,
-                            (this.SelectedIndex == i ? DrawItemState.None | DrawItemState.Selected : DrawItemState.Default), this.ForeColor, this.BackColor);
+                            (this.SelectedIndex == i ? DrawItemState.Selected : DrawItemState.Default), this.ForeColor, this.BackColor);
                         OnDrawItem(diargs);
                     }
                 }
@@ -394,14 +394,14 @@ namespace LANLALOR.WCL
             }
 
             #region タブにボタンを付ける場合
-            int B_size = this.ItemSize.Height / 2 + 2;
+            int buttonSize = this.ItemSize.Height / 2 + 2;
             if (ImageList != null && myPage.ImageIndex >= 0)
             {
                 Rectangle textLayoutRect = new Rectangle(tabRect.Left + this.ImageSize.Width + 3, tabRect.Top, tabRect.Width - this.ImageSize.Width - 1, tabRect.Height);
                 if (this.EnabledTabCloseButton)
                 {
-                    textLayoutRect.Inflate(-(B_size - 5), 0);
-                    textLayoutRect.Offset(-(B_size - 5), 0);
+                    textLayoutRect.Inflate(-(buttonSize - 5), 0);
+                    textLayoutRect.Offset(-(buttonSize - 5), 0);
                 }
                 sf.Alignment = StringAlignment.Near;
                 if (this.Alignment == TabAlignment.Top)
@@ -412,9 +412,9 @@ namespace LANLALOR.WCL
                 if (this.EnabledTabCloseButton)
                 {
 
-                    Rectangle layourRect2 = new Rectangle(tabRect.Right - (B_size + 2), tabRect.Top + (tabRect.Height - B_size) / 2 - 1, B_size, B_size);
-                    e.Graphics.DrawImage(_closeImage, layourRect2);
-                    _closeRectMap[e.Index] = layourRect2;
+                    Rectangle tabCloseRect = new Rectangle(tabRect.Right - (buttonSize + 2), tabRect.Top + (tabRect.Height - buttonSize) / 2 - 1, buttonSize, buttonSize);
+                    e.Graphics.DrawImage(_closeImage, tabCloseRect);
+                    _closeRectMap[e.Index] = tabCloseRect;
                 }
             }
             else if (e.State == DrawItemState.Selected)
@@ -422,14 +422,14 @@ namespace LANLALOR.WCL
                 Rectangle textLayoutRect = e.Bounds;
                 if (this.EnabledTabCloseButton)
                 {
-                    textLayoutRect.Inflate(-(B_size + 2), 0);
+                    textLayoutRect.Inflate(-(buttonSize + 2), 0);
                 }
                 e.Graphics.DrawString(title, nfont, foreBrush, textLayoutRect, sf);
                 if (this.EnabledTabCloseButton)
                 {
-                    Rectangle layourRect2 = new Rectangle(e.Bounds.Right - (B_size + 2), e.Bounds.Top + (e.Bounds.Height - B_size) / 2 - 1, B_size, B_size);
-                    e.Graphics.DrawImage(_closeImage, layourRect2);
-                    _closeRectMap[e.Index] = layourRect2;
+                    Rectangle tabCloseRect = new Rectangle(e.Bounds.Right - (buttonSize + 2), e.Bounds.Top + (e.Bounds.Height - buttonSize) / 2 - 1, buttonSize, buttonSize);
+                    e.Graphics.DrawImage(_closeImage, tabCloseRect);
+                    _closeRectMap[e.Index] = tabCloseRect;
                 }
             }
             else
@@ -437,7 +437,7 @@ namespace LANLALOR.WCL
                 Rectangle textLayoutRect = tabRect;
                 if (this.EnabledTabCloseButton)
                 {
-                    textLayoutRect.Inflate(-(B_size + 2), 0);
+                    textLayoutRect.Inflate(-(buttonSize + 2), 0);
                 }
                 if (this.Alignment == TabAlignment.Top)
                 {
@@ -451,9 +451,9 @@ namespace LANLALOR.WCL
                 e.Graphics.DrawString(title, nfont, foreBrush, textLayoutRect, sf);
                 if (this.EnabledTabCloseButton)
                 {
-                    Rectangle layourRect2 = new Rectangle(tabRect.Right - (B_size + 2), tabRect.Top + (tabRect.Height - B_size) / 2 - 1, B_size, B_size);
-                    e.Graphics.DrawImage(_closeImage, layourRect2);
-                    _closeRectMap[e.Index] = layourRect2;
+                    Rectangle tabCloseRect = new Rectangle(tabRect.Right - (buttonSize + 2), tabRect.Top + (tabRect.Height - buttonSize) / 2 - 1, buttonSize, buttonSize);
+                    e.Graphics.DrawImage(_closeImage, tabCloseRect);
+                    _closeRectMap[e.Index] = tabCloseRect;
                 }
             }
             #endregion
@@ -500,7 +500,7 @@ namespace LANLALOR.WCL
                 Pen whitePen = new Pen(Color.White, 0.1F);
                 try
                 {
-                    e.Graphics.DrawLine(whitePen, (float)(tabRect.Left), tabRect.Top + 1.502f, tabRect.Right - 1, tabRect.Top + 1.502f);
+                    e.Graphics.DrawLine(whitePen, tabRect.Left, tabRect.Top + 1.502f, tabRect.Right - 1, tabRect.Top + 1.502f);
                 }
                 finally
                 {
@@ -739,10 +739,10 @@ namespace LANLALOR.WCL
             }
             if (this.EnabledTabCloseButton && MouseButtons.Left == e.Button && page != null)
             {
-                int index2 = this.TabPages.IndexOf(page);
-                if (this._closeRectMap.Contains(index2))
+                int index = this.TabPages.IndexOf(page);
+                if (this._closeRectMap.Contains(index))
                 {
-                    if (((Rectangle)this._closeRectMap[index2]).Contains(pt))
+                    if (((Rectangle)this._closeRectMap[index]).Contains(pt))
                     {
                         this._requiredClose = true;
                         if (OnClose != null)
@@ -860,13 +860,13 @@ namespace LANLALOR.WCL
             if (addType != TabAddType.Foot && this.TabCount > 0)
             {
                 int selIndex;
-                TabPage jsPage;
+                TabPage selectedPage;
                 System.Collections.ArrayList al = new System.Collections.ArrayList();
                 foreach (TabPage s in this.TabPages)
                 {
                     al.Add(s);
                 }
-                jsPage = this.SelectedTab;
+                selectedPage = this.SelectedTab;
                 this.TabPages.Clear();
                 if (addType == TabAddType.Head)
                 {
@@ -874,7 +874,7 @@ namespace LANLALOR.WCL
                 }
                 else
                 {
-                    selIndex = al.IndexOf(jsPage);
+                    selIndex = al.IndexOf(selectedPage);
                     if (selIndex >= 0)
                     {
                         if (addType == TabAddType.BeforeSelect)

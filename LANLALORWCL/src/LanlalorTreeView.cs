@@ -110,7 +110,7 @@ namespace LANLALOR.WCL{
 				if(hdr.code.Equals(-12)){
 					//NM_CUSTOMDRAW
 					NMTVCUSTOMDRAW nmTVCD = (NMTVCUSTOMDRAW)msg.GetLParam(typeof(NMTVCUSTOMDRAW));
-					TreeNode n = TreeNode.FromHandle((TreeView)this,nmTVCD.nmcd.dwItemSpec);
+					TreeNode n = TreeNode.FromHandle(this,nmTVCD.nmcd.dwItemSpec);
 					if(n == null || n != this.SelectedNode){
 						base.WndProc(ref msg);
 					}else{
@@ -153,7 +153,7 @@ namespace LANLALOR.WCL{
 			tvItem.state |= (uint)(TVIS.TVIS_STATEIMAGEMASK | TVIS.TVIS_CUT); 
 			tvItem.stateMask |= (uint)(TVIS.TVIS_STATEIMAGEMASK | TVIS.TVIS_CUT);
 			
-			SendMessage(this.Handle,(uint)TVM.TVM_SETITEM,(uint)0,ref tvItem);
+			SendMessage(this.Handle,(uint)TVM.TVM_SETITEM,0,ref tvItem);
 		}
 		#endregion
 		#region overlay
@@ -168,7 +168,7 @@ namespace LANLALOR.WCL{
 			tvItem.state |= (uint)(overlayIndex << 8); 
 			tvItem.stateMask |= (uint)(TVIS.TVIS_OVERLAYMASK);
 			
-			SendMessage(this.Handle,(uint)TVM.TVM_SETITEM,(uint)0,ref tvItem);
+			SendMessage(this.Handle,(uint)TVM.TVM_SETITEM,0,ref tvItem);
 		}
 		#endregion
 

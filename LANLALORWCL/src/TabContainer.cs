@@ -141,21 +141,21 @@ namespace LANLALOR.WCL{
 		public void SetColor(Color foreColor,Color backColor){
 			this.ForeColor = foreColor;
 			this.BackColor = backColor;
-			Color sBackColor = ControlPaint.Dark(backColor,0.001f);
+			Color selectBackColor = ControlPaint.Dark(backColor,0.001f);
 			this.tabCtrl.ForeColor = foreColor;
 			this.tabCtrl.BackColor = backColor;
 			this.tabCtrl.NoSelectForeColor = foreColor;
 			this.tabCtrl.NoSelectBackColor = backColor;
 			this.tabCtrl.SelectForeColor = foreColor;
-			this.tabCtrl.SelectBackColor = sBackColor;
+			this.tabCtrl.SelectBackColor = selectBackColor;
 			foreach(TabPage tp in this.tabCtrl.TabPages){
 				tp.BackColor = backColor;
 			}
-			Color tempColor = System.Windows.Forms.ControlPaint.Light(backColor,0.01f);
-			Color to = System.Windows.Forms.ControlPaint.Dark(backColor,0.0001f);
+			Color startColor = System.Windows.Forms.ControlPaint.Light(backColor,0.01f);
+			Color endColor = System.Windows.Forms.ControlPaint.Dark(backColor,0.0001f);
 			this.btnClose.ForeColor = foreColor;
-			this.btnClose.StartColor = tempColor;
-			this.btnClose.EndColor = to;
+			this.btnClose.StartColor = startColor;
+			this.btnClose.EndColor = endColor;
 		}
 
 		#endregion

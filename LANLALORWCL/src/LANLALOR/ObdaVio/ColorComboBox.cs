@@ -81,17 +81,17 @@ namespace LANLALOR.ObdaVio
                 return;
             string str = Items[e.Index].ToString();
             // A 14-pixel swatch inset by 1 pixel; the name is drawn at x=19, just to its right.
-            Rectangle memorybookmarkcolor = new Rectangle(e.Bounds.Left + 1, e.Bounds.Top + 1, 14, e.Bounds.Height - 3);
+            Rectangle swatchRect = new Rectangle(e.Bounds.Left + 1, e.Bounds.Top + 1, 14, e.Bounds.Height - 3);
             Brush brush = new SolidBrush(Color.FromName(str));
             try
             {
-                e.Graphics.FillRectangle(brush, memorybookmarkcolor);
+                e.Graphics.FillRectangle(brush, swatchRect);
             }
             finally
             {
                 if (brush != null) brush.Dispose();
             }
-            e.Graphics.DrawRectangle(Pens.Black, memorybookmarkcolor);
+            e.Graphics.DrawRectangle(Pens.Black, swatchRect);
             e.Graphics.DrawString(str, this.Font, Brushes.Black, 19, e.Bounds.Top);
             e.DrawFocusRectangle();
         }
