@@ -45,7 +45,7 @@ namespace LANLALOR.EvmeLio
 		/// <param name="checkItemIndexArray">チェックの入る項目インデックス</param>
 		public void UpdateAssociates(int[] checkItemIndexArray)
 		{
-			bool hasRegistedAssociate = false;
+			bool hasRegisteredAssociate = false;
 
 			for(int i = 0; i < _associateList.Count; i++ )
 			{
@@ -61,7 +61,7 @@ namespace LANLALOR.EvmeLio
 						associateItem.RegistAssociate();
 					}
 
-					hasRegistedAssociate = true;
+					hasRegisteredAssociate = true;
 				}
 				else
 				{
@@ -75,7 +75,7 @@ namespace LANLALOR.EvmeLio
 			}
 
 
-			if(hasRegistedAssociate)
+			if(hasRegisteredAssociate)
 			{	
 				RegisterHelper.RegistLanlalorMedia();
 			}

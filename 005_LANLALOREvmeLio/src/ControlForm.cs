@@ -101,9 +101,9 @@ namespace LANLALOR.EvmeLio
 			InitializeComponent();
 			_controller = MediaController.GetController();
 
-			System.Reflection.Assembly masm = System.Reflection.Assembly.GetExecutingAssembly();
-			_backGroundImage = new Bitmap(masm.GetManifestResourceStream("LANLALOR.EvmeLio.Image.BackGround.png"));
-			this.Icon = (System.Drawing.Icon)((Form)_controller.MainForm).Icon.Clone();
+			System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
+			_backGroundImage = new Bitmap(assembly.GetManifestResourceStream("LANLALOR.EvmeLio.Image.BackGround.png"));
+			this.Icon = (System.Drawing.Icon)_controller.MainForm.Icon.Clone();
 
 			// ダブルバッファ有効
 			this.SetStyle(ControlStyles.DoubleBuffer, true);
@@ -921,12 +921,12 @@ namespace LANLALOR.EvmeLio
 			_controller.PlayListForm.SetToolTip();
 
 			// ffdshow対応
-			if (!_controller.IsffdshowLoaded && File.Exists(mi.sourceURL))
+			if (!_controller.IsFfdshowLoaded && File.Exists(mi.sourceURL))
 			{
 				string ext = Path.GetExtension(mi.sourceURL).ToLower();
 				if (ArrayUtility.Contains(ExtConst.MOVIE_EXT, ext))
 				{
-					_controller.IsffdshowLoaded = true;
+					_controller.IsFfdshowLoaded = true;
 				}
 			}
 		}
@@ -1008,8 +1008,8 @@ namespace LANLALOR.EvmeLio
 			this.cbName.ForeColor = Color.MediumBlue;
 			this.cbName.DropDownButtonBackColor = Color.Pink;
 			this.cbName.DropDownButtonForeColor = Color.MediumBlue;
-			System.Reflection.Assembly masm = System.Reflection.Assembly.GetExecutingAssembly();
-			_backGroundImage = new Bitmap(masm.GetManifestResourceStream("LANLALOR.EvmeLio.Image.BackGround.png"));
+			System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
+			_backGroundImage = new Bitmap(assembly.GetManifestResourceStream("LANLALOR.EvmeLio.Image.BackGround.png"));
 			this.Refresh();
 		}
 
@@ -1616,7 +1616,7 @@ namespace LANLALOR.EvmeLio
 		private void mnUrlOpen_Click(object sender, System.EventArgs e)
 		{
 			UrlOpenForm frm = new UrlOpenForm();
-			((Form)_controller.MainForm).AddOwnedForm(frm);
+			_controller.MainForm.AddOwnedForm(frm);
 			if (_controller.DisplayForm.IsFullScreen)
 			{
 				frm.TopMost = true;

@@ -190,7 +190,7 @@ namespace LANLALOR.EvmeLio
 		private LanlalorImageMenuItem mnDisplayHide;
 		private LanlalorImageMenuItem mnWindowSize;
 		private LanlalorImageMenuItem mnWindowSize1;
-		private LanlalorImageMenuItem mnWindowsSize2;
+		private LanlalorImageMenuItem mnWindowSize2;
 		private LanlalorImageMenuItem mnWindowSize3;
 		private LanlalorImageMenuItem mnWindowSize4;
 		private LanlalorImageMenuItem mnWindowSizeFit;
@@ -220,7 +220,7 @@ namespace LANLALOR.EvmeLio
 			this.mnDisplayHide = new LANLALOR.WCL.LanlalorImageMenuItem();
 			this.mnWindowSize = new LANLALOR.WCL.LanlalorImageMenuItem();
 			this.mnWindowSize1 = new LANLALOR.WCL.LanlalorImageMenuItem();
-			this.mnWindowsSize2 = new LANLALOR.WCL.LanlalorImageMenuItem();
+			this.mnWindowSize2 = new LANLALOR.WCL.LanlalorImageMenuItem();
 			this.mnWindowSize3 = new LANLALOR.WCL.LanlalorImageMenuItem();
 			this.mnWindowSize4 = new LANLALOR.WCL.LanlalorImageMenuItem();
 			this.mnSizeBar1 = new LANLALOR.WCL.LanlalorImageMenuItem();
@@ -351,7 +351,7 @@ namespace LANLALOR.EvmeLio
 			this.mnWindowSize.Index = 8;
 			this.mnWindowSize.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																						 this.mnWindowSize1,
-																						 this.mnWindowsSize2,
+																						 this.mnWindowSize2,
 																						 this.mnWindowSize3,
 																						 this.mnWindowSize4,
 																						 this.mnSizeBar1,
@@ -374,17 +374,17 @@ namespace LANLALOR.EvmeLio
 			this.mnWindowSize1.TopLevel = false;
 			this.mnWindowSize1.Click += new System.EventHandler(this.mnWindowSize1_Click);
 			// 
-			// mnWindowsSize2
+			// mnWindowSize2
 			// 
-			this.mnWindowsSize2.Icon = null;
-			this.mnWindowsSize2.Image = null;
-			this.mnWindowsSize2.Index = 1;
-			this.mnWindowsSize2.OwnerDraw = true;
-			this.mnWindowsSize2.ShortCutKey = "";
-			this.mnWindowsSize2.Tag = null;
-			this.mnWindowsSize2.Text = "640×480(&B)";
-			this.mnWindowsSize2.TopLevel = false;
-			this.mnWindowsSize2.Click += new System.EventHandler(this.mnWindowsSize2_Click);
+			this.mnWindowSize2.Icon = null;
+			this.mnWindowSize2.Image = null;
+			this.mnWindowSize2.Index = 1;
+			this.mnWindowSize2.OwnerDraw = true;
+			this.mnWindowSize2.ShortCutKey = "";
+			this.mnWindowSize2.Tag = null;
+			this.mnWindowSize2.Text = "640×480(&B)";
+			this.mnWindowSize2.TopLevel = false;
+			this.mnWindowSize2.Click += new System.EventHandler(this.mnWindowSize2_Click);
 			// 
 			// mnWindowSize3
 			// 
@@ -885,7 +885,7 @@ namespace LANLALOR.EvmeLio
 			this.ChangeWindowSize(DisplaySize.W320H240);
 		}
 
-		private void mnWindowsSize2_Click(object sender, System.EventArgs e)
+		private void mnWindowSize2_Click(object sender, System.EventArgs e)
 		{
 			this.ChangeWindowSize(DisplaySize.W640H480);
 		}

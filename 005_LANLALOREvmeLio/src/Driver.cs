@@ -18,7 +18,7 @@ namespace LANLALOR.EvmeLio
         /// <summary>
         /// 発見したかを格納するフィールド
         /// </summary>
-        private static bool isDiscoverd = false;
+        private static bool isDiscovered = false;
 
         public delegate int EnumerateWindowsCallback(IntPtr hWnd, int lParam);
 
@@ -73,7 +73,7 @@ namespace LANLALOR.EvmeLio
                 if (buf.ToString() == "EvmeLio")
                 {
                     // 発見フラグ設定
-                    isDiscoverd = true;
+                    isDiscovered = true;
 
                     //きたものをファイル名に
                     string[] args = Environment.GetCommandLineArgs();
@@ -97,7 +97,7 @@ namespace LANLALOR.EvmeLio
             }
 
             // 発見した
-            if (isDiscoverd)
+            if (isDiscovered)
                 return 0;
             else
                 return 1;

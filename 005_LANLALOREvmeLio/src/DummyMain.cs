@@ -598,7 +598,7 @@ namespace LANLALOR.EvmeLio {
 			this._onOffTimer.Enabled = false;
 		}
 		
-		#region privete method
+		#region private method
 
 		private void HideForm() {
 			// 起動スレッドからはメインスレッドに渡す
@@ -675,7 +675,7 @@ namespace LANLALOR.EvmeLio {
 			}
 		}
 
-		#endregion privete method end
+		#endregion private method end
 
 		#endregion method end
 
@@ -683,9 +683,9 @@ namespace LANLALOR.EvmeLio {
 
 		private void DummyMain_Load(object sender, System.EventArgs e) {
 			try {
-				Thread th1 = new Thread(new ThreadStart(this.HideForm));
-				th1.IsBackground = true;
-				th1.Start();
+				Thread hideThread = new Thread(new ThreadStart(this.HideForm));
+				hideThread.IsBackground = true;
+				hideThread.Start();
 
 				this._controller = MediaController.GetController();
 				this._controller.MainForm = this;
@@ -721,9 +721,9 @@ namespace LANLALOR.EvmeLio {
 				string[] args = Environment.GetCommandLineArgs();
 				if(args.Length > 1) {
 					
-					string flg = args[1];
-					bool isSun = flg == "/a";
-					_isCodecInfoRun = flg == "/c";
+					string option = args[1];
+					bool isAppend = option == "/a";
+					_isCodecInfoRun = option == "/c";
 
 					if(_isCodecInfoRun) {
 
@@ -731,17 +731,17 @@ namespace LANLALOR.EvmeLio {
 						this._controller.MainForm.AppendItems(args[1] + "|" + args[2]);
 						Application.Idle += new EventHandler(this.SendBackPosition);
 						if(this._controller.Config.EnabledLastPlayListLoad) {
-							this._controller.PlayListForm.IsRequirdLoadLastPlaylist = true;
+							this._controller.PlayListForm.IsRequiredLoadLastPlaylist = true;
 						}
 
 					} else {
 					
-						string arg = isSun ? args[2] : flg;
+						string arg = isAppend ? args[2] : option;
 						if (File.Exists(arg) || Directory.Exists(arg)) {
 							
 							this._controller.PlayListForm.FileAddRange(args);
 							this._controller.PlayListForm.PlayListControl.SelectedIndex = 0;
-							if(!isSun) {
+							if(!isAppend) {
 								this._controller.ControlForm.Play();							
 							}
 						}
@@ -859,7 +859,7 @@ namespace LANLALOR.EvmeLio {
 		private unsafe void Notify_OnCatchCopyData(object sender, Message m) {
 			Win32.COPYDATASTRUCT cds = (Win32.COPYDATASTRUCT) m.GetLParam(
 				typeof(Win32.COPYDATASTRUCT));
-			string msg = new string((char*)cds.lpData, 0, (int)(cds.cbData / 2));
+			string msg = new string((char*)cds.lpData, 0, cds.cbData / 2);
 
 			_controller.MainForm.AppendItems(msg);  
 		}
@@ -1102,8 +1102,8 @@ namespace LANLALOR.EvmeLio {
 		}
 
 		private void mnImplCodec_Click(object sender, EventArgs e) {
-			FfdshowInstallForm fi = new FfdshowInstallForm();
-			fi.Show();
+			FfdshowInstallForm installForm = new FfdshowInstallForm();
+			installForm.Show();
 		}
 
 		
@@ -1114,7 +1114,7 @@ namespace LANLALOR.EvmeLio {
 				case Win32.WM_COPYDATA: 
 					Win32.COPYDATASTRUCT cds = (Win32.COPYDATASTRUCT) m.GetLParam(
 						typeof(Win32.COPYDATASTRUCT));
-					string msg = new string((char*)cds.lpData, 0, (int)(cds.cbData / 2));
+					string msg = new string((char*)cds.lpData, 0, cds.cbData / 2);
 
 					_controller.MainForm.AppendItems(msg);  
 

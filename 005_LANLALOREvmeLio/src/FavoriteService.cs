@@ -22,7 +22,7 @@ namespace LANLALOR.EvmeLio
         /// <summary>
         /// Favorites保存ファイル
         /// </summary>
-        public static string FILE_FAVOLITES = Application.StartupPath + "\\LanlalorMediaFavorites.hfv";
+        public static string FILE_FAVORITES = Application.StartupPath + "\\LanlalorMediaFavorites.hfv";
 
         private const string FOLDER = "Folder";
 
@@ -102,10 +102,10 @@ namespace LANLALOR.EvmeLio
         public void Read()
 		{
             // Without the file the lists are left as they are.
-            if (! System.IO.File.Exists(FILE_FAVOLITES) ) return;
+            if (! System.IO.File.Exists(FILE_FAVORITES) ) return;
 
             // ファイル読み込み
-            string val = MediaController.GetController().FileSvc.GetFileText(FILE_FAVOLITES);
+            string val = MediaController.GetController().FileSvc.GetFileText(FILE_FAVORITES);
             // Removing carriage returns lets files with CRLF or LF line ends split the same way on
             // '\n'.
             val = val.Replace("\r", "");
@@ -156,27 +156,27 @@ namespace LANLALOR.EvmeLio
             // Lists are written folders, music, movies, playlists, with each path ending in CRLF;
             // every list must hold only strings, since ToArray(typeof(string)) throws on anything
             // else.
-            string w = string.Empty;
+            string text = string.Empty;
 
             if (_folderList.Count > 0)
             {
-                w += string.Join("\r\n", ((string[])_folderList.ToArray(typeof(string))) ) + "\r\n";
+                text += string.Join("\r\n", ((string[])_folderList.ToArray(typeof(string))) ) + "\r\n";
             }
             if (_musicList.Count > 0)
             {
-                w += string.Join("\r\n", (string[])_musicList.ToArray(typeof(string))) + "\r\n";
+                text += string.Join("\r\n", (string[])_musicList.ToArray(typeof(string))) + "\r\n";
             }
             if (_movieList.Count > 0)
             {
-                w += string.Join("\r\n", (string[])_movieList.ToArray(typeof(string))) + "\r\n";
+                text += string.Join("\r\n", (string[])_movieList.ToArray(typeof(string))) + "\r\n";
             }
             if (_playlistList.Count > 0)
             {
-                w += string.Join("\r\n", (string[])_playlistList.ToArray(typeof(string))) + "\r\n";
+                text += string.Join("\r\n", (string[])_playlistList.ToArray(typeof(string))) + "\r\n";
             }
 
             // With all four lists empty the file is emptied, so removed favorites stay removed.
-            MediaController.GetController().FileSvc.WriteFileText(FILE_FAVOLITES, w);
+            MediaController.GetController().FileSvc.WriteFileText(FILE_FAVORITES, text);
 		}
 
         /// <summary>

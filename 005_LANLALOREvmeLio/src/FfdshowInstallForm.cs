@@ -28,7 +28,7 @@ namespace LANLALOR.EvmeLio
 		private MediaController _controller = null;
 		private Codec.FfdshowDownloader _downloader = null;
 		private Codec.GetInstallersHandler _getInstallersHandler = null;
-		private Codec.DownloadHandler _downloadHanlder = null;
+		private Codec.DownloadHandler _downloadHandler = null;
 		private string[] _installers = null;
 		private bool _downloading = false;
 		private System.Windows.Forms.Timer _downloadTimer = new Timer();
@@ -276,8 +276,8 @@ namespace LANLALOR.EvmeLio
 			lbInstallers.Items.Clear();
 			_downloader = new Codec.FfdshowDownloader();
 			_getInstallersHandler = new Codec.GetInstallersHandler(_downloader.GetFfdshowInstallers);
-			AsyncCallback AC = new AsyncCallback(EndGetInstallers);
-			_getInstallersHandler.BeginInvoke(AC, null);
+			AsyncCallback callback = new AsyncCallback(EndGetInstallers);
+			_getInstallersHandler.BeginInvoke(callback, null);
 			btnGetInfo.Enabled = false;
 			btnDownload.Enabled = false;
 			this.Cursor = Cursors.WaitCursor;
@@ -326,9 +326,9 @@ namespace LANLALOR.EvmeLio
 		private void btnDownload_Click(object sender, System.EventArgs e)
 		{
 			_downloading = true;
-			_downloadHanlder = new Codec.DownloadHandler(_downloader.DownloadInstaller);
-			AsyncCallback AC = new AsyncCallback(EndDownload);
-			_downloadHanlder.BeginInvoke(_installers[lbInstallers.SelectedIndex], chkAutoInstall.Checked, AC, null);
+			_downloadHandler = new Codec.DownloadHandler(_downloader.DownloadInstaller);
+			AsyncCallback callback = new AsyncCallback(EndDownload);
+			_downloadHandler.BeginInvoke(_installers[lbInstallers.SelectedIndex], chkAutoInstall.Checked, callback, null);
 			lblDescription.Text = "ダウンロード中です。しばらくお待ちください。";
 
 			string basePath = Path.Combine(Application.StartupPath, "ffdshowInstaller");
@@ -383,7 +383,7 @@ namespace LANLALOR.EvmeLio
 			System.Diagnostics.Process process = null;
 			try
 			{
-				process = _downloadHanlder.EndInvoke(result);
+				process = _downloadHandler.EndInvoke(result);
 			}
 			catch (Exception ex)
 			{
@@ -397,7 +397,7 @@ namespace LANLALOR.EvmeLio
 				return;
 			}
 
-			if (Codec.FfdshowUtility.IsInstalled && MediaController.GetController().IsffdshowLoaded)
+			if (Codec.FfdshowUtility.IsInstalled && MediaController.GetController().IsFfdshowLoaded)
 			{
 				DialogResult result1 = MsgBoxManager.ShowQuestion(Application.ProductName,
 					"すでにお使いのPCにはffdshowがインストールされており、" +

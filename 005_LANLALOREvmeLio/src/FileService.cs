@@ -168,20 +168,20 @@ namespace LANLALOR.EvmeLio
 		{
 			// Roots are compared case-insensitively: C:\a.mp3 and c:\x\b.mp3 both give C:\, so the
 			// file is renamed; C:\ and D:\ differ, so it is copied in the background.
-			string f1 = Path.GetPathRoot(targetMedia.sourceURL).ToUpper();
-			string f2 = Path.GetPathRoot(newFilePath).ToUpper();
+			string sourceRoot = Path.GetPathRoot(targetMedia.sourceURL).ToUpper();
+			string targetRoot = Path.GetPathRoot(newFilePath).ToUpper();
 
-			if( f1 == f2 )
+			if( sourceRoot == targetRoot )
 			{
 				// 同じドライブであれば、リネーム処理
 				this.Rename(targetMedia,newFilePath);
 				return;
 			}
 
-			FileMoveHandler fmh = new FileMoveHandler(this.MoveProcess);
+			FileMoveHandler moveHandler = new FileMoveHandler(this.MoveProcess);
 			// BeginInvoke runs MoveProcess on a thread-pool thread and Move returns at once; with
 			// no callback, the outcome shows only in the playlist form's status and the log.
-			fmh.BeginInvoke(targetMedia,newFilePath,null,null);
+			moveHandler.BeginInvoke(targetMedia,newFilePath,null,null);
 		}
 		private delegate void FileMoveHandler(IWMPMedia media,string filePath);
         #endregion
@@ -325,8 +325,7 @@ namespace LANLALOR.EvmeLio
                 // Encoding.Default is the system ANSI code page, matching what WriteFileText
                 // writes.
                 reader = new StreamReader(fileStream, System.Text.Encoding.Default);
-                string text = reader.ReadToEnd();
-                return text;
+                return reader.ReadToEnd();
             }
             catch (Exception ex)
             {

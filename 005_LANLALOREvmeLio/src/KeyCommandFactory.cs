@@ -98,14 +98,14 @@ namespace LANLALOR.EvmeLio {
 			if( gestureList.Count == 1 ){
 
 				//入力ジェスチャー
-				MouseDirectType gest = (MouseDirectType)gestureList[0];
-				if( gest == MouseDirectType.UL ){
+				MouseDirectType gesture = (MouseDirectType)gestureList[0];
+				if( gesture == MouseDirectType.UL ){
 					cmd = new PauseCommand(); //一時停止
-				} else if( gest == MouseDirectType.BR ){
+				} else if( gesture == MouseDirectType.BR ){
 					cmd = new StopCommand(); //停止
-				} else if( gest == MouseDirectType.BL ){
+				} else if( gesture == MouseDirectType.BL ){
 					cmd = new FastPreviousCommand(); //早戻し
-				} else if( gest == MouseDirectType.UR ){
+				} else if( gesture == MouseDirectType.UR ){
 					cmd = new FastForwardCommand();//早送り
 				}
 			} //ジェスチャー二つの場合

@@ -79,7 +79,7 @@ namespace LANLALOR.EvmeLio {
         private bool _IsSetPlaylist = false;
         private string _currentCdrom = string.Empty;
         private bool _canClose = false;
-        private bool _isffdshowLoaded = false;
+        private bool _isFfdshowLoaded = false;
         private Color _currentForeColor = Color.Blue;
         private Color _currentBackColor = Color.Pink;
 
@@ -154,11 +154,11 @@ namespace LANLALOR.EvmeLio {
             if (skinName != MediaController.DEFAULT_SKIN) {
 
                 // スキンマネージャ
-                LanlalorMediaSkinManager skinMagr = LanlalorMediaSkinManager.GetInstance();
+                LanlalorMediaSkinManager skinManager = LanlalorMediaSkinManager.GetInstance();
 
                 try {
                     // スキンアイテムを取得
-                    LanlalorMediaSkinItem skinItem = skinMagr.GetSkinItem(Application.StartupPath + "\\Skins\\" + skinName);
+                    LanlalorMediaSkinItem skinItem = skinManager.GetSkinItem(Application.StartupPath + "\\Skins\\" + skinName);
 
                     // スキンを読込
                     this._controlForm.LoadSkin(skinItem);
@@ -207,20 +207,20 @@ namespace LANLALOR.EvmeLio {
         /// <param name="backColor">背景色</param>
         private void ChangeMenuColors(Color foreColor, Color backColor) {
             // ImageMenuManagerを取得
-            LanlalorImageMenuManager menuMagr = LanlalorImageMenuManager.GetInstance();
+            LanlalorImageMenuManager menuManager = LanlalorImageMenuManager.GetInstance();
 
             // メニューの色情報を設定
-            menuMagr.MenuColors.BackColor = backColor;
-            menuMagr.MenuColors.ForeColor = foreColor;
-            menuMagr.MenuColors.GradFromColor = ControlPaint.Light(backColor, 0.1F);
-            menuMagr.MenuColors.GradToColor = ControlPaint.Dark(backColor, 0.0001F);
-            menuMagr.MenuColors.SeparatorColor = menuMagr.MenuColors.ForeColor;
-            menuMagr.MenuColors.SelForeColor = foreColor;
-            menuMagr.MenuColors.SelBackColor = ControlPaint.Light(backColor, 0.5F);
-            menuMagr.MenuColors.SelBorderColor = foreColor;
+            menuManager.MenuColors.BackColor = backColor;
+            menuManager.MenuColors.ForeColor = foreColor;
+            menuManager.MenuColors.GradFromColor = ControlPaint.Light(backColor, 0.1F);
+            menuManager.MenuColors.GradToColor = ControlPaint.Dark(backColor, 0.0001F);
+            menuManager.MenuColors.SeparatorColor = menuManager.MenuColors.ForeColor;
+            menuManager.MenuColors.SelForeColor = foreColor;
+            menuManager.MenuColors.SelBackColor = ControlPaint.Light(backColor, 0.5F);
+            menuManager.MenuColors.SelBorderColor = foreColor;
 
             // Colorの変更を通知
-            menuMagr.NotifyChangeColors();
+            menuManager.NotifyChangeColors();
             this.MainForm.BindLanlalorImageMenuColors();
 
             // 現在の色を保存
@@ -372,9 +372,9 @@ namespace LANLALOR.EvmeLio {
         /// <summary>
         /// ffdshowが有効かを取得・設定します。
         /// </summary>
-        public bool IsffdshowLoaded {
-            get { return this._isffdshowLoaded; }
-            set { this._isffdshowLoaded = value; }
+        public bool IsFfdshowLoaded {
+            get { return this._isFfdshowLoaded; }
+            set { this._isFfdshowLoaded = value; }
         }
 
         /// <summary>

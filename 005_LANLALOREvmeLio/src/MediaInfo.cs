@@ -43,8 +43,7 @@ namespace LANLALOR.EvmeLio
 			if(Artist.Length > 20)
 				this.Artist = this.Artist.Substring(0, 20);
 
-			string display = Artist + " - " + Title;
-			return display;
+			return Artist + " - " + Title;
 		}
 
 	}

@@ -114,9 +114,9 @@ namespace LANLALOR.EvmeLio
 
 		private void DirectorySearch(string rootDir)
 		{
-			LanlalorFileSystemEntry hfse = LanlalorDirectory.GetFileEntries(rootDir);
+			LanlalorFileSystemEntry entry = LanlalorDirectory.GetFileEntries(rootDir);
 
-			foreach(string file in hfse.Files)
+			foreach(string file in entry.Files)
 			{
 				if(this._isAbort)
 					return;
@@ -160,7 +160,7 @@ namespace LANLALOR.EvmeLio
 
 			}
 
-			foreach(string dir in hfse.Directories)
+			foreach(string dir in entry.Directories)
 			{
 				if(this._isAbort)
 					return;

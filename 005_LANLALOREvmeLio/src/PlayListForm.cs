@@ -92,7 +92,7 @@ namespace LANLALOR.EvmeLio
 
 		private LanlalorButton FavoriteBtn;
 
-		private bool _isRequirdLoadLastPlaylist = false;
+		private bool _isRequiredLoadLastPlaylist = false;
 		private LanlalorImageMenuItem mnFileCopy;
 		private LanlalorImageMenuItem menuItem7;
 		private LanlalorImageMenuItem mnFileCopyTitle;
@@ -149,10 +149,10 @@ namespace LANLALOR.EvmeLio
 		/// <summary>
 		/// プレイリストの最終読込状態を復元するかを取得または設定します。
 		/// </summary>
-		public bool IsRequirdLoadLastPlaylist
+		public bool IsRequiredLoadLastPlaylist
 		{
-			get{ return this._isRequirdLoadLastPlaylist; }
-			set{ this._isRequirdLoadLastPlaylist = value; }
+			get{ return this._isRequiredLoadLastPlaylist; }
+			set{ this._isRequiredLoadLastPlaylist = value; }
 		}
 		#endregion
 		#endregion
@@ -1151,9 +1151,9 @@ namespace LANLALOR.EvmeLio
 			//
 			// プレイリストの読込状態を復元するかどうか
 			//
-			if(this._isRequirdLoadLastPlaylist)
+			if(this._isRequiredLoadLastPlaylist)
 			{
-				this._isRequirdLoadLastPlaylist = false;
+				this._isRequiredLoadLastPlaylist = false;
 				Application.Idle += new EventHandler(Application_Idle);
 			}
 		}
@@ -2256,13 +2256,13 @@ namespace LANLALOR.EvmeLio
 			this.lsPlayList.StrongBackColor = Color.LightCoral;
 			this.lsPlayList.StrongItemColor = Color.Honeydew;
 			//ボタン色
-			foreach(Control contol in this.Controls)
+			foreach(Control control in this.Controls)
 			{
-				if(contol.GetType() == typeof(LanlalorButton))
+				if(control.GetType() == typeof(LanlalorButton))
 				{
-					((LanlalorButton)contol).StartColor = Color.Pink;
-					((LanlalorButton)contol).EndColor = Color.HotPink;
-					((LanlalorButton)contol).ForeColor = Color.IndianRed;
+					((LanlalorButton)control).StartColor = Color.Pink;
+					((LanlalorButton)control).EndColor = Color.HotPink;
+					((LanlalorButton)control).ForeColor = Color.IndianRed;
 				}
 			}
 			//
@@ -2310,13 +2310,13 @@ namespace LANLALOR.EvmeLio
 				this.lsPlayList.StrongBackColor = Color.FromName(skinItem.PlsStrongBackColor);
 				this.lsPlayList.StrongItemColor = Color.FromName(skinItem.PlsStrongForeColor);
 				//ボタン色
-				foreach(Control contol in this.Controls)
+				foreach(Control control in this.Controls)
 				{
-					if(contol.GetType() == typeof(LanlalorButton))
+					if(control.GetType() == typeof(LanlalorButton))
 					{
-						((LanlalorButton)contol).StartColor = Color.FromName(skinItem.PlsBtnBackStartColor);
-						((LanlalorButton)contol).EndColor = Color.FromName(skinItem.PlsBtnBackEndColor);
-						((LanlalorButton)contol).ForeColor = Color.FromName(skinItem.PlsBtnForeColor);
+						((LanlalorButton)control).StartColor = Color.FromName(skinItem.PlsBtnBackStartColor);
+						((LanlalorButton)control).EndColor = Color.FromName(skinItem.PlsBtnBackEndColor);
+						((LanlalorButton)control).ForeColor = Color.FromName(skinItem.PlsBtnForeColor);
 					}
 				}
 				//ステータス

@@ -485,18 +485,18 @@ namespace LANLALOR.EvmeLio
 				if (fileinfo.Extension.ToUpper () == ".HPL") {
 					_controller.HplSvc.Write (saveDlg.FileName , _searchResultList);
 				} else {
-					M3uItem[] itms = new M3uItem[_searchResultList.Count];
+					M3uItem[] items = new M3uItem[_searchResultList.Count];
 					int i = 0;
-					M3uItem itm;
+					M3uItem item;
 					foreach ( MediaInfo info in _searchResultList) {
-						itm = new M3uItem ();
-						itm.Title = info.Title;
-						itm.FileName =  info.Path;
-						itms[i] = itm;
+						item = new M3uItem ();
+						item.Title = info.Title;
+						item.FileName =  info.Path;
+						items[i] = item;
 						Utility.DateTimeUtility.WaitTime (1);
 						i++;
 					}
-					M3uUtility.Create (saveDlg.FileName , itms);
+					M3uUtility.Create (saveDlg.FileName , items);
 				}
 				this.Cursor = Cursors.Default;
 			}

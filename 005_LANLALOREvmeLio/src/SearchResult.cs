@@ -62,15 +62,13 @@ namespace LANLALOR.EvmeLio
 
 		public static string ToListString( string artist, string title )
 		{
-			string str = String.Empty;
 			//artistが20文字を超えるならば、切り捨て
 			if ( artist.Length > 20 )
 			{
 				artist = artist.Substring(0, 20);
 			}
 			//artist - title
-			str = artist + " - " + title;
-			return str;
+			return artist + " - " + title;
 		}
 	}
 }

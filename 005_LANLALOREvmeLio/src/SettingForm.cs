@@ -106,10 +106,10 @@ namespace LANLALOR.EvmeLio
 					+ "\\" + SHORTCUT_NAME;
 				if(value)
 				{
-					ShellLink msh = new ShellLink();
-					msh.TargetPath = Application.ExecutablePath;
-					msh.WorkingDirectory = Application.StartupPath;
-					msh.Save(path);
+					ShellLink shortcut = new ShellLink();
+					shortcut.TargetPath = Application.ExecutablePath;
+					shortcut.WorkingDirectory = Application.StartupPath;
+					shortcut.Save(path);
 				}
 				else
 				{
@@ -141,10 +141,10 @@ namespace LANLALOR.EvmeLio
 					+ "\\" + SHORTCUT_NAME;
 				if(value)
 				{
-					ShellLink msh = new ShellLink();
-					msh.TargetPath = Application.ExecutablePath;
-					msh.WorkingDirectory = Application.StartupPath;
-					msh.Save(path);
+					ShellLink shortcut = new ShellLink();
+					shortcut.TargetPath = Application.ExecutablePath;
+					shortcut.WorkingDirectory = Application.StartupPath;
+					shortcut.Save(path);
 				}
 				else
 				{

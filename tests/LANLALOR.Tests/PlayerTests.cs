@@ -516,7 +516,7 @@ namespace LANLALOR.Tests
             {
                 _controller.FavoriteSvc.MusicList.Remove(song);
                 _controller.FavoriteSvc.FolderList.Remove(folder + "\\");
-                File.Delete(FavoriteService.FILE_FAVOLITES);
+                File.Delete(FavoriteService.FILE_FAVORITES);
             }
         }
     
