@@ -18,7 +18,7 @@ namespace LANLALOR.EvmeLio
 		/// <summary>
 		/// 項目名
 		/// </summary>
-		private const string WORD = "EmulationOnly";
+		private const string VALUE_NAME = "EmulationOnly";
 
 		/// <summary>
 		/// DirectShowエミュレーション有効の値
@@ -59,11 +59,11 @@ namespace LANLALOR.EvmeLio
 				rKey = Registry.LocalMachine.OpenSubKey(KEY,true);
 				if (enabled)
 				{
-					rKey.SetValue(WORD,ENABLED);
+					rKey.SetValue(VALUE_NAME,ENABLED);
 				}
 				else
 				{
-					rKey.SetValue(WORD,DISABLED);
+					rKey.SetValue(VALUE_NAME,DISABLED);
 				}
 			}
 			catch (Exception e)
@@ -92,9 +92,9 @@ namespace LANLALOR.EvmeLio
 			try
 			{
 				rKey = Registry.LocalMachine.OpenSubKey(KEY,false);
-				int result = (int)rKey.GetValue(WORD);
+				int result = (int)rKey.GetValue(VALUE_NAME);
 
-				return ( result == ENABLED ? true : false);
+				return result == ENABLED;
 			}
 			catch(Exception)
 			{

@@ -40,8 +40,8 @@ namespace LANLALOR.EvmeLio
         static void Main()
         {
             //多重起動防止
-            Mutex m = new Mutex(false, "EvmeLio");
-            if (m.WaitOne(0,false) == false)
+            Mutex mutex = new Mutex(false, "EvmeLio");
+            if (mutex.WaitOne(0,false) == false)
             {
                 EnumWindows(new EnumerateWindowsCallback(EnumerateWindows), 0); 
             }
@@ -53,7 +53,7 @@ namespace LANLALOR.EvmeLio
                 Application.Run(new DummyMain());
             }
 
-            GC.KeepAlive(m);
+            GC.KeepAlive(mutex);
         }
 
         #endregion

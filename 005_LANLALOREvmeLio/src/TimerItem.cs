@@ -134,8 +134,7 @@ namespace LANLALOR.EvmeLio
 			_timerType = strArr[2] == "1" 
 				? TimerType.Play 
 				: TimerType.Stop;
-			_enabled = strArr[3] == "1"
-				? true : false;
+			_enabled = strArr[3] == "1";
 		}
 
 		/// <summary>
@@ -152,8 +151,7 @@ namespace LANLALOR.EvmeLio
 			_timerType = timerType == "再生"
 				? TimerType.Play
 				: TimerType.Stop;
-			_enabled = enabled == "有効"
-				? true : false;
+			_enabled = enabled == "有効";
 		}
 
 		/// <summary>
