@@ -51,8 +51,8 @@ namespace LANLALOR.ObdaVio
 		private LanlalorFlatComboBox cbCloseBtnImage;
 		private Label lblCloseBtnImage;
 		private GroupBox gpPlaylist;
-		private LanlalorFlatComboBox cbPlsBackGrounImage;
-		private Label lblPlsBackGrounImage;
+		private LanlalorFlatComboBox cbPlsBackGroundImage;
+		private Label lblPlsBackGroundImage;
 		private Label lblPlsCloseBtnImage;
 		private ColorComboBox cbPlsSelectBackColor;
 		private Label lblPlsSelectBackColor;
@@ -83,7 +83,7 @@ namespace LANLALOR.ObdaVio
 		private ColorComboBox cbDropDownForeColor;
 		private Label lblDropDownForeColor;
 		private LanlalorImageMenuItem mnNew;
-		private LanlalorImageMenuItem mnFileSaveAssign;
+		private LanlalorImageMenuItem mnFileSaveAs;
 		private LanlalorImageMenuItem mnFileSave;
 		private LanlalorImageMenuItem mnVersion;
 		private LanlalorImageMenuItem mnHelpMenu;
@@ -137,7 +137,7 @@ namespace LANLALOR.ObdaVio
 			mnBar1 = new LanlalorImageMenuItem();
 			mnFileOpen = new LanlalorImageMenuItem();
 			mnFileSave = new LanlalorImageMenuItem();
-			mnFileSaveAssign = new LanlalorImageMenuItem();
+			mnFileSaveAs = new LanlalorImageMenuItem();
 			mnBar2 = new LanlalorImageMenuItem();
 			mnFileExit = new LanlalorImageMenuItem();
 			mnHelpMenu = new LanlalorImageMenuItem();
@@ -205,8 +205,8 @@ namespace LANLALOR.ObdaVio
 			lblPlsSelectBackColor = new Label();
 			cbPlsCloseBtnImage = new LanlalorFlatComboBox();
 			lblPlsCloseBtnImage = new Label();
-			cbPlsBackGrounImage = new LanlalorFlatComboBox();
-			lblPlsBackGrounImage = new Label();
+			cbPlsBackGroundImage = new LanlalorFlatComboBox();
+			lblPlsBackGroundImage = new Label();
 			fbDlg = new FolderBrowserDialog();
 			this.gpControl.SuspendLayout();
 			this.gpPlaylist.SuspendLayout();
@@ -228,7 +228,7 @@ namespace LANLALOR.ObdaVio
 															  mnBar1,
 															  mnFileOpen,
 															  mnFileSave,
-															  mnFileSaveAssign,
+															  mnFileSaveAs,
 															  mnBar2,
 															  mnFileExit});
 			this.mnFile.OwnerDraw = true;
@@ -287,17 +287,17 @@ namespace LANLALOR.ObdaVio
 			this.mnFileSave.TopLevel = false;
 			this.mnFileSave.Click += new System.EventHandler(this.mnFileSave_Click);
 			//
-			// mnFileSaveAssign
+			// mnFileSaveAs
 			//
-			this.mnFileSaveAssign.Icon = null;
-			this.mnFileSaveAssign.Image = null;
-			this.mnFileSaveAssign.Index = 4;
-			this.mnFileSaveAssign.OwnerDraw = true;
-			this.mnFileSaveAssign.ShortCutKey = "";
-			this.mnFileSaveAssign.Tag = null;
-			this.mnFileSaveAssign.Text = "スキンファイルの保存(&S)";
-			this.mnFileSaveAssign.TopLevel = false;
-			this.mnFileSaveAssign.Click += new System.EventHandler(this.mnFileSaveAssign_Click);
+			this.mnFileSaveAs.Icon = null;
+			this.mnFileSaveAs.Image = null;
+			this.mnFileSaveAs.Index = 4;
+			this.mnFileSaveAs.OwnerDraw = true;
+			this.mnFileSaveAs.ShortCutKey = "";
+			this.mnFileSaveAs.Tag = null;
+			this.mnFileSaveAs.Text = "スキンファイルの保存(&S)";
+			this.mnFileSaveAs.TopLevel = false;
+			this.mnFileSaveAs.Click += new System.EventHandler(this.mnFileSaveAs_Click);
 			//
 			// mnBar2
 			//
@@ -904,8 +904,8 @@ namespace LANLALOR.ObdaVio
 																this.lblPlsSelectBackColor,
 																this.cbPlsCloseBtnImage,
 																this.lblPlsCloseBtnImage,
-																this.cbPlsBackGrounImage,
-																this.lblPlsBackGrounImage});
+																this.cbPlsBackGroundImage,
+																this.lblPlsBackGroundImage});
 			this.gpPlaylist.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(128)));
 			this.gpPlaylist.Location = new System.Drawing.Point(8, 400);
 			this.gpPlaylist.Name = "gpPlaylist";
@@ -1171,28 +1171,28 @@ namespace LANLALOR.ObdaVio
 			this.lblPlsCloseBtnImage.Text = "閉じるボタン画像";
 			this.lblPlsCloseBtnImage.TextAlign = ContentAlignment.MiddleLeft;
 			//
-			// cbPlsBackGrounImage
+			// cbPlsBackGroundImage
 			//
-			this.cbPlsBackGrounImage.AutoCompleteFlags = LANLALOR.WCL.LanlalorFlatComboBox.SHAutoCompleteFlags.SHACF_URLALL;
-			this.cbPlsBackGrounImage.BackColor = System.Drawing.Color.Pink;
-			this.cbPlsBackGrounImage.DropDownButtonBackColor = System.Drawing.Color.Pink;
-			this.cbPlsBackGrounImage.DropDownButtonForeColor = System.Drawing.Color.Blue;
-			this.cbPlsBackGrounImage.EnabledAutoComplete = false;
-			this.cbPlsBackGrounImage.ForeColor = System.Drawing.Color.Blue;
-			this.cbPlsBackGrounImage.Location = new System.Drawing.Point(128, 24);
-			this.cbPlsBackGrounImage.Name = "cbPlsBackGrounImage";
-			this.cbPlsBackGrounImage.Size = new System.Drawing.Size(144, 20);
-			this.cbPlsBackGrounImage.TabIndex = 33;
+			this.cbPlsBackGroundImage.AutoCompleteFlags = LANLALOR.WCL.LanlalorFlatComboBox.SHAutoCompleteFlags.SHACF_URLALL;
+			this.cbPlsBackGroundImage.BackColor = System.Drawing.Color.Pink;
+			this.cbPlsBackGroundImage.DropDownButtonBackColor = System.Drawing.Color.Pink;
+			this.cbPlsBackGroundImage.DropDownButtonForeColor = System.Drawing.Color.Blue;
+			this.cbPlsBackGroundImage.EnabledAutoComplete = false;
+			this.cbPlsBackGroundImage.ForeColor = System.Drawing.Color.Blue;
+			this.cbPlsBackGroundImage.Location = new System.Drawing.Point(128, 24);
+			this.cbPlsBackGroundImage.Name = "cbPlsBackGroundImage";
+			this.cbPlsBackGroundImage.Size = new System.Drawing.Size(144, 20);
+			this.cbPlsBackGroundImage.TabIndex = 33;
 			//
-			// lblPlsBackGrounImage
+			// lblPlsBackGroundImage
 			//
-			this.lblPlsBackGrounImage.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(128)));
-			this.lblPlsBackGrounImage.Location = new System.Drawing.Point(8, 24);
-			this.lblPlsBackGrounImage.Name = "lblPlsBackGrounImage";
-			this.lblPlsBackGrounImage.Size = new System.Drawing.Size(112, 23);
-			this.lblPlsBackGrounImage.TabIndex = 32;
-			this.lblPlsBackGrounImage.Text = "背景画像";
-			this.lblPlsBackGrounImage.TextAlign = ContentAlignment.MiddleLeft;
+			this.lblPlsBackGroundImage.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(128)));
+			this.lblPlsBackGroundImage.Location = new System.Drawing.Point(8, 24);
+			this.lblPlsBackGroundImage.Name = "lblPlsBackGroundImage";
+			this.lblPlsBackGroundImage.Size = new System.Drawing.Size(112, 23);
+			this.lblPlsBackGroundImage.TabIndex = 32;
+			this.lblPlsBackGroundImage.Text = "背景画像";
+			this.lblPlsBackGroundImage.TextAlign = ContentAlignment.MiddleLeft;
 			//
 			// EditorForm
 			//
@@ -1259,7 +1259,7 @@ namespace LANLALOR.ObdaVio
 			WriteSkinFile(fi.DirectoryName);
 		}
 
-		private void mnFileSaveAssign_Click(object sender, System.EventArgs e)
+		private void mnFileSaveAs_Click(object sender, System.EventArgs e)
 		{
 			ShowSaveDialog();
 		}
@@ -1286,15 +1286,15 @@ namespace LANLALOR.ObdaVio
 		{
 			_colorList = new ArrayList();
 			_colorList.Add(string.Empty);
-			PropertyInfo[] p = typeof(System.Drawing.Color).GetProperties();
-			foreach(PropertyInfo pr in p)
+			PropertyInfo[] properties = typeof(System.Drawing.Color).GetProperties();
+			foreach(PropertyInfo property in properties)
 			{
-				if(pr.Name.Length > 2
-					&& pr.Name.IndexOf("Is") < 0 
-					&& pr.Name != "Name" 
-					&& pr.Name != "Transparent")
+				if(property.Name.Length > 2
+					&& property.Name.IndexOf("Is") < 0 
+					&& property.Name != "Name" 
+					&& property.Name != "Transparent")
 				{
-					_colorList.Add(pr.Name);
+					_colorList.Add(property.Name);
 				}
 			}
 		}
@@ -1364,8 +1364,8 @@ namespace LANLALOR.ObdaVio
 			cbDropDownBackColor.Text = item.DropDownBackColor;
 			cbDropDownForeColor.Text = item.DropDownForeColor;
 
-			cbPlsBackGrounImage.DataSource = list.Clone();
-			cbPlsBackGrounImage.Text = item.PlsBackgroundImagePath;
+			cbPlsBackGroundImage.DataSource = list.Clone();
+			cbPlsBackGroundImage.Text = item.PlsBackgroundImagePath;
 
 			cbPlsCloseBtnImage.DataSource = list.Clone();
 			cbPlsCloseBtnImage.Text = item.PlsCloseBtnImagePath;
@@ -1425,7 +1425,7 @@ namespace LANLALOR.ObdaVio
 
 			if(cbDropDownForeColor.Text != string.Empty) item.DropDownForeColor = cbDropDownForeColor.Text;
 
-			if(cbPlsBackGrounImage.Text != string.Empty) item.PlsBackgroundImagePath = cbPlsBackGrounImage.Text;
+			if(cbPlsBackGroundImage.Text != string.Empty) item.PlsBackgroundImagePath = cbPlsBackGroundImage.Text;
 
 			if(cbPlsCloseBtnImage.Text != string.Empty) item.PlsCloseBtnImagePath = cbPlsCloseBtnImage.Text;
 			if(cbPlsBackgroundColor.Text != string.Empty) item.PlsBackgroundColor = cbPlsBackgroundColor.Text;

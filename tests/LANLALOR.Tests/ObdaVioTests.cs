@@ -66,7 +66,7 @@ namespace LANLALOR.Tests
                     foreach (Button button in AllButtons(dialog))
                         if (button.Text == "OK") { button.PerformClick(); return; }
                 });
-                Call(form, "mnFileSaveAssign_Click", null, null);
+                Call(form, "mnFileSaveAs_Click", null, null);
                 Assert.True(File.Exists(Path.Combine(other, "Skin.xml")));
 
                 Find(form, "cbBarColor").Text = "Blue";
