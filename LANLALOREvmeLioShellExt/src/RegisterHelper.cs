@@ -185,7 +185,7 @@ namespace LANLALOR.EvmeLio.ShellExt
         public static void UnregistContextMenuHandlers()
         {
             RegistryKey regExtKey = null;
-            RegistryKey regReplKey = null;
+            RegistryKey regHandlerKey = null;
 
             foreach (string ext in ExtConst.ALL_EXT)
             {
@@ -199,8 +199,8 @@ namespace LANLALOR.EvmeLio.ShellExt
                         regExtKey.DeleteValue("", false);
                     }
                     sub = sub + @"\ShellEx\ContextMenuHandlers\EvmeLio";
-                    regReplKey = Registry.ClassesRoot.OpenSubKey(sub);
-                    if (regReplKey != null)
+                    regHandlerKey = Registry.ClassesRoot.OpenSubKey(sub);
+                    if (regHandlerKey != null)
                     {
                         Registry.ClassesRoot.DeleteSubKey(sub);
                     }
