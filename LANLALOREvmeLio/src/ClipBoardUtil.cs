@@ -168,10 +168,10 @@ namespace LANLALOR.EvmeLio
 			col.AddRange(pathArray);
 			col.Add(path);
 
-			string[]pathArray2 = new string[col.Count];
-			col.CopyTo(pathArray2,0);
+			string[]newPathArray = new string[col.Count];
+			col.CopyTo(newPathArray,0);
 
-			ClipBoardUtil.SetFile(pathArray2);
+			ClipBoardUtil.SetFile(newPathArray);
 		}
 		#endregion
 	}

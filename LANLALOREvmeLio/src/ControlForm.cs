@@ -1810,9 +1810,9 @@ namespace LANLALOR.EvmeLio
 		{
 			if (_controller.MediaPlayer.currentMedia != null)
 			{
-				string cMax = GetTimeString(_controller.MediaPlayer.currentMedia.duration);
-				string cPlay = GetTimeString(duration);
-				lblTimeCount.Text = cPlay + " / " + cMax;
+				string durationText = GetTimeString(_controller.MediaPlayer.currentMedia.duration);
+				string positionText = GetTimeString(duration);
+				lblTimeCount.Text = positionText + " / " + durationText;
 			}
 		}
 

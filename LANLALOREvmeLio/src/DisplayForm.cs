@@ -35,7 +35,7 @@ namespace LANLALOR.EvmeLio
 
 		//マウスジェスチャ関連
 		private System.Drawing.Point _mousePoint = System.Drawing.Point.Empty;
-		private LANLALOR.Utility.MouseGesture _mouseGes = new MouseGesture();
+		private LANLALOR.Utility.MouseGesture _mouseGesture = new MouseGesture();
 		private bool _workedGesture = false;		//メニューキャンセル,フルスクリーンの解除時にはコマンドを実行しない
 
 		private int _extendStyle = 0;
@@ -154,7 +154,7 @@ namespace LANLALOR.EvmeLio
 		protected override void Dispose( bool disposing )
 		{
 			//マウスジェスチャ用リソースの開放
-			this._mouseGes.Dispose();
+			this._mouseGesture.Dispose();
 
 			//ムービーを停止し、ファイルを閉じる
 			mediaPlayer.close();
@@ -739,7 +739,7 @@ namespace LANLALOR.EvmeLio
 				//マウスジェスチャが有効であれば
 				if(cont.Config.EnabledGesture)
 				{
-					this._mouseGes.StartGesture();				//マウスフック開始
+					this._mouseGesture.StartGesture();				//マウスフック開始
 					this._workedGesture = true;
 				}
 			}
@@ -766,7 +766,7 @@ namespace LANLALOR.EvmeLio
 					//マウスジェスチャが有効であれば
 					if(cont.Config.EnabledGesture)
 					{
-						System.Collections.IList proc = this._mouseGes.FinishGesture();	//リストが空の場合はコンテキストを表示
+						System.Collections.IList proc = this._mouseGesture.FinishGesture();	//リストが空の場合はコンテキストを表示
 
 						if(proc.Count == 0) 
 						{
@@ -1212,8 +1212,8 @@ namespace LANLALOR.EvmeLio
 				{
 					this._controller.PlayListForm.SetStatus("リスト取得中");
 
-					System.Windows.Forms.MethodInvoker cashRestLoad = new MethodInvoker(this._controller.SetTempPlayListRun);
-					IAsyncResult res = this._controller.PlayListForm.PlayListControl.BeginInvoke(cashRestLoad);
+					System.Windows.Forms.MethodInvoker playListLoader = new MethodInvoker(this._controller.SetTempPlayListRun);
+					IAsyncResult res = this._controller.PlayListForm.PlayListControl.BeginInvoke(playListLoader);
 					
 					//処理待ち
 					while(!res.IsCompleted)
@@ -1222,8 +1222,8 @@ namespace LANLALOR.EvmeLio
 					}
 
 					//プレイリストの取得
-					cashRestLoad = new MethodInvoker(this._controller.SetPlayList);
-					cashRestLoad.BeginInvoke(null,null);
+					playListLoader = new MethodInvoker(this._controller.SetPlayList);
+					playListLoader.BeginInvoke(null,null);
 					
 					break;
 				}

@@ -959,12 +959,12 @@ namespace LANLALOR.EvmeLio {
 
 		private void mnVersion_Click(object sender, System.EventArgs e) {
 				
-			VersionForm vf = new VersionForm();
+			VersionForm versionForm = new VersionForm();
 			if(this._controller.DisplayForm.IsFullScreen) {
-				vf.TopMost = true;
+				versionForm.TopMost = true;
 			}
 
-			vf.ShowDialog();
+			versionForm.ShowDialog();
 			
 		}
 

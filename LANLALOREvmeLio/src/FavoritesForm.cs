@@ -443,11 +443,11 @@ namespace LANLALOR.EvmeLio
 			if(File.Exists(node.FileDirPath))
 			{
 				FileInfo info = new FileInfo(node.FileDirPath);
-				String stStatus = String.Format(
+				String status = String.Format(
 					"更新日時：{0}  サイズ:{1}", 
 					info.LastWriteTime.ToString("yyyy/MM/dd H:mm:ss"),
 					FileUtility.GetTotalSizeString(info.Length));
-				lblStatus.Text = stStatus;
+				lblStatus.Text = status;
 			}
 			else
 			{

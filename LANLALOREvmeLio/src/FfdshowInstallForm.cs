@@ -399,7 +399,7 @@ namespace LANLALOR.EvmeLio
 
 			if (Codec.FfdshowUtility.IsInstalled && MediaController.GetController().IsFfdshowLoaded)
 			{
-				DialogResult result1 = MsgBoxManager.ShowQuestion(Application.ProductName,
+				DialogResult answer = MsgBoxManager.ShowQuestion(Application.ProductName,
 					"すでにお使いのPCにはffdshowがインストールされており、" +
 					"\n現在ffdshowがEvmeLioに使用されている可能性があります。" +
 					"\nこの場合、EvmeLioを終了させてインストールする必要があります。" +
@@ -407,7 +407,7 @@ namespace LANLALOR.EvmeLio
 					"\n\n※EvmeLio終了後、ffdshowのインストーラが起動しますので、" +
 					"\n指示に従ってインストールし、その後、再度EvmeLioを起動させてください。");
 
-				if (result1 == DialogResult.Yes)
+				if (answer == DialogResult.Yes)
 				{
 					_controller.OnApplicationExit += new EventHandler(OnApplicationExit);
 					_installerProcess = process;

@@ -1263,13 +1263,13 @@ namespace LANLALOR.EvmeLio
 		#region [追加]タイマーの追加
 		private void btnTimerAdd_Click(object sender, System.EventArgs e)
 		{
-			string[] sA = new string[]
+			string[] subItems = new string[]
 			{
 			  this.cbTimerHour.Text + ":" + this.cbTimerMinute.Text.PadLeft(2,'0'),
 			  this.rbPlay.Checked?"再生":"停止",
 			  this.rbTimerEnabled.Checked?"有効":"無効",
 			};
-			ListViewItem item = new ListViewItem(sA);
+			ListViewItem item = new ListViewItem(subItems);
 			foreach(ListViewItem lvItem in this.lvTimer.Items)
 			{
 				if(lvItem.SubItems[0].Text == item.SubItems[0].Text)
@@ -1417,11 +1417,11 @@ namespace LANLALOR.EvmeLio
 				string[] driverFileNames = driversKey.GetValueNames();
 				foreach(string fileName in driverFileNames)
 				{
-					string[] sItems = new string[]{
+					string[] subItems = new string[]{
 													  (string)driversKey.GetValue(fileName),
 													  fileName
 												  };
-					ListViewItem item = new ListViewItem(sItems);
+					ListViewItem item = new ListViewItem(subItems);
 					this.lvCodec.Items.Add(item);
 				}
 			}
