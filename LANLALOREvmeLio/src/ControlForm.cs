@@ -1022,7 +1022,7 @@ namespace LANLALOR.EvmeLio
 			SuspendLayout();
 			// デフォルトスキンでリソースを解放し、「Default」の設定値で塗りつぶし
 			LoadDefaultSkin();
-			string defValueString = "Default";
+			string defValueString = LanlalorMediaSkinItem.DEFAULT;
 
 			// 画像読み込み認識のためにカレントディレクトリを固定する
 			string currentDir = Environment.CurrentDirectory; 

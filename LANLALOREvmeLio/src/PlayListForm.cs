@@ -2179,8 +2179,7 @@ namespace LANLALOR.EvmeLio
 							{
 								IWMPMedia media = this._controller.MediaPlayer.newMedia(item.FileName);
 								this._controller.MediaPlayer.currentPlaylist.appendItem(media);
-								string temp = this._controller.CreatePlayListItem(0, item.Title, item.Duration);
-								this.lsPlayList.Items.Add(temp);
+								this.lsPlayList.Items.Add(this._controller.CreatePlayListItem(0, item.Title, item.Duration));
 							}
 						}
 						else if(Array.IndexOf(ViewConst.PLAYLIST_EXT, context) >= 0)
@@ -2193,8 +2192,7 @@ namespace LANLALOR.EvmeLio
 								{
 									IWMPMedia media = list[j];
 									this._controller.MediaPlayer.currentPlaylist.appendItem(media);
-									string temp = this._controller.CreatePlayListItem(0, Path.GetFileName(media.sourceURL), 0);
-									this.lsPlayList.Items.Add(temp);
+									this.lsPlayList.Items.Add(this._controller.CreatePlayListItem(0, Path.GetFileName(media.sourceURL), 0));
 								}
 								catch{}
 							}
@@ -2284,12 +2282,12 @@ namespace LANLALOR.EvmeLio
 		public void LoadSkin(LANLALOR.EvmeLio.Skin.LanlalorMediaSkinItem skinItem)
 		{
 			this.SuspendLayout();
-			string temp = Environment.CurrentDirectory;
+			string savedDirectory = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = Application.StartupPath + "\\Skins\\" + skinItem.Name;
 			try
 			{
 				//閉じるボタン
-				if(skinItem.PlsCloseBtnImagePath != "Default")
+				if(skinItem.PlsCloseBtnImagePath != LANLALOR.EvmeLio.Skin.LanlalorMediaSkinItem.DEFAULT)
 				{
 					using(Image img = FileUtility.GetImage(skinItem.PlsCloseBtnImagePath))
 					{
@@ -2324,7 +2322,7 @@ namespace LANLALOR.EvmeLio
 				// プレイリスト背景画像
 				{
 					
-					if(skinItem.PlsBackgroundImagePath != "Default")
+					if(skinItem.PlsBackgroundImagePath != LANLALOR.EvmeLio.Skin.LanlalorMediaSkinItem.DEFAULT)
 					{
 						using(System.Drawing.Image img = FileUtility.GetImage(skinItem.PlsBackgroundImagePath))
 						{
@@ -2347,7 +2345,7 @@ namespace LANLALOR.EvmeLio
 			finally
 			{
 				this.ResumeLayout(false);
-				Environment.CurrentDirectory = temp;
+				Environment.CurrentDirectory = savedDirectory;
 				this.Refresh();
 			}
 
